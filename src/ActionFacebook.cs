@@ -1,0 +1,15 @@
+/// <summary>
+/// Names the social action whose outcome a callback will report.
+/// </summary>
+public enum ActionFacebook
+{
+	JustLogin,
+
+	PostScreenShot,
+
+	InviteFriend,
+
+	PostFeed,
+
+	InviteFriendSelector
+}
