@@ -1,7 +1,7 @@
 using UnityEngine;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Context;
+using static Context;
 using Casino;
 
 namespace Sam

@@ -165,17 +165,15 @@ namespace Sam {
                                 CardSelected.Add(aCard);
                             }
                         }
-
-                        found = true;
                     }
                     else {
                         Debug.Log("not found suggestion cards");
                     }
                 }
 
-                // When no suggestion was applied, the selection is checked against the previous
-                // result, with the unselected rest of the hand passed in as well. Cards are
-                // matched by rank and suit, not by reference.
+                // The selection, suggested or not, is checked against the previous result, with
+                // the unselected rest of the hand passed in as well. Cards are matched by rank
+                // and suit, not by reference.
                 if (!found) {
 
                     List<SAMCard> remainCard = new List<SAMCard>();

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Context;
+using static Context;
 using Casino;
 using Sfs2X.Entities;
 using DG.Tweening;
@@ -49,13 +49,13 @@ namespace Sam
 				for(int i = 0 ; i < _samEndGameResponse.positionList.Count; i ++)
 				{
 					int position = (int) _samEndGameResponse.positionList[i];
-					samAvatarController.FlyText(position, "+" + Joker2XUtils.FormatChip((long) _samEndGameResponse.chipList[i]));
 					samAvatarController.UpdateUserInfo(position);
-					// Only positive amounts spawn 25 chips. Each bursts to a random local point
-					// over 1.5 s (flyChipTime/2) with OutBack, then flies to the avatar from 1.5 s
-					// to 3 s.
+					// Only positive amounts show "+chips" and spawn 25 chips. Each bursts to a
+					// random local point over 1.5 s (flyChipTime/2) with OutBack, then flies to the
+					// avatar from 1.5 s to 3 s.
 					if((long)(_samEndGameResponse.chipList[i]) >0)
 					{
+						samAvatarController.FlyText(position, "+" + Joker2XUtils.FormatChip((long) _samEndGameResponse.chipList[i]));
 						for(int j = 0; j < 25 ; j ++)//25 chip
 						{
 							GameObject chip = _samEndGameResponse.samGameScene.ChipController.chipSpawn.GetPooledObject();
@@ -83,7 +83,7 @@ namespace Sam
 			case 14:
 			case 15:
 				// Types 11 to 15: the first entry of positionList is the winner. Position 0 plays
-				// the local effect; others get a tooltip.
+				// the local effect; others show their cards and a tooltip.
 				_sequence.PrependInterval(2.5f);
 				if(_samEndGameResponse.positionList.Count>0)
 				{
@@ -95,6 +95,7 @@ namespace Sam
 					}
 					else
 					{
+						samCardController.PlayCards(winnerPosition, _samEndGameResponse.endGameCards);
 						samAvatarController.ShowTooltip(winnerPosition, SAMLanguage.INSTANT_WIN_TEXT);
 					}
 				}

@@ -190,6 +190,11 @@ namespace Sam {
                     OnShowCallSam(evt);
                     break;
                 }
+                case RequestCmdTags.SIT_DOWN:
+                {
+                    SAMSitdownResponse.RunMessage(evt, this);
+                    break;
+                }
                 default:
                 {
                     base.OnExtensionResponse(evt);
@@ -278,6 +283,7 @@ namespace Sam {
                 MusicManager.instance.PlaySound(CasinoAudioClipName.soundDealCard);
                 playedCardFlag = true;
                 ((SAMCardController) CardController).PlayCards(((SAMCardController) CardController).CardSelected);
+                ((SAMCardController) CardController).EvalueResult = SAMHandEvaluator.getEvalueCard(new List<SAMCard>(((SAMCardController) CardController).CardSelected));
                 CardController.RepositionCardContainer(0);
                 SendPlayCardRequest();
                 ((SAMCardController) CardController).AddSelectToHistory();
@@ -304,6 +310,7 @@ namespace Sam {
 
         public override void ClearAtStartGame() {
             base.ClearAtStartGame();
+            ((SAMCardController) CardController).EvalueResult = null;
             ((SAMCardController) CardController).MoveHoldCardToDeck();
             ((SAMCardController) CardController).MoveHistoryCardToDeck();
             ((SAMCardController) CardController).ResetDeckCards();

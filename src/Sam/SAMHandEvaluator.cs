@@ -163,10 +163,10 @@ namespace Sam
                 }
             }
             // A wrap-around straight on the table is beaten by a normal straight of the same
-            // length, with no rank comparison.
+            // length, with no rank comparison, unless only 2s would be left.
             if (currentRank == SAMHandValueType.STRAIGHT_SPECIAL)
             {
-                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount)
+                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount && !checkSit(notSelectedCard))
                 {
                     return true;
                 }

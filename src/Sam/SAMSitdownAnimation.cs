@@ -1,5 +1,5 @@
 using UnityEngine;
-using Context;
+using static Context;
 using DG.Tweening;
 
 namespace Sam

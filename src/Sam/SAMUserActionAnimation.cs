@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Sfs2X.Entities;
-using Context;
+using static Context;
 using Casino;
 using Sfs2X.Entities.Data;
 using DG.Tweening;

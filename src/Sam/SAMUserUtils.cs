@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Casino;
+using Sfs2X.Entities;
+
+namespace Sam
+{
+    public class SAMUserUtils : CasinoUserUtils
+    {
+        public static int GetLocalPosition(User user)
+        {
+            return GetLocalPosition(user, 4);
+        }
+
+        /// <summary>
+        /// The local hand as '-'-joined codes ("3s-4c"). The client keeps it in the user's
+        /// properties (set by the deal, trimmed by each play); while that is empty, the hand the
+        /// server holds in the user variable of the same name is used, as after a join.
+        /// </summary>
+        public static string GetListCardProperty(User user)
+        {
+            if (user.Properties.ContainsKey(CasinoUserProperties.LIST_CARD))
+            {
+                string cards = (string)user.Properties[CasinoUserProperties.LIST_CARD];
+                if (!string.IsNullOrEmpty(cards))
+                {
+                    return cards;
+                }
+            }
+            if (user.ContainsVariable(CasinoUserProperties.LIST_CARD))
+            {
+                return user.GetVariable(CasinoUserProperties.LIST_CARD).GetStringValue();
+            }
+            return string.Empty;
+        }
+
+        public static void SetListCardProperty(User user, string cards)
+        {
+            user.Properties[CasinoUserProperties.LIST_CARD] = cards;
+        }
+
+        /// <summary>
+        /// Removes the played codes from the stored hand.
+        /// </summary>
+        public static void UpdateListCardProperty(User user, string playedCards)
+        {
+            List<string> hand = new List<string>(GetListCardProperty(user).Split('-'));
+            foreach (string code in playedCards.Split('-'))
+            {
+                hand.Remove(code);
+            }
+            hand.RemoveAll(string.IsNullOrEmpty);
+            SetListCardProperty(user, string.Join("-", hand.ToArray()));
+        }
+    }
+}
