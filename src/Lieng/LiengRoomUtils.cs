@@ -35,18 +35,6 @@ namespace Lieng {
 			return singleList;
 		}
 
-		/// <summary>
-		/// Returns null, not an empty list, when no room is joined.
-		/// </summary>
-		public static List<User> GetUserList()
-		{
-			if (RoomUtils.JoinedRoom != null) {
-				return RoomUtils.JoinedRoom.UserList;
-			}
-
-			return null;
-		}
-
 		public static int GetDealerId()
 		{
 			if (RoomUtils.JoinedRoom != null && RoomUtils.JoinedRoom.ContainsVariable("r-dealerID")) {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
-namespace Lieng {
-	public class LiengEnum
+namespace Casino {
+	public class CasinoEnum
 	{
-		public enum LiengTableMessageType {
+		public enum CasinoTableMessageType {
 			chat,
 			tooltip,
 		}
@@ -11,7 +11,7 @@ namespace Lieng {
 		/// <summary>
 		/// HandItem starts at 3 and the rest follow in order, so FlowerItem is 9.
 		/// </summary>
-		public enum LiengGameToyItems {
+		public enum CasinoGameToyItems {
 			HandItem = 3,
 			EggItem,
 			Grenade,

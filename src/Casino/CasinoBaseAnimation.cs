@@ -1,0 +1,6 @@
+namespace Casino
+{
+    public abstract class CasinoBaseAnimation : BaseAnimation
+    {
+    }
+}
