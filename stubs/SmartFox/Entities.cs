@@ -27,7 +27,7 @@ namespace Sfs2X.Entities.Variables
         public SFSUserVariable(string name, object val) { Name = name; this.val = val; }
 
         public string Name { get; private set; }
-        public bool IsNull { get { return val == null; } }
+        internal bool IsNull { get { return val == null; } }
         public int GetIntValue() { return Convert.ToInt32(val, CultureInfo.InvariantCulture); }
         public double GetDoubleValue() { return Convert.ToDouble(val, CultureInfo.InvariantCulture); }
         public string GetStringValue() { return val as string ?? Convert.ToString(val, CultureInfo.InvariantCulture); }
