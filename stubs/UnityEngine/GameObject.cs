@@ -116,9 +116,14 @@ namespace UnityEngine
             return result.ToArray();
         }
 
+        // Calls the method on every MonoBehaviour of this object, at any access level; inactive objects get no messages.
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
+            if (!activeInHierarchy)
+            {
+                return;
+            }
             foreach (Component c in components.ToArray())
             {
                 if (!(c is MonoBehaviour))
@@ -129,7 +134,7 @@ namespace UnityEngine
                 if (m != null)
                 {
                     received = true;
-                    m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
+                    Engine.Invoke(m, c, m.GetParameters().Length == 1 ? new[] { value } : null);
                 }
             }
             if (!received && options == SendMessageOptions.RequireReceiver)

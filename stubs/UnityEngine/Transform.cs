@@ -9,6 +9,10 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         internal Transform parentTransform;
 
+        internal Transform()
+        {
+        }
+
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
