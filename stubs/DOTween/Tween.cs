@@ -90,7 +90,7 @@ namespace DG.Tweening
                 started = true;
                 startValue = getter();
             }
-            setter(t + Eps >= duration ? endValue : startValue + (endValue - startValue) * (t / duration));
+            setter(t + Eps >= duration ? endValue : startValue + (endValue - startValue) * (Math.Max(0f, t) / duration));
         }
     }
 

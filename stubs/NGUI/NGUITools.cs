@@ -10,14 +10,15 @@ public static class NGUITools
         return PlaySound(clip, 1f, 1f);
     }
 
-    /// <summary>Nothing is played: the clip's name is logged ("sound NAME") unless muted; returns null.</summary>
+    /// <summary>Nothing is played: unless muted (or no clip: then null), logs "sound NAME" and returns a silent source.</summary>
     public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
     {
-        if (clip != null && soundVolume * volume > 0.01f)
+        if (clip == null || soundVolume * volume <= 0.01f)
         {
-            Debug.Log("sound " + clip.name);
+            return null;
         }
-        return null;
+        Debug.Log("sound " + clip.name);
+        return new AudioSource();
     }
 
     /// <summary>A clone of prefab, made a child of parent with a reset local transform.</summary>

@@ -68,7 +68,7 @@ public class UIButton : MonoBehaviour
 public static class UICamera
 {
     /// <summary>
-    /// Stand-in only: an NGUI click on `go`, as a touch would give it. An inactive object or a disabled button takes none.
+    /// Stand-in only: an NGUI click on `go`, as a touch would give it. An inactive object, a disabled button or a disabled collider takes none.
     /// Otherwise its UIButton's onClick runs (with UIButton.current set), then every script's OnClick().
     /// </summary>
     public static void Click(GameObject go)
@@ -104,9 +104,18 @@ public static class UICamera
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
     }
 
+    // NGUI sends events only to active objects with an enabled collider; a disabled button has its collider off.
     private static bool Reachable(GameObject go)
     {
         UIButton button = go.GetComponent<UIButton>();
-        return go.activeInHierarchy && (button == null || button.isEnabled);
+        Collider collider = go.GetComponent<Collider>();
+        Collider2D collider2D = go.GetComponent<Collider2D>();
+        string why = !go.activeInHierarchy ? "inactive" : button != null && !button.isEnabled ? "button disabled"
+            : (collider != null && !collider.enabled) || (collider2D != null && !collider2D.enabled) ? "collider disabled" : null;
+        if (why != null)
+        {
+            Debug.Log("input ignored: " + go.name + " " + why);
+        }
+        return why == null;
     }
 }
