@@ -10,7 +10,6 @@ public class UIGrid : MonoBehaviour
     public enum Sorting
     {
         None,
-        Alphabetic,
         Custom
     }
 
@@ -22,8 +21,8 @@ public class UIGrid : MonoBehaviour
     public OnReposition onReposition;
 
     /// <summary>
-    /// The children in order, without the inactive ones when hideInactive; sorted unless sorting is None
-    /// (Custom: onCustomSort if set, else Sort).
+    /// The children in order, without the inactive ones when hideInactive; sorted when sorting is Custom
+    /// (by onCustomSort if set, else by Sort).
     /// </summary>
     public List<Transform> GetChildList()
     {
@@ -37,11 +36,7 @@ public class UIGrid : MonoBehaviour
                 list.Add(child);
             }
         }
-        if (sorting == Sorting.Alphabetic)
-        {
-            list.Sort(SortByName);
-        }
-        else if (sorting == Sorting.Custom)
+        if (sorting == Sorting.Custom)
         {
             if (onCustomSort != null)
             {
@@ -55,14 +50,10 @@ public class UIGrid : MonoBehaviour
         return list;
     }
 
+    /// <summary>Sorting Custom without onCustomSort: by name here; subclasses override it.</summary>
     protected virtual void Sort(List<Transform> list)
     {
-        list.Sort(SortByName);
-    }
-
-    public static int SortByName(Transform a, Transform b)
-    {
-        return string.CompareOrdinal(a.name, b.name);
+        list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
     }
 
     public void AddChild(Transform trans)
