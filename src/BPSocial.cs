@@ -6,15 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 
-public enum ActionFacebook
-{
-	InviteFriend,
-	JustLogin,
-	PostScreenShot,
-	PostFeed,
-    InviteFriendSelector
-}
-public delegate void FacebookActionFinishCallabck (ActionFacebook action, ActionState state);
 public class BPSocial : MonoBehaviour
 {
     private const string apiVersion = "v2.0";

@@ -116,25 +116,21 @@ public class CacheUtils
 				{
 					PlayerPrefs.SetInt(offlinePlayer.name, offlinePlayer.score);
 				}
-				// The table cards are removed from each hand before the hand is written, so saved
-				// hands no longer hold them.
-				if (evalue != null)
-				{
-					offlinePlayer.removeCard(evalue.getSimpleCards());
-				}
 				if (hasTurnPlayers.Contains(offlinePlayer))
 				{
-					playerInfo = playerInfo + getPlayerInfo(offlinePlayer, i) + "@";
+					playerInfo = playerInfo + getPlayerInfo(offlinePlayer, i, evalue) + "@";
 				}
 				if (actor == offlinePlayer)
 				{
 					actorIndex = i;
 				}
 			}
+			PlayerPrefs.DeleteKey(EVALUE);
 			if (evalue != null)
 			{
 				PlayerPrefs.SetString(EVALUE, evalue.toCacheString());
 			}
+			PlayerPrefs.DeleteKey("p1-focus-name");
 			if (hasFocusPlayer != null)
 			{
 				PlayerPrefs.SetString("p1-focus-name", hasFocusPlayer.getNickName());
@@ -179,14 +175,20 @@ public class CacheUtils
 		return offlineEvalueResult;
 	}
 
-	private static string getPlayerInfo(OfflinePlayer p, int i)
+	/// <summary>
+	/// Cards on the table are left out, so a saved hand never holds them.
+	/// </summary>
+	private static string getPlayerInfo(OfflinePlayer p, int i, OfflineEvalueResult evalue)
 	{
 		// bool writes "True" or "False", which bool.Parse accepts when the round is restored.
 		string header = i + "," + p.getNickName() + "," + p.IsPassTurn + string.Empty;
 		string cards = string.Empty;
 		foreach (OfflineCard card in p.getCardList())
 		{
-			cards = cards + card.toCacheString() + "-";
+			if (evalue == null || !evalue.toCacheString().Contains(card.toCacheString()))
+			{
+				cards = cards + card.toCacheString() + "-";
+			}
 		}
 		// Strips the trailing '-' when the hand has cards.
 		if (cards.Length > 1)

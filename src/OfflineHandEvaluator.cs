@@ -408,7 +408,7 @@ public class OfflineHandEvaluator
 		for (int i = 0; i < length-3; i++) {
 			first = sortedCards [i];
 			fourth = sortedCards [i + 3];
-			if (fourth.getRank () == first.getRank ()) {
+			if (fourth.getRank () == first.getRank () && (first.getRank () == 0 || first.getRank () == 12)) {
 				found.Add (first);
 				found.Add (fourth);
 				found.Add (sortedCards[i + 2]);
@@ -432,7 +432,7 @@ public class OfflineHandEvaluator
 		int pair = 0, remain = 1;
 		OfflineCard oneCard = sortedCards [0];
 		int rank = oneCard.getRank ();
-		List<OfflineCard> list = new List<OfflineCard> ();
+		List<OfflineCard> list = new List<OfflineCard> { oneCard };
 		for (int i = 1; i < length; i++) {
 			oneCard = sortedCards [i];
 			if (oneCard.getRank () == rank) {

@@ -420,9 +420,11 @@ public class OfflineTable : OfflineBaseTable
             if (!canCut)
             {
                 rotateActor();
+                return;
             }
         }
-        else if (actor.isBot)
+
+        if (actor.isBot)
         {
             // Bots act on the next Update through isNextTurn; a human gets the act buttons, with
             // play disabled until a valid selection is made.
@@ -436,8 +438,8 @@ public class OfflineTable : OfflineBaseTable
             isNextTurn = false;
         }
 
-        // The same end-of-trick check runs again because the recursive skip may have landed on the
-        // last player to play; the leader then starts freely, and a human may not pass.
+        // The same end-of-trick check runs again for the buttons: the leader starts freely, and a
+        // human may not pass.
         if (actor == hasFocusPlayer || getNumHasTurn() == 0)
         {
             evalueResult = null;
@@ -660,7 +662,6 @@ public class OfflineTable : OfflineBaseTable
         potTempUIGrid.onReposition = OnReposition2;
         potTempUIGrid.sorting = UIGrid.Sorting.Custom;
         Debug.Log("end deal card");
-        bool hasCardOnResume = false;
 
         // On resume the saved pot cards are taken back out of the deck and laid on the pot, so the
         // trick goes on as it was saved.
@@ -668,7 +669,6 @@ public class OfflineTable : OfflineBaseTable
         {
             foreach (OfflineSimpleCard card in evalueResult.getSimpleCards())
             {
-                hasCardOnResume = true;
                 OfflineCard c = deck.deal(card.getRank(), card.getSuit());
                 c.showCard(true);
                 c.goToPot(goToPotClip);
@@ -685,9 +685,9 @@ public class OfflineTable : OfflineBaseTable
             t.gameObject.SetActive(false);
         }
 
-        // An instant win is checked only on a fresh deal, never on a resumed trick. Only the first
+        // An instant win is checked only on a fresh deal, never on a resumed game. Only the first
         // matching player in seat order wins, and the round restarts.
-        if (!hasCardOnResume)
+        if (!isLoadcached)
         {
             bool isEndGame = false;
             // A copy is walked because a winner is removed from hasTurnPlayers inside the loop.
@@ -712,7 +712,7 @@ public class OfflineTable : OfflineBaseTable
                     foreach (OfflineCard card in winList)
                     {
                         card.showCard(true);
-                        actor.removeCard(card, goToPotClip);
+                        player.removeCard(card, goToPotClip);
                         yield return new WaitForSeconds(0.1f);
                         potTempUIGrid.AddChild(card.transform);
                         sortedCards.Remove(card);

@@ -50,10 +50,11 @@ public class OfflineCard : OfflineBaseCard {
 	}
 	
 	/// <summary>
-	/// Puts the card face down, white, unclickable, unrotated and back at the pot origin.
+	/// Puts the card face down, unselected, white, unclickable, unrotated and back at the pot origin.
 	/// </summary>
 	public void reset()
 	{
+		this.selected = false;
 		this.colorTint (Color.white);
 		
 		this.gameObject.SetActive (true);

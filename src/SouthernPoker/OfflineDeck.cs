@@ -15,7 +15,8 @@ namespace SouthernPoker
 	{
 		public const int NO_OF_CARDS = 52;
 		
-		private System.Random random = new System.Random();
+		// Seeded from UnityEngine.Random, so a run with a seeded Random deals the same cards.
+		private System.Random random = new System.Random(UnityEngine.Random.Range(0, int.MaxValue));
 		
 		private OfflineCard[] cards;
 		private int nextCardIndex = 0;
