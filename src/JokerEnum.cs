@@ -5,6 +5,10 @@ namespace JokerEnum
     /// </summary>
     public enum ClientGameState
     {
-        GS_BACK_FROM_OFFLINE
+        GS_BACK_FROM_OFFLINE,
+        /// <summary>
+        /// A room waiting for its next game ("r-gstate" 1).
+        /// </summary>
+        GS_IN_GAME_WAITING = 1
     }
 }

@@ -46,7 +46,7 @@ namespace BaCay{
 		}
 		
 		public void FlipCards(int posiotionIndex){
-			List<BCCard> lstCard = cardContainerScripts[posiotionIndex].GetCardList();
+			List<BCCard> lstCard = ((UIBCGrid)cardContainerScripts[posiotionIndex]).GetCardList();
 			foreach(BCCard card in lstCard)
 			{
 				card.FlipCard();
@@ -56,7 +56,7 @@ namespace BaCay{
 		public void FlipAllCards(){
 			for(int i = 0; i<cardContainerScripts.Length; i++)
 			{
-				List<BCCard> lstCard = cardContainerScripts[i].GetCardList();
+				List<BCCard> lstCard = ((UIBCGrid)cardContainerScripts[i]).GetCardList();
 				foreach(BCCard card in lstCard)
 				{
 					card.FlipCard();

@@ -18,6 +18,7 @@ namespace BaCay{
 		private BCEndGameResponse _bcEndGameResponse { get { return (BCEndGameResponse)baseResponse ; } }
 
 		public override void Run(){
+			_sequence = DG.Tweening.DOTween.Sequence();
 			bcGameScene.StartCoroutine(EndGameCoroutine());
 		}
 
@@ -37,7 +38,6 @@ namespace BaCay{
 				bcCardController.HighLight();
 				yield return new WaitForSeconds(1.0f);
 			}
-			_sequence = DG.Tweening.DOTween.Sequence();
 			float flyTextTime = 0.0f;
 			if(_bcEndGameResponse.positionList.Count > 0)
 			{

@@ -184,6 +184,7 @@ namespace BaCay
             // Cleared before the deck is built so no animation from a previous scene is still
             // tracked.
             AnimationDictionary.Clear();
+            UICasinoSlider.current = raiseUISlider;
             ((BCCardController)CardController).Init36Card();
             // Buttons start disabled until a raise or deal response enables them.
             EnableFunctionAction(false);

@@ -21,6 +21,7 @@ namespace BaCay{
 		/// dealer does not bet.
 		/// </summary>
 		public override void Run(){
+			_sequence = DOTween.Sequence();
 			int firstbetChip 			= Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
 			List<User> playerList 		= RoomUtils.GetPlayerList();
 			int dealerId				= BCRoomUtils.GetDealerId();

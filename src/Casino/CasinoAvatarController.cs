@@ -99,9 +99,7 @@ namespace Casino
         }
 
         public void UpdateAvatarContainer() {
-            // Assumes at least four seats; fewer containers throw, and any beyond the fourth are
-            // not updated.
-            for(int i = 0; i < 4; i++) {
+            for(int i = 0; i < avatarContainerScipts.Length; i++) {
                 avatarContainerScipts[i].UpdateUserInfo();
             }
             Debug.Log("Update avatar container");
