@@ -59,7 +59,7 @@ public class UICasinoSlider : UISlider
         {
             int amount = i < quickValues.Length ? quickValues[i] : 0;
             UIButton button = quickButtons[i];
-            button.GetComponentInChildren<UILabel>().text = Joker2XUtils.FormatChip(amount);
+            button.GetComponentsInChildren<UILabel>(true)[0].text = Joker2XUtils.FormatChip(amount);
             button.isEnabled = amount > 0 && amount >= min && amount <= max;
             EventDelegate.Set(button.onClick, () => target.gameObject.SendMessage(methodName, amount));
         }
