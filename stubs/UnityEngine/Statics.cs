@@ -62,6 +62,15 @@ namespace UnityEngine
         }
     }
 
+    // Stand-in for UnityEngine.Handheld: no device to shake; the vibration is logged.
+    public static class Handheld
+    {
+        public static void Vibrate()
+        {
+            Debug.Log("vibrate");
+        }
+    }
+
     public static class Application
     {
         public static string loadedLevelName
