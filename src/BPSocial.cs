@@ -167,7 +167,7 @@ public class BPSocial : MonoBehaviour
 
 	// callback
 	private void OnLoginForInviteFriendCallback(FBResult result){
-        publishActionPermissed = true;
+        userFriendPermissed = true;
 		DoActionOnLoginFinish();
 	}
 
@@ -318,13 +318,11 @@ public class BPSocial : MonoBehaviour
 
 	#region PostScreenShot
 	/// <summary>
-	/// Starts the screenshot coroutine before any posting. It captures only at end of frame, so the
-	/// direct-post branch below encodes the texture from a previous call, or null on the first
-	/// call.
+	/// Without publish permission it logs in first and is replayed; with it, the post waits for the
+	/// screenshot taken at end of frame.
 	/// </summary>
 	public void  PostScreenShot(string content, FacebookActionFinishCallabck onActionFinishCallback){
 		this.onActionFinishCallback = onActionFinishCallback;
-		StartCoroutine(TakeScreenshot());
 		if(!publishActionPermissed)
 		{
 			postScreenshot_content = content;
@@ -332,6 +330,10 @@ public class BPSocial : MonoBehaviour
 			StartCoroutine(LoginForPushlishAction());
 		}
 		else
+			StartCoroutine(PostPhoto(content));
+	}
+	private IEnumerator PostPhoto(string content){
+		yield return StartCoroutine(TakeScreenshot());
 		{
 			WWWForm wwwForm = new WWWForm();
 			wwwForm.AddBinaryData("image", postScreenshot_texture.EncodeToPNG());

@@ -81,7 +81,7 @@ public class MusicManager : MonoBehaviour
         // Loops over a copy so Remove is allowed mid-loop.
         foreach (var audio in playedSoundList.ToList())
         {
-            if (!audio.isPlaying)
+            if (audio == null || !audio.isPlaying)
             {
                 playedSoundList.Remove(audio);
             }

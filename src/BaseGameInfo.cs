@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// What this client tells about itself: platform, device code and a device or guest identity, plus the
+/// player's vibrate setting used by the turn reminders. Context.GameInfo holds the one made by
+/// ForPlatform.
+/// </summary>
+public abstract class BaseGameInfo
+{
+    const string VibrateKey = "VIBRATE";
+
+    public abstract string Platform { get; }
+
+    public abstract int DeviceType { get; }
+
+    /// <summary>
+    /// Made once per install and kept in PlayerPrefs, so the server sees the same device each run.
+    /// </summary>
+    public virtual string DeviceId
+    {
+        get { return Saved("DEVICE_ID", () => System.Guid.NewGuid().ToString("N")); }
+    }
+
+    public virtual string UserName
+    {
+        get { return DeviceId; }
+    }
+
+    public virtual string DisplayName
+    {
+        get { return Saved("DISPLAY_NAME", NameGenerator.GenRandomName); }
+    }
+
+    /// <summary>
+    /// The player's setting, kept in PlayerPrefs; on until turned off.
+    /// </summary>
+    public bool IsVibrate
+    {
+        get { return PlayerPrefs.GetInt(VibrateKey, 1) == 1; }
+        set { PlayerPrefs.SetInt(VibrateKey, value ? 1 : 0); }
+    }
+
+    public virtual void Vibrate()
+    {
+        Handheld.Vibrate();
+    }
+
+    /// <summary>
+    /// Picks the info by the build's platform define; Config.multiExe picks the Multi* kind, whose fresh
+    /// identity on every read lets several clients run side by side on one machine.
+    /// </summary>
+    public static BaseGameInfo ForPlatform()
+    {
+#if UNITY_EDITOR
+        return Config.multiExe ? (BaseGameInfo)new GameInfoMultiEditor() : new GameInfoSingleEditor();
+#elif UNITY_WEBGL
+        return new GameInfoHTML5();
+#elif UNITY_WEBPLAYER
+        return new GameInfoWebPlayer();
+#else
+        return Config.multiExe ? (BaseGameInfo)new GameInfoMultiEXE() : new GameInfoSingleEXE();
+#endif
+    }
+
+    static string Saved(string key, System.Func<string> make)
+    {
+        string value = PlayerPrefs.GetString(key, "");
+        if (value.Length == 0) PlayerPrefs.SetString(key, value = make());
+        return value;
+    }
+}
