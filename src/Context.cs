@@ -6,6 +6,11 @@ using JokerEnum;
 public class Context
 {
     /// <summary>
+    /// This client's platform info, picked once by platform and Config.multiExe.
+    /// </summary>
+    public static BaseGameInfo GameInfo = BaseGameInfo.ForPlatform();
+
+    /// <summary>
     /// Set by a scene before it leaves, so the next scene knows where the player comes from.
     /// </summary>
     public static ClientGameState clientGameState;
