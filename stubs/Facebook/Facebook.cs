@@ -22,8 +22,7 @@ namespace Facebook
     {
         public enum IfNotExist
         {
-            AddNew,
-            ReturnNull
+            AddNew
         }
 
         static GameObject host;
@@ -32,7 +31,7 @@ namespace Facebook
         {
             if (host == null) host = new GameObject("UnityFacebookSDKPlugin");
             T component = host.GetComponent<T>();
-            if (component == null && ifNotExist == IfNotExist.AddNew) component = host.AddComponent<T>();
+            if (component == null) component = host.AddComponent<T>();
             return component;
         }
     }

@@ -11,9 +11,7 @@ namespace Facebook
         public const string UserId = "100001";
         public static bool LoggedIn;
         public static bool CancelLogin;        // the user closes the login dialog
-        public static bool DeclinePermissions; // the user logs in but grants nothing asked for
         public static bool CancelDialog;       // the user closes the app-request dialog
-        public static string FailQuery;        // FB.API on this path answers with an error
         public static readonly List<string> Granted = new List<string>();
         public static readonly List<string> Friends = new List<string>(); // invitable friends' names; ids 200001, 200002, ...
         public static readonly List<string> Calls = new List<string>();
@@ -26,8 +24,7 @@ namespace Facebook
 
         public static void Reset()
         {
-            LoggedIn = CancelLogin = DeclinePermissions = CancelDialog = false;
-            FailQuery = null;
+            LoggedIn = CancelLogin = CancelDialog = false;
             Granted.Clear();
             Friends.Clear();
             Friends.AddRange(new[] { "An", "Binh", "Chi", "Dung", "Giang", "Hai", "Khanh" });
@@ -51,8 +48,7 @@ namespace Facebook
             if (CancelLogin) return Answer(new Dictionary<string, object> { { "is_logged_in", LoggedIn }, { "cancelled", true } });
             LoggedIn = true;
             Grant("public_profile");
-            if (!DeclinePermissions)
-                foreach (string permission in (scope ?? "").Split(',')) Grant(permission.Trim());
+            foreach (string permission in (scope ?? "").Split(',')) Grant(permission.Trim());
             return Answer(new Dictionary<string, object> { { "is_logged_in", true }, { "user_id", UserId }, { "access_token", "stand-in-token" } });
         }
 
@@ -60,7 +56,6 @@ namespace Facebook
         {
             Record("API " + method + " " + query + (fields == null ? "" : " " + string.Join(",", fields)));
             if (!LoggedIn) return Failure("An active access token must be used to query information about the current user.");
-            if (query == FailQuery) return Failure("An unexpected error has occurred.");
             if (method == HttpMethod.GET && query == "/me/permissions")
             {
                 List<object> data = new List<object>();
