@@ -12,6 +12,9 @@ public class PlatformTests
 
     public PlatformTests()
     {
+        string prefs = Path.Combine(Path.GetTempPath(), "platform-tests-playerprefs.txt");
+        File.Delete(prefs);
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Engine.Reset();
         FacebookStandIn.Reset();
     }
