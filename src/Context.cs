@@ -10,6 +10,11 @@ public class Context
     public delegate void OnDeletegateObject(object param);
 
     /// <summary>
+    /// This client's platform info, picked once by platform and Config.multiExe.
+    /// </summary>
+    public static BaseGameInfo GameInfo = BaseGameInfo.ForPlatform();
+
+    /// <summary>
     /// Set by a scene before it leaves, so the next scene knows where the player comes from.
     /// </summary>
     public static ClientGameState clientGameState;
@@ -23,7 +28,6 @@ public class Context
 
     public static string SceneName;
     public static MonoBehaviour currentMono;
-    public static BaseGameInfo GameInfo;
     public static GameItemList userItemList = new GameItemList();
 
     /// <summary>

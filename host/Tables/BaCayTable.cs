@@ -23,7 +23,6 @@ namespace Host
             SmartFoxConnection.Connection = new SmartFox();
             SmartFoxConnection.Connection.LogIn(MyId, "you");
             Context.currentGameId = "BACAY";
-            Context.GameInfo = BaseGameInfo.ForPlatform();
             UICasinoGrid.moveTime = 0.3f;
 
             GameObject music = new GameObject("Music");
