@@ -18,6 +18,7 @@ public abstract class GameScene : BaseScene
 
     public virtual void ForceShowMainmenu(string message)
     {
+        Context.isShowTopup = false;
         Context.Messenger.AddMessage(message);
         Application.LoadLevel("MainMenu");
     }
@@ -27,7 +28,7 @@ public abstract class GameScene : BaseScene
     /// </summary>
     public virtual void ForceShowMainmenuAndTopup(string message)
     {
-        Context.isShowTopup = true;
         ForceShowMainmenu(message);
+        Context.isShowTopup = true;
     }
 }
