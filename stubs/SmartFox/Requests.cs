@@ -1,4 +1,4 @@
-// Stand-in for Sfs2X.Requests (SmartFoxServer 2X client): the extension request the game sends (no BaseRequest: the project has its own).
+// Stand-in for Sfs2X.Requests (SmartFoxServer 2X client): the extension and leave-room requests the game sends (no BaseRequest: the project has its own).
 using Sfs2X.Entities.Data;
 
 namespace Sfs2X.Requests
@@ -18,5 +18,10 @@ namespace Sfs2X.Requests
         // stand-in only: what was sent, for tests
         public string Cmd { get; private set; }
         public ISFSObject Params { get; private set; }
+    }
+
+    // Leaves the joined room (GameScene.ForceLeaveRoom).
+    public class LeaveRoomRequest : IRequest
+    {
     }
 }
