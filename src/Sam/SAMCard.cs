@@ -1,5 +1,4 @@
 using Casino;
-using UnityEngine;
 
 namespace Sam
 {
@@ -9,11 +8,6 @@ namespace Sam
     /// </summary>
     public class SAMCard : CasinoCard
     {
-        /// <summary>
-        /// How far a selected card is raised above the hand.
-        /// </summary>
-        private const float SELECT_OFFSET = 20f;
-
         public override string RANKS
         {
             get { return "3456789TJQKA2"; }
@@ -22,16 +16,6 @@ namespace Sam
         public override string SUITS
         {
             get { return "scdh"; }
-        }
-
-        public int RankCode
-        {
-            get { return RANKS.IndexOf(Rank); }
-        }
-
-        public int SuitCode
-        {
-            get { return SUITS.IndexOf(Suit); }
         }
 
         /// <summary>
@@ -48,37 +32,6 @@ namespace Sam
             Suit = rankSuit[1];
             SpriteName = GetRankSuit();
             return true;
-        }
-
-        /// <summary>
-        /// Raises or lowers the card and gives the new state.
-        /// </summary>
-        public bool ToggleSelect()
-        {
-            isSelected = !isSelected;
-            Vector3 p = transform.localPosition;
-            transform.localPosition = new Vector3(p.x, p.y + (isSelected ? SELECT_OFFSET : -SELECT_OFFSET), p.z);
-            return isSelected;
-        }
-
-        /// <summary>
-        /// Puts the card into a history grid without the add animation.
-        /// </summary>
-        public void Move(UICasinoGrid grid)
-        {
-            grid.AddAsparent(this);
-        }
-
-        /// <summary>
-        /// Back in the deck: lowered if it was raised, and face down.
-        /// </summary>
-        public void ResetCard()
-        {
-            if (isSelected)
-            {
-                ToggleSelect();
-            }
-            FlipBack();
         }
     }
 }
