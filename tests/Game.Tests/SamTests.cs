@@ -223,6 +223,8 @@ public class SamTests
         Turn(2);
         Act(2, "Th");
         Turn(1);
+        Press(6);
+        Assert.Equal("button enabled", Shown("Play"));
         Click("Pass");
         Assert.Equal("b-user-action {}", Sent().Last());
         Assert.Equal("sprite fold", Shown("Seat0/Fold"));
@@ -296,11 +298,11 @@ public class SamTests
     [Fact]
     public void SuggestionThatCannotBeatTheTableLeavesPlayOff()
     {
-        // A special straight A-2-3 on the table: the suggestion from 3s is not a hand at all.
+        // A special straight A-2-3-4 on the table: the suggestion from 3s is not a hand at all.
         Table();
         Deal("3s-3h-4d-2d-9h-Tc-Jd-Qs-Kh-Ac");
         Turn(2);
-        Act(2, "Ah-2s-3c");
+        Act(2, "Ah-2s-3c-4c");
         Turn(1);
         Press(0);
         Assert.Equal("button disabled", Shown("Play"));
