@@ -24,8 +24,26 @@ public class OfflinePlayer : MonoBehaviour
     // Filled in the initializer: the table deals into this list before the seat's own Awake runs.
     private List<OfflineCard> cardList = new List<OfflineCard>();
     private int currentScore;
+    private bool passed;
 
-    public bool IsPassTurn { get; set; }
+    /// <summary>
+    /// Passed in this trick; when the trick ends and this is cleared, the pass marker goes too.
+    /// </summary>
+    public bool IsPassTurn
+    {
+        get
+        {
+            return passed;
+        }
+        set
+        {
+            passed = value;
+            if (!value)
+            {
+                enablePassIcon(false);
+            }
+        }
+    }
 
     public int score
     {
@@ -237,7 +255,6 @@ public class OfflinePlayer : MonoBehaviour
     {
         cardList.Clear();
         IsPassTurn = false;
-        enablePassIcon(false);
         enableFireIcon(false);
     }
 
