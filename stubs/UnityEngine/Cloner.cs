@@ -65,7 +65,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component copy = GameObject.New(c.GetType());
                 if (c is Behaviour)
                 {
                     ((Behaviour)copy).isEnabled = ((Behaviour)c).isEnabled;

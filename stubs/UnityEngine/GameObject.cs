@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -64,13 +65,21 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
-            T c = (T)Activator.CreateInstance(typeof(T), true);
+            T c = (T)New(typeof(T));
             Attach(c);
             if (activeInHierarchy)
             {
                 Engine.Activate(c);
             }
             return c;
+        }
+
+        // A component as Unity makes it: by its parameterless constructor, or without any when it has none (SouthernPoker.OfflineCard).
+        internal static Component New(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? (Component)Activator.CreateInstance(type, true)
+                : (Component)RuntimeHelpers.GetUninitializedObject(type);
         }
 
         internal void Attach(Component c)

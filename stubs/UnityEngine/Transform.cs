@@ -69,6 +69,15 @@ namespace UnityEngine
             position = world;
         }
 
+        public void SetAsLastSibling()
+        {
+            if (parentTransform != null)
+            {
+                parentTransform.children.Remove(this);
+                parentTransform.children.Add(this);
+            }
+        }
+
         internal void Detach()
         {
             if (parentTransform != null)
