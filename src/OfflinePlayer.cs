@@ -270,11 +270,13 @@ public class OfflinePlayer : MonoBehaviour
         flyLabel.gameObject.SetActive(false);
     }
 
+    // The hand in card order, left to right and first to last among the seat's children.
     private void layout()
     {
         cardList.Sort(new OfflineCardCompare());
         for (int i = 0; i < cardList.Count; i++)
         {
+            cardList[i].transform.SetAsLastSibling();
             place(cardList[i], i);
         }
     }
