@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using Host;
 using JokerEnum;
+using Sfs2X;
+using Sfs2X.Requests;
 using SouthernPoker;
 using UnityEngine;
 using Xunit;
@@ -283,10 +285,14 @@ public class OfflineTienLenTests : IDisposable
     }
 
     [Fact]
-    public void VolumeTogglesAndBackLoadsTheMenuAndHidesTheBanner()
+    public void VolumeTogglesTheServerIsPingedAndBackLoadsTheMenuAndHidesTheBanner()
     {
         Start();
-        Engine.Frame();
+        SmartFox sfs = new SmartFox();
+        sfs.LogIn(1, "me");
+        SmartFoxConnection.Connection = sfs;
+        Engine.Run(VPConfigUtils.PINGPONG_TIME - 1);
+        Assert.Single(sfs.Sent, r => ((ExtensionRequest)r).Cmd == CommonCmdTags.PINGV2);
         Click("OfflineTable/Volume");
         Assert.Equal(0f, NGUITools.soundVolume);
         Assert.True(Shown("OfflineTable/Volume/Off") && !Shown("OfflineTable/Volume/On"));
@@ -296,6 +302,7 @@ public class OfflineTienLenTests : IDisposable
         Engine.Frame();
         Assert.Equal("Loading", Engine.LoadedLevel);
         Assert.Equal(ClientGameState.GS_BACK_FROM_OFFLINE, Context.clientGameState);
+        Assert.Null(SmartFoxConnection.Connection);
         Assert.Contains("ads: banner hidden", log.ToString());
     }
 
