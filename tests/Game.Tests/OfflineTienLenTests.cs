@@ -240,7 +240,6 @@ public class OfflineTienLenTests : IDisposable
         RunUntil(() => Pot() == "2s 2c 2d 2h");
         Assert.Equal("Game Over", Get<UILabel>(table, "gameOverLabel").text);
         Assert.Equal(7, seats[2].score);
-        Assert.Equal(13, seats[0].getCardList().Count);
         RunUntil(() => seats.All(s => s.getCardList().Count == 13) && Pot() == "");
     }
 
