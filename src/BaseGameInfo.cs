@@ -32,15 +32,14 @@ public abstract class BaseGameInfo
     }
 
     /// <summary>
-    /// The player's setting, kept in PlayerPrefs; on until turned off.
+    /// The player's setting kept in PlayerPrefs (0 turns it off); on by default.
     /// </summary>
     public bool IsVibrate
     {
         get { return PlayerPrefs.GetInt(VibrateKey, 1) == 1; }
-        set { PlayerPrefs.SetInt(VibrateKey, value ? 1 : 0); }
     }
 
-    public virtual void Vibrate()
+    public void Vibrate()
     {
         Handheld.Vibrate();
     }
