@@ -10,12 +10,18 @@ using UnityEngine;
 using Xunit;
 
 // The Ba Cay table driven as the host drives it: server events in, frames, clicks; what it shows and sends out.
-public class BaCayTests
+public class BaCayTests : IDisposable
 {
     const string Join = "{\"event\":\"roomJoin\",\"room\":{\"id\":7,\"name\":\"bacay1\",\"vars\":{\"r-gstate\":1,\"r-dealerID\":2,\"r-pot\":0,\"r-maxChip\":5000},"
         + "\"users\":[{\"id\":1,\"name\":\"you\",\"vars\":{\"position\":0,\"chip\":5000,\"is-playing\":true}},"
         + "{\"id\":2,\"name\":\"bob\",\"vars\":{\"position\":2,\"chip\":3000,\"is-playing\":true}},"
         + "{\"id\":3,\"name\":\"ann\",\"vars\":{\"position\":5,\"chip\":2000,\"is-playing\":true}}]}}";
+
+    // The client is the game's one global: later tests of other tables start without it.
+    public void Dispose()
+    {
+        SmartFoxConnection.Destroy();
+    }
 
     static BCGameScene Table(bool joined = true)
     {
