@@ -128,18 +128,18 @@ public class PlatformTests
     }
 
     [Fact]
-    public void SoundsPlayByClipNameAndNotWhenMuted()
+    public void SoundsPlayByClipNameAndNotWhenMutedWithTheVolumeButton()
     {
-        GameObject go = new GameObject("Music");
-        go.SetActive(false);
-        go.AddComponent<MusicManager>().soundClip = new[] { new AudioClip { name = "dealCard" }, new AudioClip { name = "chip" } };
-        go.SetActive(true);
+        GameObject volume = Host.OfflineTienLenTable.Build().transform.Find("Volume").gameObject;
+        new GameObject("Music").AddComponent<MusicManager>().soundClip = new[] { new AudioClip { name = "dealCard" }, new AudioClip { name = "chip" } };
         try
         {
             Assert.Contains("sound dealCard", Log(() => MusicManager.instance.PlaySound("dealCard")));
-            NGUITools.soundVolume = 0;
-            Assert.Equal("", Log(() => MusicManager.instance.PlaySound("chip")));
+            UICamera.Click(volume);
+            Assert.DoesNotContain("sound", Log(() => MusicManager.instance.PlaySound("chip")));
             MusicManager.instance.CleanUp();
+            UICamera.Click(volume);
+            Assert.Contains("sound chip", Log(() => MusicManager.instance.PlaySound("chip")));
         }
         finally
         {
