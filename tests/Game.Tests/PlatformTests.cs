@@ -12,7 +12,7 @@ public class PlatformTests
 
     public PlatformTests()
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "platform-tests-playerprefs.txt");
+        string prefs = Path.Combine(Path.GetTempPath(), "platform-tests-playerprefs-" + Environment.ProcessId + ".txt");
         File.Delete(prefs);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Engine.Reset();
