@@ -206,7 +206,7 @@ namespace PokerOffline
 		public void StartGame()
 		{
 			
-			if(activedPlayer.Count > 1)
+			if(activedPlayer.Count < 2)
 			{
 				return;
 			}
