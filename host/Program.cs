@@ -11,6 +11,7 @@ namespace Host
         // Each table's scene builder, added by the issue that brings the table in.
         public static readonly Dictionary<string, Action> Tables = new Dictionary<string, Action>
         {
+            { "offline-poker", () => OfflinePokerTable.Build() },
         };
 
         public static int Main(string[] args)
