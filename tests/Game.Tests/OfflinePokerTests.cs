@@ -10,6 +10,7 @@ public class OfflinePokerTests
 {
     static PokerOfflineGameManager Open(int? bankroll)
     {
+        System.Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pko-playerprefs.txt"));
         Engine.Reset();
         if (bankroll.HasValue)
         {
