@@ -45,7 +45,7 @@ public class OfflinePokerTests
         for (int i = 1; i < 5; i++)
         {
             string name = avatars.GetAvatarContainer(i).nameLabel.text;
-            Assert.Contains(names, n => n.Substring(0, Mathf.Min(7, n.Length)) == name);
+            Assert.Contains(names, n => n.Length > 0 && n.Substring(0, Mathf.Min(7, n.Length)) == name);
         }
         Assert.Contains(Program.Show(), l => l == "Table/Buttons/Fold: button disabled");
         Assert.All(manager.functionButtonArr, b => Assert.Equal(0.5f, b.GetChild(0).GetComponent<UILabel>().alpha));
