@@ -12,6 +12,7 @@ namespace Host
         public static readonly Dictionary<string, Action> Tables = new Dictionary<string, Action>
         {
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
+            { "offline-poker", () => OfflinePokerTable.Build() },
         };
 
         public static int Main(string[] args)
