@@ -13,6 +13,7 @@ namespace Host
         {
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
             { "offline-poker", () => OfflinePokerTable.Build() },
+            { "bacay", () => BaCayTable.Build() },
         };
 
         public static int Main(string[] args)
