@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
@@ -8,9 +9,15 @@ using UnityEngine;
 using Xunit;
 
 // The Sam table driven as the host drives it: server events in, frames, presses and clicks; what it shows and sends out.
-public class SamTests
+public class SamTests : IDisposable
 {
     const string Hand = "3s-3h-4d-5c-6s-8h-9d-Js-Ah-2c";
+
+    // The client is the game's one global: later tests of other tables start without it.
+    public void Dispose()
+    {
+        SmartFoxConnection.Destroy();
+    }
 
     // Joined with you (id 1), bob (2), ann (3) and cid (4) on seats 0..3; `mine` is your hand in your user variable.
     static SAMGameScene Table(string mine = "", int others = 0, string history = null)
