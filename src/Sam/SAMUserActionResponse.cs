@@ -58,8 +58,9 @@ namespace Sam{
                     };
                     BaseAnimation animation = new SAMUserActionAnimation(this, onUpdateGUINormal, onUpdateGUIforce);
                     // Both callbacks remove the USER_ACTION entry, so the next move can register
-                    // under the same key.
-                    samGameScene.AnimationDictionary.Add(SAMConstant.AnimationType.USER_ACTION, animation);
+                    // under the same key; a move that comes while one still flies runs unregistered.
+                    if (!samGameScene.AnimationDictionary.ContainsKey(SAMConstant.AnimationType.USER_ACTION))
+                        samGameScene.AnimationDictionary.Add(SAMConstant.AnimationType.USER_ACTION, animation);
                     animation.Run ();
                 } else {
                     Debug.Log ("actedUser:" + actedUser + " fold");

@@ -248,6 +248,12 @@ public class SamTests : IDisposable
         Assert.Equal(7, Cards("Seat1/Cards").Count);
         Act(3);
         Assert.Equal("sprite fold", Shown("Seat2/Fold"));
+
+        // Two plays in quick succession both reach the centre.
+        Ext("b-user-action", "{'sfsId':3,'data':'Th-Jh-Qh'}");
+        Act(4, "Kd-Kc-Kh");
+        Assert.Equal(new[] { "Th", "Jh", "Qh" }, Cards("History2"));
+        Assert.Equal(new[] { "Kd", "Kc", "Kh" }, Cards("History1"));
         Assert.Empty(Engine.Errors);
     }
 
