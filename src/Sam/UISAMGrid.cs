@@ -85,11 +85,12 @@ public class UISAMGrid : UICasinoGrid {
 
     /// <summary>
     /// Pulls straights out of the hand again and again until none is left, puts them first, and
-    /// adds the rest after them. The list is rebuilt from the grid's cards, not from the list that
-    /// was passed in.
+    /// adds the rest after them. The list is rebuilt from the grid's cards in rank order (findStraight
+    /// needs it), not from the list that was passed in.
     /// </summary>
     private void SortStraight(List<Transform> list) {
         List<SAMCard> temCards = GetCardList();
+        temCards.Sort((x, y) => x.CompareTo(y));
         List<SAMCard> cards = SAMHandEvaluator.findStraight(temCards);
         List<SAMCard> temp = new List<SAMCard>();
         while (cards != null) {
@@ -111,6 +112,7 @@ public class UISAMGrid : UICasinoGrid {
     /// </summary>
     private void SortPair(List<Transform> list) {
         List<SAMCard> temCards = GetCardList();
+        temCards.Sort((x, y) => x.CompareTo(y));
         List<SAMCard> cards = SAMHandEvaluator.findGreatPair(temCards);
         List<SAMCard> temp = new List<SAMCard>();
         while (cards != null) {

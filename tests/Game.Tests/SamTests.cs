@@ -203,8 +203,9 @@ public class SamTests : IDisposable
     public void SortCyclesRankStraightsFirstPairsFirst()
     {
         SAMGameScene scene = Table();
-        Deal("3s-4h-5c-7c-9s-9d-Jh-Qh-Kd-2d");
+        Deal("9d-3s-Kd-4h-9s-5c-Qh-2d-7c-Jh");
         Turn(1);
+        Assert.Equal("3s-4h-5c-7c-9s-9d-Jh-Qh-Kd-2d", Laid(scene));
         Click("Sort");
         Assert.Equal("3s-4h-5c-Jh-Qh-Kd-7c-9s-9d-2d", Laid(scene));
         Click("Sort");
