@@ -282,6 +282,7 @@ public class SamTests : IDisposable
         Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':3400}}");
         Server("{'event':'userVariablesUpdate','user':3,'vars':{'chip':1600}}");
         Ext("s-punish", "{'sfsPunisherId':2,'sfsActorId':3,'punish':1,'chip':400}");
+        Ext("s-punish", "{'sfsPunisherId':2,'sfsActorId':3,'punish':1,'chip':400}");
         Ext("s-sub-punish", "{'sfsPunisherId':2,'sfsActorId':3}");
         Engine.Run(5);
         Assert.Equal("\"3,400\"", Shown("Seat1/Avatar/Chip"));
