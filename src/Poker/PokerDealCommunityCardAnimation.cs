@@ -38,10 +38,10 @@ namespace Poker
                 pokerChipController.MoveChipToPot();
             }
             // Skips dealing when the shared grid already holds at least dealCardRound + 2 cards;
-            // with dealCardRound 1, that means 3 or more. Chips have still moved to the pot, and
-            // onNormalComplete is not called on this path.
+            // with dealCardRound 1, that means 3 or more. Chips have still moved to the pot.
             if (pokerCardController.GetDeckCardCount() >= _pokerDealCommunityCardsResponse.dealCardRound + 2)
             {
+                onNormalComplete();
                 return;
             }
             if (_isForceComplete == false)
