@@ -67,6 +67,11 @@ public class UICasinoGrid : UIGrid
         return cards;
     }
 
+    public int GetCardCount()
+    {
+        return GetCardList().Count;
+    }
+
     public void SetActive(bool isActive)
     {
         gameObject.SetActive(isActive);
