@@ -73,7 +73,7 @@ namespace Poker
 
         public override string TableInfo
         {
-            get { return Language.BET + ": " + Context.GetBetRoomChipByGroup(Context.currentGroupIndex).FormatChip() + " " + Language.CHIP; }
+            get { return Language.BET + ": " + Joker2XUtils.FormatChip(Context.GetBetRoomChipByGroup(Context.currentGroupIndex)) + " " + Language.CHIP; }
         }
 
         public override bool IsPlaying()
