@@ -1,4 +1,5 @@
 using Casino;
+using JokerEnum;
 using Sfs2X.Entities;
 using UnityEngine;
 
@@ -34,12 +35,14 @@ namespace Poker
         }
 
         /// <summary>
-        /// Rebuilds the table from the variables: each player's hole cards (yours face up), the
-        /// community cards face up, then your best cards lit.
+        /// Rebuilds the table from the variables: each player's hole cards (yours face up; two
+        /// backs for a player in a hand whose cards are not known), the community cards face up,
+        /// then your best cards lit.
         /// </summary>
         public override void RepaintCard(string debug)
         {
             RemoveAllCard();
+            bool isHandOn = RoomUtils.GetGameState() != ClientGameState.GS_IN_GAME_WAITING;
             foreach (User user in RoomUtils.GetPlayerList())
             {
                 int location = PokerUserUtils.GetLocalPosition(user);
@@ -47,12 +50,17 @@ namespace Poker
                 {
                     continue;
                 }
-                foreach (string rankSuit in PokerUserUtils.GetCards(user, "listCard"))
+                string[] holdCards = PokerUserUtils.GetCards(user, "listCard");
+                if (holdCards.Length == 0 && isHandOn && PokerUserUtils.IsPlaying(user))
+                {
+                    holdCards = new[] { "", "" };
+                }
+                foreach (string rankSuit in holdCards)
                 {
                     PokerCard card = GetBackCardFromPrefab().GetComponent<PokerCard>();
                     card.SetCard(rankSuit);
                     AddToCardContainerGrid(location, card);
-                    if (user.IsItMe)
+                    if (user.IsItMe && rankSuit.Length == 2)
                     {
                         card.FlipCard();
                     }
