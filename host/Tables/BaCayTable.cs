@@ -148,7 +148,7 @@ namespace Host
             return grid;
         }
 
-        static CasinoChipContainer ChipStack(GameObject parent, string name, CasinoChipSpawn spawn)
+        internal static CasinoChipContainer ChipStack(GameObject parent, string name, CasinoChipSpawn spawn)
         {
             GameObject go = Child(parent, name);
             CasinoChipContainer stack = go.AddComponent<CasinoChipContainer>();
@@ -160,7 +160,7 @@ namespace Host
             return stack;
         }
 
-        static UIButton Button(GameObject parent, string name, string text, EventDelegate.Callback onClick)
+        internal static UIButton Button(GameObject parent, string name, string text, EventDelegate.Callback onClick)
         {
             GameObject go = Child(parent, name);
             UIButton button = go.AddComponent<UIButton>();
@@ -176,14 +176,14 @@ namespace Host
             return button;
         }
 
-        static UILabel Label(GameObject parent, string name, string text)
+        internal static UILabel Label(GameObject parent, string name, string text)
         {
             UILabel label = Child(parent, name).AddComponent<UILabel>();
             label.text = text;
             return label;
         }
 
-        static GameObject Child(GameObject parent, string name)
+        internal static GameObject Child(GameObject parent, string name)
         {
             GameObject child = new GameObject(name);
             child.transform.parent = parent.transform;
@@ -196,7 +196,7 @@ namespace Host
         }
 
         // A serialized field the scene file sets, private or protected in the game's classes.
-        static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             for (System.Type t = target.GetType(); t != null; t = t.BaseType)
             {
