@@ -1,9 +1,9 @@
 // The online poker table's scene, as the lobby and the scene file would set it up.
-using System.Reflection;
 using Casino;
 using Poker;
 using Sfs2X;
 using UnityEngine;
+using static Host.BaCayTable;
 
 namespace Host
 {
@@ -75,11 +75,11 @@ namespace Host
         static CasinoAvatarContainer Seat(GameObject seat)
         {
             PokerSeat avatar = seat.AddComponent<PokerSeat>();
-            avatar.avatarButton = Button(seat, "Avatar", avatar.OnClickAvatarButton);
+            avatar.avatarButton = Button(seat, "Avatar", null, avatar.OnClickAvatarButton).gameObject;
             avatar.nameLabel = Label(avatar.avatarButton, "Name", "");
             avatar.chipLabel = Label(avatar.avatarButton, "Chip", "");
-            avatar.actionButton = Button(seat, "Action", avatar.OnClickActionButton);
-            avatar.kickButton = Button(seat, "Kick", avatar.OnClickKickButton);
+            avatar.actionButton = Button(seat, "Action", null, avatar.OnClickActionButton).gameObject;
+            avatar.kickButton = Button(seat, "Kick", "Kick", avatar.OnClickKickButton).gameObject;
             avatar.thinkingObject = Child(seat, "Thinking");
             avatar.thinkingObject.AddComponent<UISprite>();
             avatar.foldTexture = Child(seat, "Fold");
@@ -126,55 +126,6 @@ namespace Host
             grid.hideInactive = false;
             grid.cellWidth = 30f;
             return grid;
-        }
-
-        static CasinoChipContainer ChipStack(GameObject parent, string name, CasinoChipSpawn spawn)
-        {
-            GameObject go = Child(parent, name);
-            CasinoChipContainer stack = go.AddComponent<CasinoChipContainer>();
-            stack.chipSpawn = spawn;
-            stack.chipGrid = Child(go, "Grid").AddComponent<UIChipGrid>();
-            stack.chipValueBackground = Child(go, "Background").AddComponent<UISprite>();
-            stack.chipValueLabel = Label(go, "Value", "");
-            go.AddComponent<ChipValueBinding>();
-            return stack;
-        }
-
-        static GameObject Button(GameObject parent, string name, EventDelegate.Callback onClick)
-        {
-            GameObject go = Child(parent, name);
-            EventDelegate.Add(go.AddComponent<UIButton>().onClick, onClick);
-            go.AddComponent<BoxCollider>();
-            return go;
-        }
-
-        static UILabel Label(GameObject parent, string name, string text)
-        {
-            UILabel label = Child(parent, name).AddComponent<UILabel>();
-            label.text = text;
-            return label;
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
-        // A serialized field the scene file sets, private or protected in the game's classes.
-        static void Set(object target, string field, object value)
-        {
-            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new System.MissingFieldException(target.GetType().Name, field);
         }
     }
 
