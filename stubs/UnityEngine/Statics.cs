@@ -83,8 +83,10 @@ namespace UnityEngine
             Engine.LoadedLevel = name;
         }
 
+        // No browser or store here: the address is only logged.
         public static void OpenURL(string url)
         {
+            Debug.Log("open url " + url);
         }
     }
 
