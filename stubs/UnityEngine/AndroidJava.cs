@@ -15,19 +15,19 @@ namespace UnityEngine
         {
         }
 
-        public T GetStatic<T>(string fieldName) where T : class
+        public T GetStatic<T>(string fieldName)
         {
-            return new AndroidJavaObject(fieldName) as T;
+            return (T)(object)new AndroidJavaObject(fieldName);
         }
 
         // getPackageManager gives the manager; getLaunchIntentForPackage gives an intent, or null when not installed.
-        public T Call<T>(string methodName, params object[] args) where T : class
+        public T Call<T>(string methodName, params object[] args)
         {
             if (methodName == "getLaunchIntentForPackage" && !InstalledPackages.Contains((string)args[0]))
             {
-                return null;
+                return default(T);
             }
-            return new AndroidJavaObject(methodName) as T;
+            return (T)(object)new AndroidJavaObject(methodName);
         }
 
         public void Dispose()
