@@ -1,3 +1,4 @@
+using FreeChip;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
@@ -5,7 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of every scene component: holds the SmartFox client, registers the listeners when the
-/// scene starts and pumps the client's event queue once a frame, as the SmartFox examples do.
+/// scene starts and pumps the client's event queue once a frame, as the SmartFox examples do;
+/// the keep-alive ping goes out from here too.
 /// </summary>
 public abstract class BaseScene : MonoBehaviour
 {
@@ -30,6 +32,7 @@ public abstract class BaseScene : MonoBehaviour
 
     protected void Update()
     {
+        JokerPing.SendPingPong();
         if (smartFox != null)
         {
             smartFox.ProcessEvents();
@@ -56,7 +59,17 @@ public abstract class BaseScene : MonoBehaviour
                 PingResponse.RunMessage(evt, this);
                 break;
             case ResponseCmdTags.LOAD_CONFIG:
-                VPConfigUtils.SetInfo((SFSObject)evt.Params["params"]);
+                LoadConfigResponse.RunMessage(evt, this);
+                break;
+            case CommonCmdTags.ITEM:
+                GameItemListResponse.RunMessage(evt, this);
+                break;
+            case FreeChipCmdTags.GET_FREECHIP:
+                FreeChipInstallResponse.RunMessage(evt, this);
+                break;
+            case FreeChipCmdTags.FREECHIP_INSTALL:
+            case FreeChipCmdTags.RECEIVE_BONUS:
+                UserInstallResponse.RunMessage(evt, this);
                 break;
             default:
                 Debug.Log("unhandled cmd: " + cmd);

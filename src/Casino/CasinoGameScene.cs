@@ -125,13 +125,9 @@ namespace Casino
             RepaintScene("OnUserAction");
         }
 
-        /// <summary>
-        /// A thrown toy. CasinoToyItemResponse comes into the build with the table that can show
-        /// a gift to the dealer; until then the gift is only logged.
-        /// </summary>
         protected virtual void OnReceivedToy(BaseEvent evt)
         {
-            Debug.Log("gift: " + ((SFSObject)evt.Params["params"]).GetDump());
+            CasinoToyItemResponse.RunMessage(evt, this);
         }
 
         public virtual void OnRoomVariablesUpdate(BaseEvent evt)
