@@ -22,6 +22,28 @@ public class Joker2XUtils
     {
         Debug.Log("image " + url + " for " + target.name);
     }
+
+    /// <summary>
+    /// Whether the app with this package name is on the device, asked of Android's package manager;
+    /// false where there is none (desktop, web).
+    /// </summary>
+    public static bool IsInstalledApp(string package)
+    {
+        try
+        {
+            using (AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject manager = activity.Call<AndroidJavaObject>("getPackageManager"))
+            using (AndroidJavaObject intent = manager.Call<AndroidJavaObject>("getLaunchIntentForPackage", package))
+            {
+                return intent != null;
+            }
+        }
+        catch (System.Exception)
+        {
+            return false;
+        }
+    }
 }
 
 namespace BlackJack

@@ -42,6 +42,7 @@ namespace FreeChip
 		public override void UpdateBusiness(){
 			SFSObject obj = (SFSObject)evt.Params ["params"];
 			Debug.Log("FreeChipInstallResponse = " + obj.GetDump());
+			_arrObject = (SFSArray)obj.GetSFSArray("p-data");
 		}
 		
 		public override void UpdateGUI(){
@@ -49,7 +50,7 @@ namespace FreeChip
 		}
 		
 		public static void RunMessage(BaseEvent evt, BaseScene gameScene){
-			BaseResponse rel = new FreeChipInstallResponse ();
+			BaseResponse rel = new UserInstallResponse ();
 			rel.SetParams (evt, gameScene);
 			rel.Run (true);
 		}
