@@ -111,7 +111,7 @@ namespace Host
         }
 
         // A thrown toy: its sprite, the animation it plays on landing, a hit effect as first child.
-        static GameObject ToyPrefab(string name)
+        internal static GameObject ToyPrefab(string name)
         {
             GameObject prefab = new GameObject(name);
             prefab.AddComponent<UI2DSprite>();
