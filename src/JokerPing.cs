@@ -5,19 +5,22 @@ using UnityEngine;
 
 /// <summary>
 /// Keep-alive for the game server: called every frame, it sends at most one ping each
-/// VPConfigUtils.PINGPONG_TIME seconds, and nothing while there is no connected client.
+/// VPConfigUtils.PINGPONG_TIME seconds, and nothing while there is no connected client; a new
+/// client is pinged at once.
 /// </summary>
 public class JokerPing
 {
     private static float nextPingTime;
+    private static SmartFox pinged;
 
     public static void SendPingPong()
     {
         SmartFox sfs = SmartFoxConnection.Connection;
-        if (sfs == null || !sfs.IsConnected || Time.time < nextPingTime)
+        if (sfs == null || !sfs.IsConnected || (sfs == pinged && Time.time < nextPingTime))
         {
             return;
         }
+        pinged = sfs;
         nextPingTime = Time.time + VPConfigUtils.PINGPONG_TIME;
         sfs.Send(new ExtensionRequest(CommonCmdTags.PINGV2, new SFSObject()));
     }
