@@ -82,9 +82,10 @@ public class BaCayTests : IDisposable
         return Program.Show().Where(l => l.StartsWith("BaCay/Seat" + seat + "/Cards/")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)).ToList();
     }
 
+    // What the table sends, but the keep-alive pings.
     static List<string> Sent()
     {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
+        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
     static string Output(Action run)
