@@ -76,6 +76,8 @@ namespace Host
             for (int i = 0; i < 7; i++)
             {
                 GameObject seat = Child(root, "Seat" + i);
+                double angle = System.Math.PI * (1.5 + 2.0 * i / 7);
+                seat.transform.localPosition = new Vector3((float)(300 * System.Math.Cos(angle)), (float)(200 * System.Math.Sin(angle)), 0f);
                 seats[i] = Seat(seat);
                 hands[i] = Grid(seat, "Cards");
                 stacks[i] = ChipStack(seat, "Chips", spawn);
@@ -121,6 +123,7 @@ namespace Host
             avatar.dealerSprite.AddComponent<UISprite>();
             avatar.rankSprite = Child(seat, "Rank").AddComponent<UISprite>();
             avatar.levelUpSprite = Child(seat, "LevelUp").AddComponent<UISprite>();
+            avatar.levelUpSprite.spriteName = "levelup";
             avatar.flyTextLabel = Label(seat, "FlyText", "");
             GameObject message = Child(seat, "Message");
             Set(avatar, "_messagePanel", message);
