@@ -14,6 +14,7 @@ namespace Host
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
             { "offline-poker", () => OfflinePokerTable.Build() },
             { "bacay", () => BaCayTable.Build() },
+            { "poker", () => PokerTable.Build() },
         };
 
         public static int Main(string[] args)
