@@ -88,6 +88,7 @@ namespace Lieng
 
         public void FlipCards(int posiotionIndex)
         {
+            if (posiotionIndex < 0) return;
             foreach (LiengCard card in cardContainerScripts[posiotionIndex].GetCardList())
             {
                 card.FlipCard();
@@ -138,7 +139,7 @@ namespace Lieng
                     cardContainerScripts[i].RemoveAllChild();
                 }
             }
-            else
+            else if (_pos > -1)
             {
                 cardContainerScripts[_pos].RemoveAllChild();
             }

@@ -217,6 +217,7 @@ namespace Lieng
 			base.RepaintScene(debug);
 
 			AvatarController.RepaintAvatar();
+			((LiengAvatarController)AvatarController).RepaintDealer();
 			ChipController.RemoveAllChip();
 			HideChipSpawn();
 			((LiengChipController)ChipController).RepaintPot();
@@ -303,6 +304,7 @@ namespace Lieng
 			((LiengCardController)CardController).ResetDeckCards();
 			((LiengCardController)CardController).GetCardContainer(0).hasChildBoxCollider = false;
 			((LiengChipController)ChipController).ResetPot();
+			LiengUserUtils.SetCard(string.Empty);
 			HideChipSpawn();
 		}
 

@@ -6,6 +6,7 @@ using System;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Variables;
 using Sfs2X.Requests;
+using Sfs2X.Core;
 
 namespace Lieng
 {

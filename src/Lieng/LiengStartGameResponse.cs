@@ -5,6 +5,7 @@ using System;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Variables;
 using Sfs2X.Requests;
+using Sfs2X.Core;
 
 namespace Lieng
 {
@@ -79,7 +80,7 @@ namespace Lieng
 
             // Action buttons are enabled only when the turn belongs to the local player. The first
             // button then reads as check.
-            if (LiengUserUtils.GetLocalPosition(SmartFoxConnection.Connection.MySelf) == LiengUserUtils.GetLocalPosition(currentUser))
+            if (currentUser != null && currentUser.IsItMe)
             {
                 liengGameScene.checkButton.transform.FindChild("Label").GetComponent<UILabel>().text = LiengLanguage.CHECK;
                 liengGameScene.EnableFunctionButton(true);
