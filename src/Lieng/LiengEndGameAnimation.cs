@@ -62,7 +62,7 @@ namespace Lieng
                 liengAvatarController.UpdateUserInfo(result.positionOfLoserList[i]);
             }
 
-            yield return new WaitForSeconds(Mathf.Max(flyTextTime, LiengConstant.WIN_CHIP_TIME) + LiengConstant.END_GAME_WAIT_FOR_ANIMATION_TIME);
+            yield return new WaitForSeconds(System.Math.Max(flyTextTime, LiengConstant.WIN_CHIP_TIME) + LiengConstant.END_GAME_WAIT_FOR_ANIMATION_TIME);
             if (_isForceComplete)
             {
                 yield break;
