@@ -1,6 +1,8 @@
+using System.Collections;
 using Casino;
 using DG.Tweening;
 using Sfs2X.Entities;
+using UnityEngine;
 
 namespace Lieng
 {
@@ -10,7 +12,7 @@ namespace Lieng
     /// </summary>
     public class LiengRaiseTimeChipAnimation : LiengBaseAnimation
     {
-        Sequence _sequence;
+        bool _isForceComplete;
 
         public LiengRaiseTimeChipAnimation(LiengRaiseTimeResponse raiseTimeResponse, Context.OnDeletegateNone onComplete, Context.OnDeletegateNone onForceComplete)
         {
@@ -34,24 +36,29 @@ namespace Lieng
                 liengChipController.RepaintChip(localPosition, false);
                 liengChipController.GetContainer(localPosition).DoAnimationMoveChip(liengAvatarController.GetTransform(localPosition).position);
             }
+            liengGameScene.StartCoroutine(MoveToPot());
+        }
 
-            _sequence = DOTween.Sequence();
-            _sequence.InsertCallback(UIChipGrid.moveTime + LiengConstant.POT_CHIP_TIME_DELAY, delegate
+        // Coroutine waits, not tween callbacks: another animation's DOTween.CompleteAll skips those.
+        private IEnumerator MoveToPot()
+        {
+            yield return new WaitForSeconds(UIChipGrid.moveTime + LiengConstant.POT_CHIP_TIME_DELAY);
+            if (_isForceComplete)
             {
-                MusicManager.instance.PlaySound(CasinoAudioClipName.soundChipMoveToPot);
-                liengChipController.MoveAllChipToPot();
-            });
-            _sequence.InsertCallback(2 * UIChipGrid.moveTime + LiengConstant.POT_CHIP_TIME, delegate
+                yield break;
+            }
+            MusicManager.instance.PlaySound(CasinoAudioClipName.soundChipMoveToPot);
+            liengChipController.MoveAllChipToPot();
+            yield return new WaitForSeconds(UIChipGrid.moveTime + LiengConstant.POT_CHIP_TIME);
+            if (!_isForceComplete && onNormalComplete != null)
             {
-                if (onNormalComplete != null)
-                {
-                    onNormalComplete();
-                }
-            });
+                onNormalComplete();
+            }
         }
 
         protected override void CompeleteDotween()
         {
+            _isForceComplete = true;
             DOTween.CompleteAll();
             liengChipController.MoveAllChipToPot();
             DOTween.CompleteAll();

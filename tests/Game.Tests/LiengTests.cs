@@ -265,4 +265,22 @@ public class LiengTests
         cards.RemoveCardOnLeaveRoom(-1);
         Assert.Equal(3, Cards(2).Count);
     }
+
+    // The first turn often comes before the deal has run: it cuts the deal short, and the next round still starts.
+    [Fact]
+    public void AFirstTurnCuttingTheDealShortLeavesTheNextRoundWorking()
+    {
+        Table();
+        Ext("s-raise-time", "{'r-maxRaise':1000}");
+        Engine.Run(0.3f);
+        Ext("s-dealCard", "{'s-dealCard':'As-Kd-2c'}");
+        Ext("s-startGame", "{'sfsId':1,'r-maxRaise':1000}");
+        Assert.Equal(new[] { "As", "Kd", "2c" }, Cards(0));
+        Assert.Equal(3, Cards(5).Count);
+        Engine.Run(2);
+        Ext("s-raise-time", "{'r-maxRaise':1000}");
+        Engine.Run(2);
+        Assert.Empty(Engine.Errors);
+        Assert.Equal("\"300\"", Shown("Pot/Value"));
+    }
 }
