@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
@@ -8,12 +9,18 @@ using UnityEngine;
 using Xunit;
 
 // The Lieng table driven as the host drives it: server events in, frames, clicks; what it shows and sends out.
-public class LiengTests
+public class LiengTests : IDisposable
 {
     const string Join = "{'event':'roomJoin','room':{'id':7,'name':'lieng1','vars':{'r-gstate':1,'r-dealerID':2,'r-pot':700},"
         + "'users':[{'id':1,'name':'you','vars':{'position':0,'chip':5000}},"
         + "{'id':2,'name':'bob','vars':{'position':2,'chip':3000}},"
         + "{'id':3,'name':'ann','vars':{'position':5,'chip':2000}}]}}";
+
+    // The client is the game's one global: later tests of other tables start without it.
+    public void Dispose()
+    {
+        SmartFoxConnection.Destroy();
+    }
 
     static LiengGameScene Table(string join = Join)
     {
