@@ -15,6 +15,7 @@ namespace Host
             { "offline-poker", () => OfflinePokerTable.Build() },
             { "bacay", () => BaCayTable.Build() },
             { "poker", () => PokerTable.Build() },
+            { "lieng", () => LiengTable.Build() },
         };
 
         public static int Main(string[] args)
