@@ -12,8 +12,10 @@ namespace Host
         public static readonly Dictionary<string, Action> Tables = new Dictionary<string, Action>
         {
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
+            { "offline-poker", () => OfflinePokerTable.Build() },
             { "bacay", () => BaCayTable.Build() },
             { "poker", () => PokerTable.Build() },
+            { "lieng", () => LiengTable.Build() },
         };
 
         public static int Main(string[] args)

@@ -2,30 +2,30 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 
 /// <summary>
-/// Writes a line of the client's log into the server's log.
+/// Sends a client log entry ("log") to the server's log.
 /// </summary>
 public class LogToServerRequest : BaseRequest
 {
-    private SFSObject _log;
+    private readonly ISFSObject _data;
 
-    private LogToServerRequest(SFSObject log)
+    private LogToServerRequest(ISFSObject data)
     {
+        _data = data;
         isShowWaiting = false;
-        _log = log;
     }
 
     protected override IRequest Request
     {
-        get { return new ExtensionRequest(RequestCmdTags.LOG_TO_SERVER, _log); }
-    }
-
-    public static void SendMessage(SFSObject log)
-    {
-        new LogToServerRequest(log).Send();
+        get { return new ExtensionRequest(RequestCmdTags.LOG_TO_SERVER, _data); }
     }
 
     protected override string Dump
     {
-        get { return "LogToServerRequest"; }
+        get { return GetType().Name; }
+    }
+
+    public static void SendMessage(ISFSObject data)
+    {
+        new LogToServerRequest(data).Send();
     }
 }
