@@ -5,23 +5,23 @@ using UnityEngine;
 
 /// <summary>
 /// Keep-alive for the game server: called every frame, it sends at most one ping each
-/// VPConfigUtils.PINGPONG_TIME seconds, and nothing while there is no connected client; a new
-/// client is pinged at once.
+/// VPConfigUtils.PINGPONG_TIME seconds (a period the server's config changes counts at once),
+/// and nothing while there is no connected client; a new client is pinged at once.
 /// </summary>
 public class JokerPing
 {
-    private static float nextPingTime;
+    private static float lastPingTime;
     private static SmartFox pinged;
 
     public static void SendPingPong()
     {
         SmartFox sfs = SmartFoxConnection.Connection;
-        if (sfs == null || !sfs.IsConnected || (sfs == pinged && Time.time < nextPingTime))
+        if (sfs == null || !sfs.IsConnected || (sfs == pinged && Time.time - lastPingTime < VPConfigUtils.PINGPONG_TIME))
         {
             return;
         }
         pinged = sfs;
-        nextPingTime = Time.time + VPConfigUtils.PINGPONG_TIME;
+        lastPingTime = Time.time;
         sfs.Send(new ExtensionRequest(CommonCmdTags.PINGV2, new SFSObject()));
     }
 }

@@ -304,17 +304,28 @@ public class ExtrasTests : IDisposable
     public void ThePingGoesOncePerPeriodWhileConnectedAndItsReplyKeepsTheWait()
     {
         Table();
-        Engine.Run(VPConfigUtils.PINGPONG_TIME * 2 + 1);
-        Assert.Equal(3, Sent(CommonCmdTags.PINGV2).Count);
-        Context.Waiting.ShowWaiting();
-        Ext(CommonCmdTags.PINGV2);
-        Assert.NotNull(Shown("Waiting"));
-        SmartFoxConnection.Connection.IsConnected = false;
-        Engine.Run(VPConfigUtils.PINGPONG_TIME + 1);
-        Assert.Equal(3, Sent(CommonCmdTags.PINGV2).Count);
+        try
+        {
+            Engine.Run(61);
+            Assert.Equal(3, Sent(CommonCmdTags.PINGV2).Count);
+            // The config's period counts from the last ping.
+            Ext("s-loadconfig", DefaultConfig.Replace("'MIN_ROOM_CHIP_PER'", "'PINGPONG_TIME':'10','MIN_ROOM_CHIP_PER'"));
+            Engine.Run(10);
+            Assert.Equal(4, Sent(CommonCmdTags.PINGV2).Count);
+            Context.Waiting.ShowWaiting();
+            Ext(CommonCmdTags.PINGV2);
+            Assert.NotNull(Shown("Waiting"));
+            SmartFoxConnection.Connection.IsConnected = false;
+            Engine.Run(11);
+            Assert.Equal(4, Sent(CommonCmdTags.PINGV2).Count);
 
-        // A new client (a new table after the clock of the last one) is pinged at once.
-        Table(false);
-        Assert.Single(Sent(CommonCmdTags.PINGV2));
+            // A new client (a new table after the clock of the last one) is pinged at once.
+            Table(false);
+            Assert.Single(Sent(CommonCmdTags.PINGV2));
+        }
+        finally
+        {
+            Ext("s-loadconfig", DefaultConfig.Replace("'MIN_ROOM_CHIP_PER'", "'PINGPONG_TIME':'30','MIN_ROOM_CHIP_PER'"));
+        }
     }
 }
