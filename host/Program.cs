@@ -133,7 +133,7 @@ namespace Host
                 return;
             }
             UILabel label = t.GetComponent<UILabel>();
-            if (label != null && !string.IsNullOrEmpty(label.text))
+            if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
             {
                 lines.Add(path + ": \"" + label.text.Replace("\n", "\\n") + "\"");
             }
