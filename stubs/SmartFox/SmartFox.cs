@@ -51,7 +51,9 @@ namespace Sfs2X
         {
             Sent.Add(request);
             var ext = request as ExtensionRequest;
-            Console.WriteLine(ext != null ? "sent " + ext.Cmd + " " + ext.Params.GetDump() : "sent " + request.GetType().Name);
+            var find = request as FindUsersRequest;
+            Console.WriteLine(ext != null ? "sent " + ext.Cmd + " " + ext.Params.GetDump()
+                : "sent " + request.GetType().Name + (find != null ? " " + find.Expression : ""));
         }
 
         // stand-in only: the server delivers this event at the next ProcessEvents
