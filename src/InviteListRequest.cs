@@ -1,8 +1,9 @@
-using Sfs2X.Entities.Data;
+using Sfs2X.Entities.Match;
 using Sfs2X.Requests;
 
 /// <summary>
-/// Asks for the players who can be invited to the table; they come back as a user list.
+/// Asks for the players who can be invited to the table, those at no table; they come back as
+/// the user list of a userFindResult (InviteListResponse).
 /// </summary>
 public class InviteListRequest : BaseRequest
 {
@@ -13,7 +14,7 @@ public class InviteListRequest : BaseRequest
 
     protected override IRequest Request
     {
-        get { return new ExtensionRequest(CommonCmdTags.USER_LIST, new SFSObject()); }
+        get { return new FindUsersRequest(new MatchExpression(UserProperties.IS_IN_ANY_ROOM, BoolMatch.EQUALS, false)); }
     }
 
     public static void SendMessage()
