@@ -79,6 +79,11 @@ public class ExtrasTests : IDisposable
             .Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
+    static List<FindUsersRequest> Invites()
+    {
+        return SmartFoxConnection.Connection.Sent.OfType<FindUsersRequest>().ToList();
+    }
+
     static string Output(Action run)
     {
         TextWriter before = Console.Out;
@@ -207,7 +212,7 @@ public class ExtrasTests : IDisposable
         FieldInfo lastClick = typeof(CasinoAvatarContainer).GetField("_lastClickAction", BindingFlags.Static | BindingFlags.NonPublic);
         lastClick.SetValue(null, DateTime.MinValue);
         Click("BaCay/Seat3/Action");
-        Assert.Equal("b-u-list {}", Sent().Last());
+        Assert.Equal("isInAnyRoom == False", Invites().Single().Expression.ToString());
         Assert.NotNull(Shown("Waiting"));
         Server("{'event':'userFindResult','users':[{'id':8,'name':'carl'},{'id':9,'name':'dan'}]}");
         Assert.Null(Shown("Waiting"));
@@ -217,14 +222,14 @@ public class ExtrasTests : IDisposable
         Assert.Empty(ShownUnder("InviteBox"));
 
         Click("BaCay/Seat4/Action");
-        Assert.Single(Sent("b-u-list"));
+        Assert.Single(Invites());
         Assert.Equal("button disabled", Shown("BaCay/Seat4/Action"));
         // Ten seconds on (the wait is on the clock of the day).
         lastClick.SetValue(null, ((DateTime)lastClick.GetValue(null)).AddSeconds(-10));
         Engine.Frame();
         Assert.Equal("button enabled", Shown("BaCay/Seat4/Action"));
         Click("BaCay/Seat4/Action");
-        Assert.Equal(2, Sent("b-u-list").Count);
+        Assert.Equal(2, Invites().Count);
     }
 
     const string Offers = "{'p-data':["
