@@ -14,6 +14,8 @@ namespace Host
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
             { "offline-poker", () => OfflinePokerTable.Build() },
             { "bacay", () => BaCayTable.Build() },
+            { "poker", () => PokerTable.Build() },
+            { "lieng", () => LiengTable.Build() },
             { "sam", () => SamTable.Build() },
         };
 
@@ -132,7 +134,7 @@ namespace Host
                 return;
             }
             UILabel label = t.GetComponent<UILabel>();
-            if (label != null && !string.IsNullOrEmpty(label.text))
+            if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
             {
                 lines.Add(path + ": \"" + label.text.Replace("\n", "\\n") + "\"");
             }
