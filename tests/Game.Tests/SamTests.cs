@@ -100,7 +100,7 @@ public class SamTests : IDisposable
 
     static List<string> Sent()
     {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
+        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
     static List<SAMCard> Make(string codes)
