@@ -1,9 +1,9 @@
 // The Sam table's scene, as the lobby and the scene file would set it up.
-using System.Reflection;
 using Casino;
 using Sam;
 using Sfs2X;
 using UnityEngine;
+using static Host.BaCayTable;
 
 namespace Host
 {
@@ -96,7 +96,7 @@ namespace Host
             return scene;
         }
 
-        // The helpers below are the scene parts every card table has; the Tien Len table can use them.
+        // Scene parts of the turn-based card tables; the Tien Len table can use them too.
 
         internal static TimerController Timer(GameObject root)
         {
@@ -158,54 +158,9 @@ namespace Host
             return grid;
         }
 
-        internal static UIButton Button(GameObject parent, string name, string text, EventDelegate.Callback onClick)
-        {
-            GameObject go = Child(parent, name);
-            UIButton button = go.AddComponent<UIButton>();
-            go.AddComponent<BoxCollider>();
-            if (text != null)
-            {
-                Label(go, "Label", text);
-            }
-            if (onClick != null)
-            {
-                EventDelegate.Add(button.onClick, onClick);
-            }
-            return button;
-        }
-
-        internal static UILabel Label(GameObject parent, string name, string text)
-        {
-            UILabel label = Child(parent, name).AddComponent<UILabel>();
-            label.text = text;
-            return label;
-        }
-
-        internal static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
         static AudioClip Clip(string name)
         {
             return new AudioClip { name = name };
-        }
-
-        // A serialized field the scene file sets, private or protected in the game's classes.
-        internal static void Set(object target, string field, object value)
-        {
-            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new System.MissingFieldException(target.GetType().Name, field);
         }
     }
 }
