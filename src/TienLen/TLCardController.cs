@@ -2,10 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Casino;
-using SFS.Util;
-using SFS2X.Core;
-using SFS2X.Entities;
-using SFS2X.Entities.Data;
 using Sfs2X.Entities;
 
 namespace TienLen
@@ -30,7 +26,7 @@ public class TLCardController : Casino.CasinoCardController
     private UITLGrid history2CardScript;
 
     private TLEvalueResult _evalueResult;
-    private List<TLCard> _cardSelected;
+    private List<TLCard> _cardSelected = new List<TLCard>();
     
         
         public TLEvalueResult EvalueResult {
@@ -152,7 +148,6 @@ public class TLCardController : Casino.CasinoCardController
                         }
                         CardSelected.Add(c);
                     }
-                    logicFlag = true;
                 }
                 else
                 {
@@ -161,8 +156,7 @@ public class TLCardController : Casino.CasinoCardController
                 
             }
             
-            // With no suggestion, Play is enabled only if the manual selection beats the last
-            // play.
+            // Play is enabled only if the selection, suggested or not, beats the last play.
             if(!logicFlag){
                  logicFlag = TLHandEvaluator.CheckValid(CardSelected, _evalueResult);
             }
@@ -270,6 +264,7 @@ public class TLCardController : Casino.CasinoCardController
                 tmpCard.Move(history1CardScript);
             }
             history1CardScript.ForceReposition();
+            EvalueResult = TLHandEvaluator.getEvalueCard(history1CardScript.GetCardList());
         }
         cardArray = TLRoomUtils.GetHistoryCard(1);
         if(cardArray != null)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SFS.UI;
 using Casino;
 using Sfs2X.Entities;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SFS2X.Entities.Data;
 
 namespace TienLen{
 	/// <summary>

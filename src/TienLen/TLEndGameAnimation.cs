@@ -46,8 +46,12 @@ namespace TienLen
                 MusicManager.instance.PlaySound(CasinoAudioClipName.soundMoveWinnerChip);
                 for (int i = 0; i < _tlEndGameResponse.positionList.Count; i++) {
                     int localPos = _tlEndGameResponse.positionList[i];
-                    tlAvatarController.FlyText(localPos, "+" + ValreRelUtils.FormatChip(_tlEndGameResponse.winChipList[i]));
                     tlAvatarController.UpdateUserInfo(localPos);
+                    // Only winners (chip > 0) get "+chips" and the flying chips.
+                    if (_tlEndGameResponse.winChipList[i] <= 0) {
+                        continue;
+                    }
+                    tlAvatarController.FlyText(localPos, "+" + Joker2XUtils.FormatChip(_tlEndGameResponse.winChipList[i]));
                     // 25 chips per winner are taken from the pool; for example, 3 winners take 75.
                     for (int j = 0; j < 25; j++) {
                         GameObject chip = _tlEndGameResponse.tlGameScene.ChipController.chipSpawn.GetPooledObject();
@@ -56,7 +60,7 @@ namespace TienLen
                         chip.GetComponent<UISprite>().spriteName = "chip_" + Random.Range(1, 7);
                         chip.SetActive(true);
 
-                        Vector3 targetVector = new Vector3(TLUtils.RandomAxis(), TLUtils.RandomAxis(), 0);
+                        Vector3 targetVector = new Vector3(CasinoUtils.RandomAxis(), CasinoUtils.RandomAxis(), 0);
                         // Every chip is inserted at time 0 and at 1.5 s, so all chips move
                         // together.
                         _sequence.Insert(0, chip.transform.DOLocalMove(targetVector, chipMoveTime / 2).SetEase(Ease.OutBack));

@@ -54,12 +54,14 @@ namespace TienLen
 					tlGameScene.playedCardFlag = false;  
 					tlAvatarController.ShowFold(0,false);
 				}
+				// Pass only when there is a play to beat: the leader of a new round must play.
+				bool canPass = tlCardController.EvalueResult != null;
 				if(needActive)
-					tlGameScene.EnablePlayPassAction(false,true);	
+					tlGameScene.EnablePlayPassAction(false,canPass);	
 				
 				// The second call keeps the play button's current enabled state while refreshing
 				// the pass action.
-				tlGameScene.EnablePlayPassAction(tlGameScene.playUIButton.isEnabled,true);
+				tlGameScene.EnablePlayPassAction(tlGameScene.playUIButton.isEnabled,canPass);
 				MusicManager.instance.PlaySound(CasinoAudioClipName.soundActorRotateBegin);
 			}
 		}

@@ -41,9 +41,9 @@ namespace TienLen
 		    {
 		        cardList = getOnOfKind (sortedCards, cardSelected, rankTarget, suitTarget, 2);
 		
-		        // The same-rank search ignores the target, so matches below the table's rank are
-		        // thrown away.
-		        if(cardList.Count > 0 && cardList[1].RankCode < rankTarget)
+		        // The same-rank search ignores the target, so pairs that do not beat it (lower rank,
+		        // or the same rank with a lower top suit) are thrown away.
+		        if(cardList.Count > 0 && (cardList[1].RankCode < rankTarget || cardList[1].RankCode == rankTarget && cardList[1].SuitCode < suitTarget))
 		        {
 		             cardList = new List<TLCard>();
 		        }
