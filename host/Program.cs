@@ -12,6 +12,7 @@ namespace Host
         public static readonly Dictionary<string, Action> Tables = new Dictionary<string, Action>
         {
             { "bacay", () => BaCayTable.Build() },
+            { "tienlen", () => TienLenTable.Build() },
         };
 
         public static int Main(string[] args)
