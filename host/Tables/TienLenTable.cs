@@ -30,7 +30,8 @@ namespace Host
             music.SetActive(false);
             music.AddComponent<MusicManager>().soundClip = new[]
             {
-                Clip(CasinoAudioClipName.soundActorRotateBegin), Clip(CasinoAudioClipName.soundDealCard),
+                Clip(CasinoAudioClipName.soundActorRotateBegin), Clip(CasinoAudioClipName.soundActorRotateRemind),
+                Clip(CasinoAudioClipName.soundDealCard),
                 Clip(CasinoAudioClipName.soundMoveWinnerChip), Clip(CasinoAudioClipName.soundReadyForNextGame)
             };
             music.SetActive(true);

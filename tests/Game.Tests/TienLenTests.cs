@@ -1,0 +1,421 @@
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using Sfs2X;
+using Sfs2X.Requests;
+using TienLen;
+using UnityEngine;
+using Xunit;
+
+// The online Tien Len table driven as the host drives it: server events in, frames, presses and
+// clicks; what it shows and sends out. You are id 1 at seat 0; bob, ann and cid sit at 1, 2, 3.
+public class TienLenTests
+{
+    const string Hand = "3s-3c-5d-6h-7s-8s-9c-Tc-Jd-Qh-Ks-Kh-2d";
+
+    static string JoinRoom(string roomVars, string myVars)
+    {
+        return "{'event':'roomJoin','room':{'id':5,'name':'tl1','vars':{'r-gstate':1" + roomVars + "},'users':["
+            + "{'id':1,'name':'you','vars':{'position':0,'chip':5000" + myVars + "}},"
+            + "{'id':2,'name':'bob','vars':{'position':1,'chip':3000,'totalCard':13}},"
+            + "{'id':3,'name':'ann','vars':{'position':2,'chip':2000,'totalCard':13}},"
+            + "{'id':4,'name':'cid','vars':{'position':3,'chip':1000,'totalCard':13}}]}}";
+    }
+
+    static TLGameScene Table(string roomVars = "", string myVars = "")
+    {
+        Engine.Reset();
+        TLGameScene scene = TienLenTable.Build();
+        Engine.Frame();
+        Server(JoinRoom(roomVars, myVars));
+        Engine.Run(0.1f);
+        return scene;
+    }
+
+    static void Server(string json)
+    {
+        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
+        Engine.Frame();
+    }
+
+    static void Ext(string cmd, string parameters = "{}")
+    {
+        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
+    }
+
+    static string EndTime(int seconds)
+    {
+        return (DateUtils.CurrentTime + seconds * 1000 + 500).ToString();
+    }
+
+    static void Deal(string hand = Hand)
+    {
+        Server("{'event':'userVariablesUpdate','user':1,'vars':{'totalCard':" + hand.Split('-').Length + "}}");
+        Ext("s-dealCard", "{'data':'" + hand + "'}");
+        Engine.Run(7);
+    }
+
+    static void Turn(int actorId, int seconds = 10)
+    {
+        Server("{'event':'roomVariablesUpdate','vars':{'r-actorId':" + actorId + ",'r-ettime':" + EndTime(seconds) + "}}");
+        Ext("s-actorRotated");
+    }
+
+    // Another player's play ("7s-7c") or, with null, pass.
+    static void Act(int userId, string cards)
+    {
+        Ext("b-user-action", "{'sfsId':" + userId + (cards == null ? "" : ",'data':'" + cards + "'") + "}");
+        Engine.Run(0.5f);
+    }
+
+    static void Press(TLGameScene scene, string code)
+    {
+        UICamera.Press(((UITLGrid)scene.CardController.GetCardContainer(0)).GetCardList().First(c => c.GetRankSuit() == code).gameObject);
+        Engine.Frame();
+    }
+
+    static void Click(string name)
+    {
+        UICamera.Click(Program.Find("TienLen/" + name));
+        Engine.Frame();
+    }
+
+    static string Shown(string path)
+    {
+        string line = Program.Show().FirstOrDefault(l => l.StartsWith("TienLen/" + path + ": "));
+        return line == null ? null : line.Substring(line.IndexOf(": ") + 2);
+    }
+
+    static string Cards(string grid)
+    {
+        return string.Join(" ", Program.Show().Where(l => l.StartsWith("TienLen/" + grid + "/Card")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)));
+    }
+
+    static string Raised(TLGameScene scene)
+    {
+        return string.Join(" ", ((UITLGrid)scene.CardController.GetCardContainer(0)).GetCardList().Where(c => c.isSelected).Select(c => c.GetRankSuit()));
+    }
+
+    static float Timer(int seat)
+    {
+        return Program.Find("TienLen/Seat" + seat + "/Thinking").GetComponent<UISprite>().fillAmount;
+    }
+
+    static List<string> Sent()
+    {
+        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
+    }
+
+    static string Backs(int seat)
+    {
+        return Cards("Seat" + seat + "/Cards").Split(' ').Count(s => s == "card_back").ToString();
+    }
+
+    [Fact]
+    public void JoinRepaintsHandCountsLastTwoPlaysAndTheActorsTimer()
+    {
+        Table(",'r-actorId':2,'r-ettime':" + EndTime(5) + ",'r-hCards':'3s-3c;9h-9d'", ",'totalCard':3,'listCard':'4s-Th-2h'");
+        Assert.Equal("4s Th 2h", Cards("Seat0/Cards"));
+        Assert.Equal("13", Backs(1));
+        Assert.Equal("9h 9d", Cards("History1"));
+        Assert.Equal("3s 3c", Cards("History2"));
+        Assert.InRange(Timer(1), 0.4f, 0.6f);
+        Assert.Equal(0f, Timer(0));
+        Assert.Equal(new[] { "c-ready {}" }, Sent());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void DealGivesYouThirteenFacesAndTheOthersBacks()
+    {
+        Table();
+        Deal();
+        Assert.Equal(Hand.Replace('-', ' '), Cards("Seat0/Cards"));
+        Assert.Equal("13", Backs(1));
+        Assert.Equal("13", Backs(3));
+        Assert.Equal("button enabled", Shown("Sort"));
+        Assert.Null(Shown("Deck/Card(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void RotationRunsTheTimerAndAtYourTimeoutPassesOrLeadsTheLowestCard()
+    {
+        TLGameScene scene = Table();
+        Deal();
+        Turn(2);
+        Assert.Null(Shown("Play"));
+        Engine.Run(1);
+        Assert.InRange(Timer(1), 0.8f, 0.95f);
+        Act(2, "2h");
+        Turn(1, 3);
+        Assert.Equal("button disabled", Shown("Play"));
+        Assert.Equal("button enabled", Shown("Pass"));
+        Engine.Run(4);
+        Assert.Equal("b-user-action {}", Sent().Last());
+        Assert.Equal("sprite", Shown("Seat0/Fold") == null ? null : "sprite");
+
+        Ext("s-resetCycle");
+        Turn(1, 3);
+        Engine.Run(4);
+        Assert.Equal("b-user-action {\"data\":\"3s\"}", Sent().Last());
+        Assert.Equal("3s", Cards("History1"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SelectionIsCompletedBySuggestionAndPlayOnlyForAPlayThatBeatsTheTable()
+    {
+        TLGameScene scene = Table();
+        Deal();
+        Act(2, "7c-7h");
+        Turn(1);
+        Press(scene, "3s");
+        Assert.Equal("button disabled", Shown("Play"));
+        Press(scene, "3s");
+        Press(scene, "Ks");
+        Assert.Equal("Ks Kh", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+        Press(scene, "Kh");
+        Assert.Equal("button disabled", Shown("Play"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void PlaySendsTheCardsToTheHistoryAndPassShowsYourFold()
+    {
+        TLGameScene scene = Table();
+        Deal();
+        Turn(1);
+        Press(scene, "7s");
+        Press(scene, "8s");
+        Press(scene, "9c");
+        Click("Play");
+        Assert.Equal("b-user-action {\"data\":\"7s-8s-9c\"}", Sent().Last());
+        Assert.Equal("7s 8s 9c", Cards("History1"));
+        Assert.Equal("3s 3c 5d 6h Tc Jd Qh Ks Kh 2d", Cards("Seat0/Cards"));
+
+        Act(2, "Ts-Jh-Qd");
+        Turn(1);
+        Click("Pass");
+        Assert.Equal("b-user-action {}", Sent().Last());
+        Assert.NotNull(Shown("Seat0/Fold"));
+        Assert.Null(Shown("Pass"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void HintRaisesTheLowestCardsThatBeatTheTable()
+    {
+        TLGameScene scene = Table();
+        Deal();
+        Act(2, "9h");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("Tc", Raised(scene));
+        Act(3, "5c-5h");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("Ks Kh", Raised(scene));
+    }
+
+    [Fact]
+    public void SortCyclesRankStraightsAndPairs()
+    {
+        Table();
+        Deal("Kh-3s-9c-Ks-7s-8s-3c");
+        Assert.Equal("3s 3c 7s 8s 9c Ks Kh", Order());
+        Click("Sort");
+        Engine.Run(0.5f);
+        Assert.Equal("7s 8s 9c 3s 3c Ks Kh", Order());
+        Click("Sort");
+        Engine.Run(0.5f);
+        Assert.Equal("3s 3c Ks Kh 7s 8s 9c", Order());
+        Click("Sort");
+        Engine.Run(0.5f);
+        Assert.Equal("3s 3c 7s 8s 9c Ks Kh", Order());
+        Assert.Empty(Engine.Errors);
+    }
+
+    // The hand left to right, by where the cards are laid out.
+    static string Order()
+    {
+        return string.Join(" ", Program.Find("TienLen/Seat0/Cards").transform.Cast<Transform>()
+            .OrderBy(t => t.localPosition.x).Select(t => t.GetComponent<TLCard>().GetRankSuit()));
+    }
+
+    [Fact]
+    public void AnotherPlayersPlayFliesToTheCentreAndTheirPassShowsTheirFold()
+    {
+        Table();
+        Deal();
+        Act(2, "9h-9d");
+        Assert.Equal("9h 9d", Cards("History1"));
+        Assert.Equal("11", Backs(1));
+        Act(3, "Jc-Js");
+        Assert.Equal("Jc Js", Cards("History1"));
+        Assert.Equal("9h 9d", Cards("History2"));
+        Act(4, null);
+        Assert.NotNull(Shown("Seat3/Fold"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void NewRoundClearsTheCentreAndTheFoldsAndTheLeaderCannotPass()
+    {
+        TLGameScene scene = Table();
+        Deal();
+        Act(2, "9h");
+        Act(3, null);
+        Ext("s-resetCycle");
+        Assert.Equal("", Cards("History1"));
+        Assert.Null(Shown("Seat2/Fold"));
+        Turn(1);
+        Assert.Null(Shown("Pass"));
+        Press(scene, "3s");
+        Assert.Equal("button enabled", Shown("Play"));
+        Assert.Equal("button disabled", Shown("Pass"));
+    }
+
+    [Fact]
+    public void PunishMovesChipsAndSubPunishMarksTheFault()
+    {
+        Table();
+        Deal();
+        Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':3400}}");
+        Server("{'event':'userVariablesUpdate','user':3,'vars':{'chip':1600}}");
+        Ext("s-punish", "{'sfsPunisherId':2,'sfsActorId':3,'punish':1,'chip':400}");
+        Assert.Equal("\"3,400\"", Shown("Seat1/Avatar/Chip"));
+        Assert.Equal("\"1,600\"", Shown("Seat2/Avatar/Chip"));
+        Engine.Run(4.5f);
+        Ext("s-sub-punish", "{'sfsPunisherId':4,'sfsActorId':2}");
+        Assert.NotNull(Shown("Seat3/Fault"));
+        Assert.Null(Shown("Seat1/Fault"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void EndGameShowsWinnersChipsOnlyThenSendsReady()
+    {
+        Table();
+        Deal();
+        Ext("s-endGame", "{'endGameType':0,'data':[{'sfsId':1,'chip':900},{'sfsId':2,'chip':-300},{'sfsId':3,'chip':-600}]}");
+        Assert.Equal("\"+900\"", Shown("Seat0/FlyText"));
+        Assert.Null(Shown("Seat1/FlyText"));
+        Assert.Null(Shown("Sort"));
+        Engine.Run(3.5f);
+        Assert.Equal("c-ready {}", Sent().Last());
+        Assert.Equal("", Cards("Seat0/Cards"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void InstantWinShowsTheWinnersCards()
+    {
+        Table();
+        Deal();
+        Ext("s-endGame", "{'endGameType':13,'endGameCards':'2s-2c-2d-2h','data':[{'sfsId':3,'chip':1200},{'sfsId':1,'chip':-400}]}");
+        Assert.Equal("2s 2c 2d 2h", Cards("History1"));
+        Assert.Equal("\"+1,200\"", Shown("Seat2/FlyText"));
+        Assert.Equal("\"Instant win\"", Shown("Seat2/Message/Text"));
+        Engine.Run(6);
+        Assert.Equal("c-ready {}", Sent().Last());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ALeavingPlayersCardsAreRemoved()
+    {
+        Table();
+        Deal();
+        Server("{'event':'userExitRoom','user':3}");
+        Assert.Equal("", Cards("Seat2/Cards"));
+        Assert.Equal("13", Backs(1));
+        Assert.Null(Shown("Seat2/Avatar/Name"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SitDownReplyTurnsTheSeatsAroundYou()
+    {
+        Table();
+        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
+        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
+        Assert.Equal("\"cid\"", Shown("Seat3/Avatar/Name"));
+        Ext("c-sd");
+        Engine.Run(2);
+        Assert.Equal("\"you\"", Shown("Seat0/Avatar/Name"));
+        Assert.Equal("\"cid\"", Shown("Seat1/Avatar/Name"));
+        Assert.Equal("\"bob\"", Shown("Seat3/Avatar/Name"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    // Rules: after a rejoin the last play is still the one to beat.
+    [Fact]
+    public void AfterRejoinOnlyAPlayThatBeatsTheLastPlayEnablesPlay()
+    {
+        TLGameScene scene = Table(",'r-actorId':1,'r-ettime':" + EndTime(9) + ",'r-hCards':'9h-9d'", ",'totalCard':4,'listCard':'5s-5c-Ts-Td'");
+        Ext("s-actorRotated");
+        Press(scene, "5s");
+        Press(scene, "5c");
+        Assert.Equal("button disabled", Shown("Play"));
+        Assert.Equal("button enabled", Shown("Pass"));
+        Press(scene, "5s");
+        Press(scene, "5c");
+        Press(scene, "Ts");
+        Assert.Equal("Ts Td", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+    }
+
+    // Rules: a pair of the same rank only beats with the higher top suit; the suggestion must not
+    // offer the lower one.
+    [Fact]
+    public void ASameRankPairWithALowerSuitIsNeitherSuggestedNorPlayable()
+    {
+        TLGameScene scene = Table();
+        Deal("7s-7d-8s-9c-Jd-Qh-Ks-Kh-2d-2s-4c-4d-5h");
+        Act(2, "7c-7h");
+        Turn(1);
+        Press(scene, "7s");
+        Assert.Equal("7s", Raised(scene));
+        Assert.Equal("button disabled", Shown("Play"));
+        Press(scene, "7d");
+        Assert.Equal("button disabled", Shown("Play"));
+    }
+
+    // Rules: chops of 2s and the same-size comparison by the top card.
+    [Fact]
+    public void HandEvaluatorChopsTwosAndComparesByTheTopCard()
+    {
+        Assert.True(Beats("3s-3c-4s-4c-5d-5h", "2h"));
+        Assert.False(Beats("3s-3c-4s-4c-5d-5h", "2s-2h"));
+        Assert.True(Beats("3s-3c-4s-4c-5d-5h-6s-6c", "2s-2h"));
+        Assert.True(Beats("9s-9c-9d-9h", "2s-2h"));
+        Assert.True(Beats("8s-9s-Th", "8h-9h-Ts"));
+        Assert.False(Beats("8s-9s-Ts", "8h-9h-Th"));
+        Assert.False(Beats("8s-9s-Ts-Js", "8h-9h-Th"));
+        Assert.False(Beats("Js-Qs-Ks-As-2s", "3h"));
+        Assert.True(Beats("7s-8s-9s", null));
+        Assert.False(Beats("7s-9s", null));
+    }
+
+    static bool Beats(string play, string table)
+    {
+        Engine.Reset();
+        TLEvalueResult toBeat = table == null ? null : TLHandEvaluator.getEvalueCard(MakeCards(table));
+        return TLHandEvaluator.CheckValid(MakeCards(play), toBeat);
+    }
+
+    static List<TLCard> MakeCards(string codes)
+    {
+        List<TLCard> cards = new List<TLCard>();
+        foreach (string code in codes.Split('-'))
+        {
+            TLCard card = new GameObject(code).AddComponent<TLCard>();
+            card.sprite = card.gameObject.AddComponent<UISprite>();
+            card.SetCard(code);
+            cards.Add(card);
+        }
+        return cards;
+    }
+}
