@@ -24,8 +24,26 @@ public class OfflinePlayer : MonoBehaviour
     // Filled in the initializer: the table deals into this list before the seat's own Awake runs.
     private List<OfflineCard> cardList = new List<OfflineCard>();
     private int currentScore;
+    private bool passed;
 
-    public bool IsPassTurn { get; set; }
+    /// <summary>
+    /// Passed in this trick; when the trick ends and this is cleared, the pass marker goes too.
+    /// </summary>
+    public bool IsPassTurn
+    {
+        get
+        {
+            return passed;
+        }
+        set
+        {
+            passed = value;
+            if (!value)
+            {
+                enablePassIcon(false);
+            }
+        }
+    }
 
     public int score
     {
@@ -237,7 +255,6 @@ public class OfflinePlayer : MonoBehaviour
     {
         cardList.Clear();
         IsPassTurn = false;
-        enablePassIcon(false);
         enableFireIcon(false);
     }
 
@@ -253,11 +270,13 @@ public class OfflinePlayer : MonoBehaviour
         flyLabel.gameObject.SetActive(false);
     }
 
+    // The hand in card order, left to right and first to last among the seat's children.
     private void layout()
     {
         cardList.Sort(new OfflineCardCompare());
         for (int i = 0; i < cardList.Count; i++)
         {
+            cardList[i].transform.SetAsLastSibling();
             place(cardList[i], i);
         }
     }
