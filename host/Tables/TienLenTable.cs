@@ -79,6 +79,7 @@ namespace Host
             Button(root, "Hint", "Hint", () => cards.SuggestCards());
 
             root.SetActive(true);
+            scene.sortUIButton.gameObject.SetActive(false);
             instantWin.SetActive(false);
             return scene;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
@@ -9,9 +10,15 @@ using Xunit;
 
 // The online Tien Len table driven as the host drives it: server events in, frames, presses and
 // clicks; what it shows and sends out. You are id 1 at seat 0; bob, ann and cid sit at 1, 2, 3.
-public class TienLenTests
+public class TienLenTests : IDisposable
 {
     const string Hand = "3s-3c-5d-6h-7s-8s-9c-Tc-Jd-Qh-Ks-Kh-2d";
+
+    // The client is the game's one global: later tests of other tables start without it.
+    public void Dispose()
+    {
+        SmartFoxConnection.Destroy();
+    }
 
     static string JoinRoom(string roomVars, string myVars)
     {
@@ -153,7 +160,7 @@ public class TienLenTests
         Assert.Equal("button enabled", Shown("Pass"));
         Engine.Run(4);
         Assert.Equal("b-user-action {}", Sent().Last());
-        Assert.Equal("sprite", Shown("Seat0/Fold") == null ? null : "sprite");
+        Assert.Equal("\"Pass\"", Shown("Seat0/Fold"));
 
         Ext("s-resetCycle");
         Turn(1, 3);
@@ -199,7 +206,7 @@ public class TienLenTests
         Turn(1);
         Click("Pass");
         Assert.Equal("b-user-action {}", Sent().Last());
-        Assert.NotNull(Shown("Seat0/Fold"));
+        Assert.Equal("\"Pass\"", Shown("Seat0/Fold"));
         Assert.Null(Shown("Pass"));
         Assert.Empty(Engine.Errors);
     }
@@ -256,7 +263,7 @@ public class TienLenTests
         Assert.Equal("Jc Js", Cards("History1"));
         Assert.Equal("9h 9d", Cards("History2"));
         Act(4, null);
-        Assert.NotNull(Shown("Seat3/Fold"));
+        Assert.Equal("\"Pass\"", Shown("Seat3/Fold"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -289,7 +296,7 @@ public class TienLenTests
         Assert.Equal("\"1,600\"", Shown("Seat2/Avatar/Chip"));
         Engine.Run(4.5f);
         Ext("s-sub-punish", "{'sfsPunisherId':4,'sfsActorId':2}");
-        Assert.NotNull(Shown("Seat3/Fault"));
+        Assert.Equal("\"Fault\"", Shown("Seat3/Fault"));
         Assert.Null(Shown("Seat1/Fault"));
         Assert.Empty(Engine.Errors);
     }
