@@ -13,6 +13,7 @@ namespace Host
         {
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
             { "bacay", () => BaCayTable.Build() },
+            { "sam", () => SamTable.Build() },
             { "tienlen", () => TienLenTable.Build() },
         };
 
