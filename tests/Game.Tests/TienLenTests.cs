@@ -285,15 +285,21 @@ public class TienLenTests : IDisposable
     }
 
     [Fact]
-    public void PunishMovesChipsAndSubPunishMarksTheFault()
+    public void ChoppingATwoIsPlayableAndItsPunishMovesChipsAndSubPunishMarksTheFault()
     {
-        Table();
-        Deal();
-        Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':3400}}");
-        Server("{'event':'userVariablesUpdate','user':3,'vars':{'chip':1600}}");
-        Ext("s-punish", "{'sfsPunisherId':2,'sfsActorId':3,'punish':1,'chip':400}");
-        Assert.Equal("\"3,400\"", Shown("Seat1/Avatar/Chip"));
-        Assert.Equal("\"1,600\"", Shown("Seat2/Avatar/Chip"));
+        TLGameScene scene = Table();
+        Deal("3s-3c-4s-4c-5d-5h-7s-8s-9c-Tc-Jd-Qh-2d");
+        Act(2, "2h");
+        Turn(1);
+        Press(scene, "4c");
+        Assert.Equal("3s 3c 4s 4c 5d 5h", Raised(scene));
+        Click("Play");
+        Assert.Equal("b-user-action {\"data\":\"3s-3c-4s-4c-5d-5h\"}", Sent().Last());
+        Server("{'event':'userVariablesUpdate','user':1,'vars':{'chip':5400}}");
+        Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':2600}}");
+        Ext("s-punish", "{'sfsPunisherId':1,'sfsActorId':2,'punish':1,'chip':400}");
+        Assert.Equal("\"5,400\"", Shown("Seat0/Avatar/Chip"));
+        Assert.Equal("\"2,600\"", Shown("Seat1/Avatar/Chip"));
         Engine.Run(4.5f);
         Ext("s-sub-punish", "{'sfsPunisherId':4,'sfsActorId':2}");
         Assert.Equal("\"Fault\"", Shown("Seat3/Fault"));
