@@ -170,7 +170,7 @@ namespace TienLen
         /// </summary>
         public void OnClickSortButton()
         {
-            TLCardController.CardSelected.Clear();
+            TLCardController.ClearCardSelected();
             EnablePlayPassAction(false, passUIButton.isEnabled);
             ((UITLGrid)CardController.GetCardContainer(0)).SortPosition();
         }

@@ -148,8 +148,11 @@ public class TienLenTests : IDisposable
     [Fact]
     public void RotationRunsTheTimerAndAtYourTimeoutPassesOrLeadsTheLowestCard()
     {
-        TLGameScene scene = Table();
+        Table();
         Deal();
+        Turn(2, 1);
+        Engine.Run(2);
+        Assert.Equal(new[] { "c-ready {}" }, Sent());
         Turn(2);
         Assert.Null(Shown("Play"));
         Engine.Run(1);
