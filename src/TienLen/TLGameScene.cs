@@ -287,7 +287,7 @@ namespace TienLen
                 TLCardController.ClearCardSelected();
                 EnablePlayPassAction(false, false);
                 CardController.RepositionCardContainer(0);
-                UserActionRequest.SendMessage(new SFSObject());
+                Sam.SAMUserActionRequest.SendMessage(new SFSObject());
                 lockPlayFlag = true;
                 AvatarController.ShowFold(0, true);
             }
@@ -297,7 +297,7 @@ namespace TienLen
         {
             SFSObject data = new SFSObject();
             data.PutUtfString("data", TLCardController.GetSelectedCard());
-            UserActionRequest.SendMessage(data);
+            Sam.SAMUserActionRequest.SendMessage(data);
         }
 
         /// <summary>
