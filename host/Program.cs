@@ -17,6 +17,7 @@ namespace Host
             { "poker", () => PokerTable.Build() },
             { "lieng", () => LiengTable.Build() },
             { "sam", () => SamTable.Build() },
+            { "tienlen", () => TienLenTable.Build() },
         };
 
         public static int Main(string[] args)
