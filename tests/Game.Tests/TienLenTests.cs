@@ -110,7 +110,7 @@ public class TienLenTests : IDisposable
 
     static List<string> Sent()
     {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
+        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
     static string Backs(int seat)
