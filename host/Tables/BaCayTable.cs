@@ -3,8 +3,8 @@ using System.Reflection;
 using BaCay;
 using Casino;
 using FreeChip;
-using Sfs2X;
 using UnityEngine;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -22,21 +22,11 @@ namespace Host
         /// </summary>
         public static BCGameScene Build()
         {
-            SmartFoxConnection.Connection = new SmartFox();
-            SmartFoxConnection.Connection.LogIn(MyId, "you");
-            Context.currentGameId = "BACAY";
+            LogIn("BACAY");
             UICasinoGrid.moveTime = 0.3f;
-
-            GameObject music = new GameObject("Music");
-            music.SetActive(false);
-            MusicManager musicManager = music.AddComponent<MusicManager>();
-            musicManager.soundClip = new[]
-            {
-                Clip(CasinoAudioClipName.soundActorRotateRemind), Clip(CasinoAudioClipName.soundDealCard),
-                Clip(CasinoAudioClipName.soundChipMoveToPot), Clip(CasinoAudioClipName.soundMoveWinnerChip),
-                Clip(CasinoAudioClipName.soundReadyForNextGame)
-            };
-            music.SetActive(true);
+            Music(CasinoAudioClipName.soundActorRotateRemind, CasinoAudioClipName.soundDealCard,
+                CasinoAudioClipName.soundChipMoveToPot, CasinoAudioClipName.soundMoveWinnerChip,
+                CasinoAudioClipName.soundReadyForNextGame);
 
             GameObject root = new GameObject("BaCay");
             root.SetActive(false);
@@ -51,35 +41,23 @@ namespace Host
             scene.lbMaxBet = Label(root, "MaxBet", "");
             scene.tableInfoLabel = Label(root, "TableInfo", "");
 
-            GameObject timer = Child(root, "Timer");
-            scene.timerController = timer.AddComponent<TimerController>();
-            scene.timerController.raisingObject = Child(timer, "Bar");
-            scene.timerController.raisingObject.AddComponent<UISprite>();
-            scene.timerController.numbers = Child(timer, "Seconds");
-            scene.timerController.numbers.AddComponent<UILabel>();
-            scene.timerController.numbers.AddComponent<TweenScale>();
-            timer.SetActive(false);
+            scene.timerController = Timer(root);
 
-            GameObject chipPrefab = new GameObject("Chip");
-            chipPrefab.AddComponent<UISprite>();
-            Engine.Prefab(chipPrefab);
-            CasinoChipSpawn spawn = Child(root, "ChipSpawn").AddComponent<CasinoChipSpawn>();
-            spawn.pooledObject = chipPrefab;
+            CasinoChipSpawn spawn = ChipSpawn(root);
             chips.chipSpawn = spawn;
             chips.potChipContainerScipts = ChipStack(root, "Pot", spawn);
 
-            Set(cards, "cardPrefab", CardPrefab());
-            Set(cards, "deckContainerScript", Grid(root, "Deck"));
+            Set(cards, "cardPrefab", CardPrefab<BCCard>(true, true));
+            Set(cards, "deckContainerScript", Grid<UIBCGrid>(root, "Deck"));
             BCAvatarContainer[] seats = new BCAvatarContainer[7];
             UICasinoGrid[] hands = new UICasinoGrid[7];
             CasinoChipContainer[] stacks = new CasinoChipContainer[7];
             for (int i = 0; i < 7; i++)
             {
                 GameObject seat = Child(root, "Seat" + i);
-                double angle = System.Math.PI * (1.5 + 2.0 * i / 7);
-                seat.transform.localPosition = new Vector3((float)(300 * System.Math.Cos(angle)), (float)(200 * System.Math.Sin(angle)), 0f);
+                Place(seat, i, 7);
                 seats[i] = Seat(seat);
-                hands[i] = Grid(seat, "Cards");
+                hands[i] = Grid<UIBCGrid>(seat, "Cards");
                 stacks[i] = ChipStack(seat, "Chips", spawn);
             }
             Set(avatars, "avatarContainerScipts", seats);
@@ -105,34 +83,12 @@ namespace Host
             return scene;
         }
 
+        // The shared seat with a dealer mark, its decor and level-up art named.
         static BCAvatarContainer Seat(GameObject seat)
         {
-            BCAvatarContainer avatar = seat.AddComponent<BCAvatarContainer>();
-            avatar.avatarButton = Button(seat, "Avatar", null, avatar.OnClickAvatarButton).gameObject;
-            avatar.nameLabel = Label(avatar.avatarButton, "Name", "");
-            avatar.chipLabel = Label(avatar.avatarButton, "Chip", "");
-            avatar.actionButton = Button(seat, "Action", null, avatar.OnClickActionButton).gameObject;
-            avatar.kickButton = Button(seat, "Kick", "Kick", avatar.OnClickKickButton).gameObject;
-            avatar.thinkingObject = Child(seat, "Thinking");
-            avatar.thinkingObject.AddComponent<UISprite>();
-            avatar.foldTexture = Child(seat, "Fold");
-            avatar.faultSprite = Child(seat, "Fault");
-            avatar.decorTexture = Child(seat, "Decor");
+            BCAvatarContainer avatar = Seat<BCAvatarContainer>(seat, a => a.dealerSprite = Dealer(seat, null));
             avatar.decorTexture.AddComponent<UISprite>().spriteName = "decor";
-            avatar.dealerSprite = Child(seat, "Dealer");
-            avatar.dealerSprite.AddComponent<UISprite>();
-            avatar.rankSprite = Child(seat, "Rank").AddComponent<UISprite>();
-            avatar.levelUpSprite = Child(seat, "LevelUp").AddComponent<UISprite>();
             avatar.levelUpSprite.spriteName = "levelup";
-            avatar.flyTextLabel = Label(seat, "FlyText", "");
-            GameObject message = Child(seat, "Message");
-            Set(avatar, "_messagePanel", message);
-            Set(avatar, "_messageLabel", Label(message, "Text", ""));
-            Set(avatar, "_flyTextPosition", new Vector3(0f, 60f, 0f));
-            foreach (GameObject hidden in new[] { avatar.kickButton, avatar.foldTexture, avatar.faultSprite, avatar.decorTexture, avatar.dealerSprite, message })
-            {
-                hidden.SetActive(false);
-            }
             return avatar;
         }
 
@@ -147,10 +103,7 @@ namespace Host
         /// </summary>
         static void Boxes()
         {
-            foreach (string item in new[] { "HandItem", "EggItem", "GrenadeItem", "MissileItem", "BeerItem", "KissItem", "FlowerItem" })
-            {
-                StaticPrefab.prefabs["Prefabs/Casino/Items/" + item] = PokerTable.ToyPrefab(item);
-            }
+            Toys();
 
             GameObject friend = Box("FriendBox");
             CasinoFriendBox friendBox = friend.AddComponent<CasinoFriendBox>();
@@ -235,100 +188,6 @@ namespace Host
             ClickCall call = button.AddComponent<ClickCall>();
             call.target = target;
             call.method = method;
-        }
-
-        // A face-down card: blank art named by its sprite, two glow particles, a collider for presses.
-        static GameObject CardPrefab()
-        {
-            GameObject prefab = new GameObject("Card");
-            BCCard card = prefab.AddComponent<BCCard>();
-            card.sprite = prefab.AddComponent<UISprite>();
-            prefab.AddComponent<BoxCollider>();
-            Set(card, "FirstLightCircleParticle", Child(prefab, "Glow1").AddComponent<ParticleSystem>());
-            Set(card, "SecondLightCircleParticle", Child(prefab, "Glow2").AddComponent<ParticleSystem>());
-            return Engine.Prefab(prefab);
-        }
-
-        static UIBCGrid Grid(GameObject parent, string name)
-        {
-            UIBCGrid grid = Child(parent, name).AddComponent<UIBCGrid>();
-            grid.hideInactive = false;
-            grid.cellWidth = 30f;
-            return grid;
-        }
-
-        internal static CasinoChipContainer ChipStack(GameObject parent, string name, CasinoChipSpawn spawn)
-        {
-            GameObject go = Child(parent, name);
-            CasinoChipContainer stack = go.AddComponent<CasinoChipContainer>();
-            stack.chipSpawn = spawn;
-            stack.chipGrid = Child(go, "Grid").AddComponent<UIChipGrid>();
-            stack.chipValueBackground = Child(go, "Background").AddComponent<UISprite>();
-            stack.chipValueLabel = Label(go, "Value", "");
-            go.AddComponent<ChipValueBinding>();
-            return stack;
-        }
-
-        internal static UIButton Button(GameObject parent, string name, string text, EventDelegate.Callback onClick)
-        {
-            GameObject go = Child(parent, name);
-            UIButton button = go.AddComponent<UIButton>();
-            go.AddComponent<BoxCollider>();
-            if (text != null)
-            {
-                Label(go, "Label", text);
-            }
-            if (onClick != null)
-            {
-                EventDelegate.Add(button.onClick, onClick);
-            }
-            return button;
-        }
-
-        internal static UILabel Label(GameObject parent, string name, string text)
-        {
-            UILabel label = Child(parent, name).AddComponent<UILabel>();
-            label.text = text;
-            return label;
-        }
-
-        internal static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
-        static AudioClip Clip(string name)
-        {
-            return new AudioClip { name = name };
-        }
-
-        // A serialized field the scene file sets, private or protected in the game's classes.
-        internal static void Set(object target, string field, object value)
-        {
-            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new System.MissingFieldException(target.GetType().Name, field);
-        }
-    }
-
-    /// <summary>
-    /// The scene's binding of a chip stack's label to its counted value (NGUI's PropertyBinding).
-    /// </summary>
-    public class ChipValueBinding : MonoBehaviour
-    {
-        void LateUpdate()
-        {
-            CasinoChipContainer stack = GetComponent<CasinoChipContainer>();
-            stack.chipValueLabel.text = stack.showValue == 0 ? "" : stack.ShowValueFormat;
         }
     }
 

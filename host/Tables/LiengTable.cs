@@ -1,9 +1,8 @@
 // The Lieng table's scene, as the lobby and the scene file would set it up.
-using System.Reflection;
 using Casino;
 using Lieng;
-using Sfs2X;
 using UnityEngine;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -20,20 +19,11 @@ namespace Host
         /// </summary>
         public static LiengGameScene Build()
         {
-            SmartFoxConnection.Connection = new SmartFox();
-            SmartFoxConnection.Connection.LogIn(MyId, "you");
-            Context.currentGameId = "LIENG";
+            LogIn("LIENG");
             UICasinoGrid.moveTime = 0.3f;
-
-            GameObject music = new GameObject("Music");
-            music.SetActive(false);
-            music.AddComponent<MusicManager>().soundClip = new[]
-            {
-                Clip(CasinoAudioClipName.soundActorRotateRemind), Clip(CasinoAudioClipName.soundDealCard),
-                Clip(CasinoAudioClipName.soundChipMoveToPot), Clip(CasinoAudioClipName.soundMoveWinnerChip),
-                Clip(CasinoAudioClipName.soundReadyForNextGame)
-            };
-            music.SetActive(true);
+            Music(CasinoAudioClipName.soundActorRotateRemind, CasinoAudioClipName.soundDealCard,
+                CasinoAudioClipName.soundChipMoveToPot, CasinoAudioClipName.soundMoveWinnerChip,
+                CasinoAudioClipName.soundReadyForNextGame);
 
             GameObject root = new GameObject("Lieng");
             root.SetActive(false);
@@ -50,16 +40,12 @@ namespace Host
             Set(particles, "instantWinSprite", instantWin);
             instantWin.SetActive(false);
 
-            GameObject chipPrefab = new GameObject("Chip");
-            chipPrefab.AddComponent<UISprite>();
-            Engine.Prefab(chipPrefab);
-            CasinoChipSpawn spawn = Child(root, "ChipSpawn").AddComponent<CasinoChipSpawn>();
-            spawn.pooledObject = chipPrefab;
+            CasinoChipSpawn spawn = ChipSpawn(root);
             chips.chipSpawn = spawn;
             chips.potChipContainerScipts = ChipStack(root, "Pot", spawn);
 
             Set(cards, "cardPrefab", CardPrefab());
-            Set(cards, "deckContainerScript", Grid(root, "Deck"));
+            Set(cards, "deckContainerScript", Grid<UILiengGrid>(root, "Deck"));
             LiengAvatarContainer[] seats = new LiengAvatarContainer[7];
             UICasinoGrid[] hands = new UICasinoGrid[7];
             CasinoChipContainer[] stacks = new CasinoChipContainer[7];
@@ -67,7 +53,7 @@ namespace Host
             {
                 GameObject seat = Child(root, "Seat" + i);
                 seats[i] = Seat(seat);
-                hands[i] = Grid(seat, "Cards");
+                hands[i] = Grid<UILiengGrid>(seat, "Cards");
                 stacks[i] = ChipStack(seat, "Chips", spawn);
             }
             Set(avatars, "avatarContainerScipts", seats);
@@ -94,31 +80,13 @@ namespace Host
             return scene;
         }
 
+        // The shared seat with a dealer mark; its buttons have a sprite, as all the scene's.
         static LiengAvatarContainer Seat(GameObject seat)
         {
-            LiengAvatarContainer avatar = seat.AddComponent<LiengAvatarContainer>();
-            avatar.avatarButton = Button(seat, "Avatar", null, avatar.OnClickAvatarButton).gameObject;
-            avatar.nameLabel = Label(avatar.avatarButton, "Name", "");
-            avatar.chipLabel = Label(avatar.avatarButton, "Chip", "");
-            avatar.actionButton = Button(seat, "Action", null, avatar.OnClickActionButton).gameObject;
-            avatar.kickButton = Button(seat, "Kick", "Kick", avatar.OnClickKickButton).gameObject;
-            avatar.thinkingObject = Child(seat, "Thinking");
-            avatar.thinkingObject.AddComponent<UISprite>();
-            avatar.foldTexture = Child(seat, "Fold");
-            avatar.faultSprite = Child(seat, "Fault");
-            avatar.decorTexture = Child(seat, "Decor");
-            avatar.dealerSprite = Child(seat, "Dealer");
-            avatar.dealerSprite.AddComponent<UISprite>().spriteName = "dealer";
-            avatar.rankSprite = Child(seat, "Rank").AddComponent<UISprite>();
-            avatar.levelUpSprite = Child(seat, "LevelUp").AddComponent<UISprite>();
-            avatar.flyTextLabel = Label(seat, "FlyText", "");
-            GameObject message = Child(seat, "Message");
-            Set(avatar, "_messagePanel", message);
-            Set(avatar, "_messageLabel", Label(message, "Text", ""));
-            Set(avatar, "_flyTextPosition", new Vector3(0f, 60f, 0f));
-            foreach (GameObject hidden in new[] { avatar.kickButton, avatar.foldTexture, avatar.faultSprite, avatar.decorTexture, avatar.dealerSprite, message })
+            LiengAvatarContainer avatar = Seat<LiengAvatarContainer>(seat, a => a.dealerSprite = Dealer(seat, "dealer"));
+            foreach (GameObject button in new[] { avatar.avatarButton, avatar.actionButton, avatar.kickButton })
             {
-                hidden.SetActive(false);
+                button.AddComponent<UISprite>();
             }
             return avatar;
         }
@@ -133,76 +101,12 @@ namespace Host
             return Engine.Prefab(prefab);
         }
 
-        static UILiengGrid Grid(GameObject parent, string name)
-        {
-            UILiengGrid grid = Child(parent, name).AddComponent<UILiengGrid>();
-            grid.hideInactive = false;
-            grid.cellWidth = 30f;
-            return grid;
-        }
-
-        static CasinoChipContainer ChipStack(GameObject parent, string name, CasinoChipSpawn spawn)
-        {
-            GameObject go = Child(parent, name);
-            CasinoChipContainer stack = go.AddComponent<CasinoChipContainer>();
-            stack.chipSpawn = spawn;
-            stack.chipGrid = Child(go, "Grid").AddComponent<UIChipGrid>();
-            stack.chipValueBackground = Child(go, "Background").AddComponent<UISprite>();
-            stack.chipValueLabel = Label(go, "Value", "");
-            go.AddComponent<ChipValueBinding>();
-            return stack;
-        }
-
         // A button as the scene's: sprite (dimmed when off), collider, "Label" child, handler.
         static UIButton Button(GameObject parent, string name, string text, EventDelegate.Callback onClick)
         {
-            GameObject go = Child(parent, name);
-            UIButton button = go.AddComponent<UIButton>();
-            go.AddComponent<UISprite>();
-            go.AddComponent<BoxCollider>();
-            if (text != null)
-            {
-                Label(go, "Label", text);
-            }
-            if (onClick != null)
-            {
-                EventDelegate.Add(button.onClick, onClick);
-            }
+            UIButton button = SceneParts.Button(parent, name, text, onClick);
+            button.gameObject.AddComponent<UISprite>();
             return button;
-        }
-
-        static UILabel Label(GameObject parent, string name, string text)
-        {
-            UILabel label = Child(parent, name).AddComponent<UILabel>();
-            label.text = text;
-            return label;
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
-        static AudioClip Clip(string name)
-        {
-            return new AudioClip { name = name };
-        }
-
-        // A serialized field the scene file sets, private or protected in the game's classes.
-        static void Set(object target, string field, object value)
-        {
-            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new System.MissingFieldException(target.GetType().Name, field);
         }
     }
 }

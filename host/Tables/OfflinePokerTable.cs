@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using PokerOffline;
 using UnityEngine;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -54,13 +55,6 @@ namespace Host
                 manager.functionButtonArr[i] = button.transform;
             }
             return manager;
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
         }
 
         // The names file ships with the game's sources; found from this file's place in the tree.

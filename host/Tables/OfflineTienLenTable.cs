@@ -1,9 +1,8 @@
 // The offline Tien Len scene as Unity would load it: the table with four seats (seat 0 yours), the card
 // prefab, the pots, the buttons wired to the table's handlers and the serialized fields set.
-using System;
-using System.Reflection;
 using SouthernPoker;
 using UnityEngine;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -109,21 +108,6 @@ namespace Host
             EventDelegate.Add(button.onClick, onClick);
             go.SetActive(active);
             return button;
-        }
-
-        // A serialized field, private ones included, as the scene file would set it.
-        static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 }

@@ -1,9 +1,8 @@
 // The Sam table's scene, as the lobby and the scene file would set it up.
 using Casino;
 using Sam;
-using Sfs2X;
 using UnityEngine;
-using static Host.BaCayTable;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -21,21 +20,11 @@ namespace Host
         /// </summary>
         public static SAMGameScene Build()
         {
-            SmartFoxConnection.Connection = new SmartFox();
-            SmartFoxConnection.Connection.LogIn(MyId, "you");
-            Context.currentGameId = "SAM";
+            LogIn("SAM");
             UICasinoGrid.moveTime = 0.3f;
-
-            GameObject music = new GameObject("Music");
-            music.SetActive(false);
-            MusicManager musicManager = music.AddComponent<MusicManager>();
-            musicManager.soundClip = new[]
-            {
-                Clip(CasinoAudioClipName.soundActorRotateRemind), Clip(CasinoAudioClipName.soundActorRotateBegin),
-                Clip(CasinoAudioClipName.soundDealCard), Clip(CasinoAudioClipName.soundMoveWinnerChip),
-                Clip(CasinoAudioClipName.soundReadyForNextGame)
-            };
-            music.SetActive(true);
+            Music(CasinoAudioClipName.soundActorRotateRemind, CasinoAudioClipName.soundActorRotateBegin,
+                CasinoAudioClipName.soundDealCard, CasinoAudioClipName.soundMoveWinnerChip,
+                CasinoAudioClipName.soundReadyForNextGame);
 
             GameObject root = new GameObject("Sam");
             root.SetActive(false);
@@ -49,12 +38,7 @@ namespace Host
             scene.tableInfoLabel = Label(root, "TableInfo", "");
             scene.timerController = Timer(root);
 
-            GameObject chipPrefab = new GameObject("Chip");
-            chipPrefab.AddComponent<UISprite>();
-            Engine.Prefab(chipPrefab);
-            CasinoChipSpawn spawn = Child(root, "ChipSpawn").AddComponent<CasinoChipSpawn>();
-            spawn.pooledObject = chipPrefab;
-            chips.chipSpawn = spawn;
+            chips.chipSpawn = ChipSpawn(root);
             Set(chips, "chipContainerScipts", new CasinoChipContainer[0]);
 
             Set(cards, "cardPrefab", CardPrefab<SAMCard>());
@@ -67,6 +51,8 @@ namespace Host
             {
                 GameObject seat = Child(root, "Seat" + i);
                 seats[i] = Seat<SAMAvatarContainer>(seat);
+                seats[i].foldTexture.AddComponent<UISprite>().spriteName = "fold";
+                seats[i].faultSprite.AddComponent<UISprite>().spriteName = "fault";
                 seats[i].callSamSprite = Child(seat, "CallSam");
                 seats[i].callSamSprite.AddComponent<UISprite>().spriteName = "call_sam";
                 hands[i] = Grid<UISAMGrid>(seat, "Cards");
@@ -94,73 +80,6 @@ namespace Host
 
             root.SetActive(true);
             return scene;
-        }
-
-        // Scene parts of the turn-based card tables; the Tien Len table can use them too.
-
-        internal static TimerController Timer(GameObject root)
-        {
-            GameObject timer = Child(root, "Timer");
-            TimerController controller = timer.AddComponent<TimerController>();
-            controller.raisingObject = Child(timer, "Bar");
-            controller.raisingObject.AddComponent<UISprite>();
-            controller.numbers = Child(timer, "Seconds");
-            controller.numbers.AddComponent<UILabel>();
-            controller.numbers.AddComponent<TweenScale>();
-            timer.SetActive(false);
-            return controller;
-        }
-
-        internal static T Seat<T>(GameObject seat) where T : CasinoAvatarContainer
-        {
-            T avatar = seat.AddComponent<T>();
-            avatar.avatarButton = Button(seat, "Avatar", null, avatar.OnClickAvatarButton).gameObject;
-            avatar.nameLabel = Label(avatar.avatarButton, "Name", "");
-            avatar.chipLabel = Label(avatar.avatarButton, "Chip", "");
-            avatar.actionButton = Button(seat, "Action", null, avatar.OnClickActionButton).gameObject;
-            avatar.kickButton = Button(seat, "Kick", "Kick", avatar.OnClickKickButton).gameObject;
-            avatar.thinkingObject = Child(seat, "Thinking");
-            avatar.thinkingObject.AddComponent<UISprite>();
-            avatar.foldTexture = Child(seat, "Fold");
-            avatar.foldTexture.AddComponent<UISprite>().spriteName = "fold";
-            avatar.faultSprite = Child(seat, "Fault");
-            avatar.faultSprite.AddComponent<UISprite>().spriteName = "fault";
-            avatar.decorTexture = Child(seat, "Decor");
-            avatar.rankSprite = Child(seat, "Rank").AddComponent<UISprite>();
-            avatar.levelUpSprite = Child(seat, "LevelUp").AddComponent<UISprite>();
-            avatar.flyTextLabel = Label(seat, "FlyText", "");
-            GameObject message = Child(seat, "Message");
-            Set(avatar, "_messagePanel", message);
-            Set(avatar, "_messageLabel", Label(message, "Text", ""));
-            Set(avatar, "_flyTextPosition", new Vector3(0f, 60f, 0f));
-            foreach (GameObject hidden in new[] { avatar.kickButton, avatar.foldTexture, avatar.faultSprite, avatar.decorTexture, message })
-            {
-                hidden.SetActive(false);
-            }
-            return avatar;
-        }
-
-        // A face-down card: blank art named by its sprite, a collider for presses.
-        internal static GameObject CardPrefab<T>() where T : CasinoCard
-        {
-            GameObject prefab = new GameObject("Card");
-            T card = prefab.AddComponent<T>();
-            card.sprite = prefab.AddComponent<UISprite>();
-            prefab.AddComponent<BoxCollider>();
-            return Engine.Prefab(prefab);
-        }
-
-        internal static T Grid<T>(GameObject parent, string name) where T : UICasinoGrid
-        {
-            T grid = Child(parent, name).AddComponent<T>();
-            grid.hideInactive = false;
-            grid.cellWidth = 30f;
-            return grid;
-        }
-
-        static AudioClip Clip(string name)
-        {
-            return new AudioClip { name = name };
         }
     }
 }
