@@ -1,33 +1,22 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using BaCay;
 using Host;
-using Sfs2X;
-using Sfs2X.Requests;
 using UnityEngine;
 using Xunit;
 
 // The Ba Cay table driven as the host drives it: server events in, frames, clicks; what it shows and sends out.
-public class BaCayTests : IDisposable
+public class BaCayTests : TableTest
 {
-    const string Join = "{\"event\":\"roomJoin\",\"room\":{\"id\":7,\"name\":\"bacay1\",\"vars\":{\"r-gstate\":1,\"r-dealerID\":2,\"r-pot\":0,\"r-maxChip\":5000},"
+    internal const string Join = "{\"event\":\"roomJoin\",\"room\":{\"id\":7,\"name\":\"bacay1\",\"vars\":{\"r-gstate\":1,\"r-dealerID\":2,\"r-pot\":0,\"r-maxChip\":5000},"
         + "\"users\":[{\"id\":1,\"name\":\"you\",\"vars\":{\"position\":0,\"chip\":5000,\"is-playing\":true}},"
         + "{\"id\":2,\"name\":\"bob\",\"vars\":{\"position\":2,\"chip\":3000,\"is-playing\":true}},"
         + "{\"id\":3,\"name\":\"ann\",\"vars\":{\"position\":5,\"chip\":2000,\"is-playing\":true}}]}}";
 
-    // The client is the game's one global: later tests of other tables start without it.
-    public void Dispose()
-    {
-        SmartFoxConnection.Destroy();
-    }
-
     static BCGameScene Table(bool joined = true)
     {
-        Engine.Reset();
-        BCGameScene scene = BaCayTable.Build();
-        Engine.Frame();
+        BCGameScene scene = Open(BaCayTable.Build);
         if (joined)
         {
             Server(Join);
@@ -36,21 +25,10 @@ public class BaCayTests : IDisposable
         return scene;
     }
 
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
-    }
-
-    static void Ext(string cmd, string parameters = "{}")
-    {
-        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
-    }
-
     // Raise time with its countdown ending in `seconds` (the server's end time is wall-clock milliseconds).
     static void RaiseTime(int seconds)
     {
-        Server("{'event':'roomVariablesUpdate','vars':{'r-gstate':3,'r-ettime':" + (DateUtils.CurrentTime + seconds * 1000 + 500) + "}}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-gstate':3,'r-ettime':" + EndTime(seconds) + "}}");
         Ext("s-raise-time", "{'r-maxRaise':1000}");
     }
 
@@ -67,41 +45,13 @@ public class BaCayTests : IDisposable
     // Play starts with its countdown ending in `seconds`.
     static void StartGame(int seconds)
     {
-        Server("{'event':'roomVariablesUpdate','vars':{'r-gstate':5,'r-ettime':" + (DateUtils.CurrentTime + seconds * 1000 + 500) + "}}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-gstate':5,'r-ettime':" + EndTime(seconds) + "}}");
         Ext("s-startGame");
-    }
-
-    static string Shown(string path)
-    {
-        string line = Program.Show().FirstOrDefault(l => l.StartsWith(path + ": "));
-        return line == null ? null : line.Substring(path.Length + 2);
     }
 
     static List<string> Cards(int seat)
     {
-        return Program.Show().Where(l => l.StartsWith("BaCay/Seat" + seat + "/Cards/")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)).ToList();
-    }
-
-    // What the table sends, but the keep-alive pings.
-    static List<string> Sent()
-    {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
-    }
-
-    static string Output(Action run)
-    {
-        TextWriter before = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            run();
-        }
-        finally
-        {
-            Console.SetOut(before);
-        }
-        return output.ToString();
+        return Sprites("BaCay/Seat" + seat + "/Cards/");
     }
 
     [Fact]

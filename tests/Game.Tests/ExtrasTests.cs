@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Casino;
@@ -12,12 +11,9 @@ using Xunit;
 
 // The table extras at the Ba Cay table (kick at the poker table, where the kick button shows), driven as the host
 // drives them: server events in, frames, clicks; what is shown and sent.
-public class ExtrasTests : IDisposable
+public class ExtrasTests : TableTest
 {
-    const string Join = "{'event':'roomJoin','room':{'id':7,'name':'bacay1','vars':{'r-gstate':1,'r-dealerID':2,'r-pot':0,'r-maxChip':5000},"
-        + "'users':[{'id':1,'name':'you','vars':{'position':0,'chip':5000,'is-playing':true}},"
-        + "{'id':2,'name':'bob','vars':{'position':2,'chip':3000,'is-playing':true}},"
-        + "{'id':3,'name':'ann','vars':{'position':5,'chip':2000,'is-playing':true}}]}}";
+    const string Join = BaCayTests.Join;
 
     // Toys 3 (hand) and 7 (beer), decorations 20 and 21.
     const string Items = "{'data':[{'i-id':3,'i-price':100,'i-path':'toys/hand.png'},{'i-id':7,'i-price':50,'i-path':'toys/beer.png'},"
@@ -26,17 +22,15 @@ public class ExtrasTests : IDisposable
     const string DefaultConfig = "{'MIN_ROOM_CHIP':'100,500,1000,20000,50000','GROUP_THINKING_TIME':'10,20,25,30,50','MIN_ROOM_CHIP_PER':'5',"
         + "'TURN_ON_SUGGESTION':'1','TURN_ON_INAPP':'true','TURN_ON_CARD':'true','TURN_ON_SMS':'true'}";
 
-    public void Dispose()
+    public override void Dispose()
     {
         AndroidJavaObject.InstalledPackages.Clear();
-        SmartFoxConnection.Destroy();
+        base.Dispose();
     }
 
     static void Table(bool joined = true)
     {
-        Engine.Reset();
-        BaCayTable.Build();
-        Engine.Frame();
+        Open(BaCayTable.Build);
         if (joined)
         {
             Server(Join);
@@ -45,59 +39,14 @@ public class ExtrasTests : IDisposable
         }
     }
 
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
-    }
-
-    static void Ext(string cmd, string parameters = "{}")
-    {
-        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
-    }
-
-    static void Click(string path)
-    {
-        UICamera.Click(Program.Find(path));
-        Engine.Frame();
-    }
-
-    static string Shown(string path)
-    {
-        string line = Program.Show().FirstOrDefault(l => l.StartsWith(path + ": "));
-        return line == null ? null : line.Substring(path.Length + 2);
-    }
-
     static List<string> ShownUnder(string path)
     {
         return Program.Show().Where(l => l.StartsWith(path)).Select(l => l.Substring(path.Length)).ToList();
     }
 
-    static List<string> Sent(string cmd = null)
-    {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => cmd == null ? r.Cmd != CommonCmdTags.PINGV2 : r.Cmd == cmd)
-            .Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
-    }
-
     static List<FindUsersRequest> Invites()
     {
         return SmartFoxConnection.Connection.Sent.OfType<FindUsersRequest>().ToList();
-    }
-
-    static string Output(Action run)
-    {
-        TextWriter before = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            run();
-        }
-        finally
-        {
-            Console.SetOut(before);
-        }
-        return output.ToString();
     }
 
     [Fact]

@@ -1,46 +1,25 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
 using Lieng;
-using Sfs2X;
 using Sfs2X.Requests;
 using UnityEngine;
 using Xunit;
 
 // The Lieng table driven as the host drives it: server events in, frames, clicks; what it shows and sends out.
-public class LiengTests : IDisposable
+public class LiengTests : TableTest
 {
     const string Join = "{'event':'roomJoin','room':{'id':7,'name':'lieng1','vars':{'r-gstate':1,'r-dealerID':2,'r-pot':700},"
         + "'users':[{'id':1,'name':'you','vars':{'position':0,'chip':5000}},"
         + "{'id':2,'name':'bob','vars':{'position':2,'chip':3000}},"
         + "{'id':3,'name':'ann','vars':{'position':5,'chip':2000}}]}}";
 
-    // The client is the game's one global: later tests of other tables start without it.
-    public void Dispose()
-    {
-        SmartFoxConnection.Destroy();
-    }
-
     static LiengGameScene Table(string join = Join)
     {
-        Engine.Reset();
-        LiengGameScene scene = LiengTable.Build();
-        Engine.Frame();
+        LiengGameScene scene = Open(LiengTable.Build);
         Server(join);
         Engine.Run(0.5f);
         return scene;
-    }
-
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
-    }
-
-    static void Ext(string cmd, string parameters)
-    {
-        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
     }
 
     // Ante, then my cards As-Kd-2c dealt, then the first turn is `actor`'s.
@@ -61,20 +40,19 @@ public class LiengTests : IDisposable
         Engine.Run(0.5f);
     }
 
-    static void Click(string path)
+    static new void Click(string path)
     {
         UICamera.Click(Program.Find("Lieng/" + path));
     }
 
-    static string Shown(string path)
+    static new string Shown(string path)
     {
-        string line = Program.Show().FirstOrDefault(l => l.StartsWith("Lieng/" + path + ": "));
-        return line == null ? null : line.Substring(path.Length + 8);
+        return TableTest.Shown("Lieng/" + path);
     }
 
     static List<string> Cards(int seat)
     {
-        return Program.Show().Where(l => l.StartsWith("Lieng/Seat" + seat + "/Cards/")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)).ToList();
+        return Sprites("Lieng/Seat" + seat + "/Cards/");
     }
 
     static string LastSent()

@@ -10,7 +10,7 @@ public class OfflinePokerTests
 {
     static PokerOfflineGameManager Open(int? bankroll)
     {
-        System.Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pko-playerprefs.txt"));
+        TableTest.FreshPrefs("pko-playerprefs");
         Engine.Reset();
         if (bankroll.HasValue)
         {

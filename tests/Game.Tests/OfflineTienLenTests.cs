@@ -14,7 +14,7 @@ using Xunit;
 // Offline Tien Len driven as the host drives it: the scene built, frames run, NGUI presses and clicks.
 public class OfflineTienLenTests : IDisposable
 {
-    private readonly string prefs = Path.Combine(Path.GetTempPath(), "offline-tl-" + Guid.NewGuid() + ".txt");
+    private readonly string prefs = TableTest.FreshPrefs("offline-tl");
     private readonly TextWriter console = Console.Out;
     private readonly StringWriter log = new StringWriter();
     private OfflineTable table;
@@ -22,7 +22,6 @@ public class OfflineTienLenTests : IDisposable
 
     public OfflineTienLenTests()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Console.SetOut(log);
         NGUITools.soundVolume = 1;
         SPConstant.BotThingkingTime = 1f;

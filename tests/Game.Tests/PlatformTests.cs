@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Facebook;
 using UnityEngine;
@@ -12,9 +11,7 @@ public class PlatformTests
 
     public PlatformTests()
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "platform-tests-playerprefs-" + Environment.ProcessId + ".txt");
-        File.Delete(prefs);
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        TableTest.FreshPrefs("platform-tests-playerprefs");
         Engine.Reset();
         FacebookStandIn.Reset();
     }
@@ -38,18 +35,7 @@ public class PlatformTests
 
     static string Log(Action act)
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
+        return TableTest.Output(act);
     }
 
     [Fact]

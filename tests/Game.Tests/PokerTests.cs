@@ -3,12 +3,11 @@ using System.Linq;
 using Casino;
 using Host;
 using Poker;
-using Sfs2X;
 using UnityEngine;
 using Xunit;
 
 // The online poker table driven as the host drives it: server events in, frames; what the table shows.
-public class PokerTests
+public class PokerTests : TableTest
 {
     const string Join = "{'event':'roomJoin','room':{'id':7,'name':'poker1','vars':{'r-gstate':1,'r-pot':100},"
         + "'users':[{'id':1,'name':'you','vars':{'position':0,'chip':5000,'is-playing':true,'betChip':200}},"
@@ -17,18 +16,10 @@ public class PokerTests
 
     static PokerGameScene Table()
     {
-        Engine.Reset();
-        PokerGameScene scene = PokerTable.Build();
-        Engine.Frame();
+        PokerGameScene scene = Open(PokerTable.Build);
         Server(Join);
         Engine.Run(0.1f);
         return scene;
-    }
-
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
     }
 
     static void DealHoleCards()

@@ -1,30 +1,19 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
 using Sam;
-using Sfs2X;
-using Sfs2X.Requests;
 using UnityEngine;
 using Xunit;
 
 // The Sam table driven as the host drives it: server events in, frames, presses and clicks; what it shows and sends out.
-public class SamTests : IDisposable
+public class SamTests : TableTest
 {
     const string Hand = "3s-3h-4d-5c-6s-8h-9d-Js-Ah-2c";
-
-    // The client is the game's one global: later tests of other tables start without it.
-    public void Dispose()
-    {
-        SmartFoxConnection.Destroy();
-    }
 
     // Joined with you (id 1), bob (2), ann (3) and cid (4) on seats 0..3; `mine` is your hand in your user variable.
     static SAMGameScene Table(string mine = "", int others = 0, string history = null)
     {
-        Engine.Reset();
-        SAMGameScene scene = SamTable.Build();
-        Engine.Frame();
+        SAMGameScene scene = Open(SamTable.Build);
         int count = mine == "" ? 0 : mine.Split('-').Length;
         Server("{'event':'roomJoin','room':{'id':9,'name':'sam1','vars':{" + (history == null ? "" : "'r-hCards':'" + history + "'") + "},'users':["
             + "{'id':1,'name':'you','vars':{'position':0,'chip':5000,'totalCard':" + count + ",'listCard':'" + mine + "'}},"
@@ -35,17 +24,6 @@ public class SamTests : IDisposable
         return scene;
     }
 
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
-    }
-
-    static void Ext(string cmd, string parameters = "{}")
-    {
-        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
-    }
-
     static void Deal(string mine = Hand)
     {
         for (int id = 1; id <= 4; id++)
@@ -54,13 +32,6 @@ public class SamTests : IDisposable
         }
         Ext("s-dealCard", "{'data':'" + mine + "'}");
         Engine.Run(6);
-    }
-
-    // The turn goes to `id`, whose countdown ends in `seconds`.
-    static void Turn(int id, int seconds = 10)
-    {
-        Server("{'event':'roomVariablesUpdate','vars':{'r-actorId':" + id + ",'r-ettime':" + (DateUtils.CurrentTime + seconds * 1000 + 500) + "}}");
-        Ext("s-actorRotated");
     }
 
     static void Act(int id, string cards = null)
@@ -75,32 +46,25 @@ public class SamTests : IDisposable
         Engine.Frame();
     }
 
-    static void Click(string path)
+    static new void Click(string path)
     {
-        UICamera.Click(Program.Find("Sam/" + path));
-        Engine.Frame();
+        TableTest.Click("Sam/" + path);
     }
 
-    static string Shown(string path)
+    static new string Shown(string path)
     {
-        string line = Program.Show().FirstOrDefault(l => l.StartsWith("Sam/" + path + ": "));
-        return line == null ? null : line.Substring(path.Length + 6);
+        return TableTest.Shown("Sam/" + path);
     }
 
     static List<string> Cards(string grid)
     {
-        return Program.Show().Where(l => l.StartsWith("Sam/" + grid + "/Card")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)).ToList();
+        return Sprites("Sam/" + grid + "/Card");
     }
 
     // Your hand in the order the grid lays it out.
     static string Laid(SAMGameScene scene)
     {
         return string.Join("-", scene.CardController.GetCardContainer(0).GetChildList().Select(t => t.GetComponent<SAMCard>().GetRankSuit()));
-    }
-
-    static List<string> Sent()
-    {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
     static List<SAMCard> Make(string codes)

@@ -1,24 +1,15 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
-using Sfs2X;
-using Sfs2X.Requests;
 using TienLen;
 using UnityEngine;
 using Xunit;
 
 // The online Tien Len table driven as the host drives it: server events in, frames, presses and
 // clicks; what it shows and sends out. You are id 1 at seat 0; bob, ann and cid sit at 1, 2, 3.
-public class TienLenTests : IDisposable
+public class TienLenTests : TableTest
 {
     const string Hand = "3s-3c-5d-6h-7s-8s-9c-Tc-Jd-Qh-Ks-Kh-2d";
-
-    // The client is the game's one global: later tests of other tables start without it.
-    public void Dispose()
-    {
-        SmartFoxConnection.Destroy();
-    }
 
     static string JoinRoom(string roomVars, string myVars)
     {
@@ -31,28 +22,10 @@ public class TienLenTests : IDisposable
 
     static TLGameScene Table(string roomVars = "", string myVars = "")
     {
-        Engine.Reset();
-        TLGameScene scene = TienLenTable.Build();
-        Engine.Frame();
+        TLGameScene scene = Open(TienLenTable.Build);
         Server(JoinRoom(roomVars, myVars));
         Engine.Run(0.1f);
         return scene;
-    }
-
-    static void Server(string json)
-    {
-        SmartFoxServerStandIn.Queue(SmartFoxConnection.Connection, json.Replace('\'', '"'));
-        Engine.Frame();
-    }
-
-    static void Ext(string cmd, string parameters = "{}")
-    {
-        Server("{'event':'extensionResponse','cmd':'" + cmd + "','params':" + parameters + "}");
-    }
-
-    static string EndTime(int seconds)
-    {
-        return (DateUtils.CurrentTime + seconds * 1000 + 500).ToString();
     }
 
     static void Deal(string hand = Hand)
@@ -60,12 +33,6 @@ public class TienLenTests : IDisposable
         Server("{'event':'userVariablesUpdate','user':1,'vars':{'totalCard':" + hand.Split('-').Length + "}}");
         Ext("s-dealCard", "{'data':'" + hand + "'}");
         Engine.Run(7);
-    }
-
-    static void Turn(int actorId, int seconds = 10)
-    {
-        Server("{'event':'roomVariablesUpdate','vars':{'r-actorId':" + actorId + ",'r-ettime':" + EndTime(seconds) + "}}");
-        Ext("s-actorRotated");
     }
 
     // Another player's play ("7s-7c") or, with null, pass.
@@ -81,21 +48,19 @@ public class TienLenTests : IDisposable
         Engine.Frame();
     }
 
-    static void Click(string name)
+    static new void Click(string name)
     {
-        UICamera.Click(Program.Find("TienLen/" + name));
-        Engine.Frame();
+        TableTest.Click("TienLen/" + name);
     }
 
-    static string Shown(string path)
+    static new string Shown(string path)
     {
-        string line = Program.Show().FirstOrDefault(l => l.StartsWith("TienLen/" + path + ": "));
-        return line == null ? null : line.Substring(line.IndexOf(": ") + 2);
+        return TableTest.Shown("TienLen/" + path);
     }
 
     static string Cards(string grid)
     {
-        return string.Join(" ", Program.Show().Where(l => l.StartsWith("TienLen/" + grid + "/Card")).Select(l => l.Substring(l.IndexOf("sprite ") + 7)));
+        return string.Join(" ", Sprites("TienLen/" + grid + "/Card"));
     }
 
     static string Raised(TLGameScene scene)
@@ -106,11 +71,6 @@ public class TienLenTests : IDisposable
     static float Timer(int seat)
     {
         return Program.Find("TienLen/Seat" + seat + "/Thinking").GetComponent<UISprite>().fillAmount;
-    }
-
-    static List<string> Sent()
-    {
-        return SmartFoxConnection.Connection.Sent.OfType<ExtensionRequest>().Where(r => r.Cmd != CommonCmdTags.PINGV2).Select(r => r.Cmd + " " + r.Params.GetDump()).ToList();
     }
 
     static string Backs(int seat)
