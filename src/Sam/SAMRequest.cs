@@ -1,63 +1,34 @@
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
 
 namespace Sam
 {
     /// <summary>
     /// A table command ("task" in the data, e.g. the Sam declare). No waiting overlay.
     /// </summary>
-    public class SAMRoomCommandRequest : BaseRequest
+    public class SAMRoomCommandRequest : DataRequest
     {
-        private readonly ISFSObject _data;
-
-        private SAMRoomCommandRequest(ISFSObject data)
+        private SAMRoomCommandRequest(ISFSObject data) : base("c-room-command", data)
         {
-            _data = data;
-            isShowWaiting = false;
-        }
-
-        protected override IRequest Request
-        {
-            get { return new ExtensionRequest("c-room-command", _data); }
         }
 
         public static void SendMessage(SFSObject data)
         {
             new SAMRoomCommandRequest(data).Send();
         }
-
-        protected override string Dump
-        {
-            get { return GetType().Name; }
-        }
     }
 
     /// <summary>
     /// A play ("data" holds the '-'-joined cards) or, with empty data, a pass.
     /// </summary>
-    public class SAMUserActionRequest : BaseRequest
+    public class SAMUserActionRequest : DataRequest
     {
-        private readonly ISFSObject _data;
-
-        private SAMUserActionRequest(ISFSObject data)
+        private SAMUserActionRequest(ISFSObject data) : base(RequestCmdTags.USER_ACTION, data)
         {
-            _data = data;
-            isShowWaiting = false;
-        }
-
-        protected override IRequest Request
-        {
-            get { return new ExtensionRequest(RequestCmdTags.USER_ACTION, _data); }
         }
 
         public static void SendMessage(SFSObject data)
         {
             new SAMUserActionRequest(data).Send();
-        }
-
-        protected override string Dump
-        {
-            get { return GetType().Name; }
         }
     }
 }
