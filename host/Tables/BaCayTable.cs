@@ -10,8 +10,6 @@ namespace Host
 {
     public static class BaCayTable
     {
-        public const int MyId = 1;
-
         /// <summary>
         /// A stand-in client logged in as "you" (id 1), game BACAY, and the scene BaCay: the scene
         /// component with its controllers; GameName, MaxBet and TableInfo labels; Timer; Deck; Pot;

@@ -8,8 +8,6 @@ namespace Host
 {
     public static class LiengTable
     {
-        public const int MyId = 1;
-
         /// <summary>
         /// A stand-in client logged in as "you" (id 1), game LIENG, and the scene Lieng: the scene
         /// component with its controllers; TableInfo label; Deck; Pot; Seat0..Seat6 (Avatar with

@@ -8,8 +8,6 @@ namespace Host
 {
     public static class PokerTable
     {
-        public const int MyId = 1;
-
         /// <summary>
         /// A stand-in client logged in as "you" (id 1), game POKER, and the scene Poker: the scene
         /// component with its controllers; TableInfo label; Dealer button; Board (the community

@@ -8,8 +8,6 @@ namespace Host
 {
     public static class SamTable
     {
-        public const int MyId = 1;
-
         /// <summary>
         /// A stand-in client logged in as "you" (id 1), game SAM, and the scene Sam: the scene
         /// component with its controllers; TableInfo label; Timer (the shared declare timer); Deck,

@@ -8,8 +8,6 @@ namespace Host
 {
     public static class TienLenTable
     {
-        public const int MyId = 1;
-
         /// <summary>
         /// A stand-in client logged in as "you" (id 1), game TLMN, and the scene TienLen: the scene
         /// component with its controllers; TableInfo label; Deck, History1 (the last play) and
