@@ -98,11 +98,6 @@ namespace Poker
             PokerDealCardResponse.RunMessage(evt, this);
         }
 
-        protected override void OnReceivedToy(BaseEvent evt)
-        {
-            CasinoToyItemResponse.RunMessage(evt, this);
-        }
-
         /// <summary>
         /// The community cards fly from the dealer button.
         /// </summary>
