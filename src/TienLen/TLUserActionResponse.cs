@@ -73,9 +73,10 @@ namespace TienLen
 						tlGameScene.RepaintScene("UserActionResponse");												
 					});
 					
-					// Add throws if a USER_ACTION animation is still registered; each callback
-					// removes it.
-					casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, _animation);
+					// Each callback removes the USER_ACTION entry; a play that comes while one still
+					// flies runs unregistered.
+					if(!casinoAnimationDictionary.ContainsKey(TLConstant.AnimationType.USER_ACTION))
+						casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, _animation);
 					
 					_animation.Run();
 				}

@@ -267,6 +267,12 @@ public class TienLenTests : IDisposable
         Assert.Equal("9h 9d", Cards("History2"));
         Act(4, null);
         Assert.Equal("\"Pass\"", Shown("Seat3/Fold"));
+
+        // A play that comes while the last one still flies reaches the centre too.
+        Ext("b-user-action", "{'sfsId':2,'data':'Qc-Qs'}");
+        Act(3, "Kd-Kh");
+        Assert.Equal("Qc Qs", Cards("History2"));
+        Assert.Equal("Kd Kh", Cards("History1"));
         Assert.Empty(Engine.Errors);
     }
 
