@@ -42,8 +42,8 @@ namespace TienLen
 				casinoAnimationDictionary.Remove(TLConstant.AnimationType.PUNISH);
 				tlGameScene.RepaintScene("PunishResponse");
 			});
-			// Dictionary.Add throws if a PUNISH animation is still registered, so the previous one
-			// must have finished or been removed.
+			// A penalty still showing is finished first, so a second one can take the key.
+			tlGameScene.AnimationDictionary.ForceCompleteAnimation(TLConstant.AnimationType.PUNISH);
 			tlGameScene.AnimationDictionary.Add(TLConstant.AnimationType.PUNISH,_animation);
 			_animation.Run();
 		}

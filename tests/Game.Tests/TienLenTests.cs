@@ -307,6 +307,7 @@ public class TienLenTests : IDisposable
         Server("{'event':'userVariablesUpdate','user':1,'vars':{'chip':5400}}");
         Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':2600}}");
         Ext("s-punish", "{'sfsPunisherId':1,'sfsActorId':2,'punish':1,'chip':400}");
+        Ext("s-punish", "{'sfsPunisherId':1,'sfsActorId':2,'punish':1,'chip':400}");
         Assert.Equal("\"5,400\"", Shown("Seat0/Avatar/Chip"));
         Assert.Equal("\"2,600\"", Shown("Seat1/Avatar/Chip"));
         Engine.Run(4.5f);
