@@ -1,15 +1,9 @@
-using UnityEngine;
-
 namespace TienLen
 {
     /// <summary>
-    /// Localized strings for this game.
+    /// Localized strings for this game: the same as the Sam table's.
     /// </summary>
-    public class TLLanguage : Language
+    public class TLLanguage : SAMLanguage
     {
-        public static string INSTANT_WIN_TEXT
-        {
-            get { return Localization.Get("INSTANT_WIN_TEXT"); }
-        }
     }
 }
