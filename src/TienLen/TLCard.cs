@@ -1,12 +1,10 @@
-using Sam;
-
 namespace TienLen
 {
     /// <summary>
-    /// Card of this game: the ranks, suits and codes of Sam's card ("3456789TJQKA2" and "scdh"), the
-    /// orders of TLSimpleCard and of the server's codes such as "7h". A set card shows its face at once.
+    /// Card of this game: the same ranks from 3 up to 2 and suits "scdh" as the Sam card (the
+    /// orders of TLSimpleCard and of the server's codes such as "7h").
     /// </summary>
-    public class TLCard : SAMCard
+    public class TLCard : Sam.SAMCard
     {
     }
 }
