@@ -48,7 +48,7 @@ namespace Sfs2X.Entities
         string Name { get; }
         bool IsItMe { get; }
         bool IsPlayer { get; }
-        Dictionary<string, object> Properties { get; set; }
+        Dictionary<string, object> Properties { get; }
         bool ContainsVariable(string name);
         UserVariable GetVariable(string varName);
     }
@@ -56,7 +56,6 @@ namespace Sfs2X.Entities
     public interface Room
     {
         int Id { get; }
-        string Name { get; }
         List<User> UserList { get; }
         bool ContainsVariable(string name);
         RoomVariable GetVariable(string name);
@@ -80,7 +79,7 @@ namespace Sfs2X.Entities
         // Player id in the joined room; 0 or less is a spectator.
         public int PlayerId { get; set; }
         public bool IsPlayer { get { return PlayerId > 0; } }
-        public Dictionary<string, object> Properties { get; set; }
+        public Dictionary<string, object> Properties { get; private set; }
 
         public bool ContainsVariable(string name) { return vars.ContainsKey(name); }
 
@@ -103,10 +102,9 @@ namespace Sfs2X.Entities
         private readonly List<User> users = new List<User>();
         private readonly Dictionary<string, RoomVariable> vars = new Dictionary<string, RoomVariable>();
 
-        public SFSRoom(int id, string name) { Id = id; Name = name; }
+        public SFSRoom(int id) { Id = id; }
 
         public int Id { get; private set; }
-        public string Name { get; private set; }
         public List<User> UserList { get { return new List<User>(users); } }
 
         public bool ContainsVariable(string name) { return vars.ContainsKey(name); }

@@ -15,9 +15,9 @@ namespace Sfs2X
         private readonly Queue<Func<BaseEvent>> queue = new Queue<Func<BaseEvent>>();
         private readonly SFSUserManager userManager = new SFSUserManager();
 
-        public User MySelf { get; set; }
+        public User MySelf { get; private set; }
         public IUserManager UserManager { get { return userManager; } }
-        public Room LastJoinedRoom { get; set; }
+        public Room LastJoinedRoom { get; private set; }
         public bool IsConnected { get; set; }
 
         // stand-in only: every request given to Send, in order
@@ -39,12 +39,6 @@ namespace Sfs2X
             list.Add(listener);
         }
 
-        public void RemoveEventListener(string eventType, EventListenerDelegate listener)
-        {
-            List<EventListenerDelegate> list;
-            if (listeners.TryGetValue(eventType, out list)) list.Remove(listener);
-        }
-
         public void RemoveAllEventListeners() { listeners.Clear(); }
 
         public void Send(IRequest request)
@@ -55,9 +49,6 @@ namespace Sfs2X
             Console.WriteLine(ext != null ? "sent " + ext.Cmd + " " + ext.Params.GetDump()
                 : "sent " + request.GetType().Name + (find != null ? " " + find.Expression : ""));
         }
-
-        // stand-in only: the server delivers this event at the next ProcessEvents
-        public void Enqueue(BaseEvent evt) { queue.Enqueue(() => evt); }
 
         // stand-in only: the event is made when dispatched, so it sees the model as left by the events before it
         internal void Enqueue(Func<BaseEvent> make) { queue.Enqueue(make); }

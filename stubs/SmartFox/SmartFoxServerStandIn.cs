@@ -11,7 +11,7 @@
 //   {"event":"extensionResponse","cmd":"s-dealCard","params":{...}}       params -> SFSObject (empty if left out)
 //   {"event":"userFindResult","users":[2,3]}                              users -> List<User>
 //   {"event":"connectionLost","reason":"..."}
-// ROOM = {"id":1,"name":"r","users":[USER,...],"vars":VARS} (list yourself among the users)
+// ROOM = {"id":1,"users":[USER,...],"vars":VARS} (list yourself among the users)
 // USER = {"id":2,"name":"bob","playerId":1,"vars":VARS}; playerId defaults to 1, 0 or less is a spectator.
 //   Where a user is expected, a number is the id of a user the client already knows.
 // VARS = {"chip":1000,"position":2,"name":"bob","ready":true,"r-ettime":1.5e12}; null removes a variable.
@@ -96,7 +96,7 @@ namespace Sfs2X
                     throw new InvalidOperationException("server JSON: room " + e + " is not the joined room");
                 return sfs.LastJoinedRoom;
             }
-            var room = new SFSRoom(Int(e, "id", 1), Str(e, "name", "room"));
+            var room = new SFSRoom(Int(e, "id", 1));
             JsonElement x;
             if (e.TryGetProperty("users", out x))
             {
