@@ -10,6 +10,11 @@ public class GameItemListResponse : BaseResponse
     public override void UpdateBusiness()
     {
         ISFSArray items = ((SFSObject)evt.Params["params"]).GetSFSArray("data");
+        if (items == null)
+        {
+            // "b-item" is also the toy and decor requests' command: a reply with no list keeps the list.
+            return;
+        }
         Context.userItemList.items.Clear();
         for (int i = 0; i < items.Size(); i++)
         {

@@ -143,6 +143,7 @@ public class ExtrasTests : IDisposable
         Click("FriendBox(Clone)/Toys/Toy(Clone)[1]");
         Assert.Equal(new[] { "c-ready {}", "b-item {\"task\":1,\"i-id\":7,\"sfsId\":2}" }, Sent());
         Assert.Empty(ShownUnder("FriendBox"));
+        Ext("b-item", "{'task':1,'i-id':7,'sfsId':2}");
 
         Ext("s-sgift", "{'i-sender':2,'i-recipient':1,'i-id':7}");
         Transform beer = Program.Find("BaCay/Items/BeerItem(Clone)").transform;
