@@ -8,7 +8,6 @@ namespace Sfs2X.Entities.Variables
 {
     public interface UserVariable
     {
-        string Name { get; }
         int GetIntValue();
         double GetDoubleValue();
         string GetStringValue();
