@@ -253,6 +253,7 @@ public class OfflineTienLenTests : IDisposable
         Assert.True(Shown("OfflineTable/Finish"));
         Click("OfflineTable/Finish");
         RunUntil(() => Get<UILabel>(table, "gameOverLabel").text == "Game End");
+        Assert.Contains("getInterstitialAd().IsLoaded()", log.ToString());
         RunUntil(() => Get<UILabel>(table, "gameOverLabel").text == "New Game");
         Assert.Equal(new[] { 3, 2, 2, -1 }, seats.Select(s => s.score));
         RunUntil(() => seats.All(s => s.getCardList().Count == 13));
