@@ -267,6 +267,12 @@ public class TienLenTests : IDisposable
         Assert.Equal("9h 9d", Cards("History2"));
         Act(4, null);
         Assert.Equal("\"Pass\"", Shown("Seat3/Fold"));
+
+        // A play that comes while the last one still flies reaches the centre too.
+        Ext("b-user-action", "{'sfsId':2,'data':'Qc-Qs'}");
+        Act(3, "Kd-Kh");
+        Assert.Equal("Qc Qs", Cards("History2"));
+        Assert.Equal("Kd Kh", Cards("History1"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -300,6 +306,7 @@ public class TienLenTests : IDisposable
         Assert.Equal("b-user-action {\"data\":\"3s-3c-4s-4c-5d-5h\"}", Sent().Last());
         Server("{'event':'userVariablesUpdate','user':1,'vars':{'chip':5400}}");
         Server("{'event':'userVariablesUpdate','user':2,'vars':{'chip':2600}}");
+        Ext("s-punish", "{'sfsPunisherId':1,'sfsActorId':2,'punish':1,'chip':400}");
         Ext("s-punish", "{'sfsPunisherId':1,'sfsActorId':2,'punish':1,'chip':400}");
         Assert.Equal("\"5,400\"", Shown("Seat0/Avatar/Chip"));
         Assert.Equal("\"2,600\"", Shown("Seat1/Avatar/Chip"));
