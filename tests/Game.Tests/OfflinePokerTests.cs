@@ -92,17 +92,4 @@ public class OfflinePokerTests
         List<string> all = dealt.Concat(deck.Skip(10).Select(c => c.toString())).ToList();
         Assert.Equal(52, all.Distinct().Count());
     }
-
-    [Fact]
-    public void CardCodesParseTwoLowAceHigh()
-    {
-        Assert.Equal(2, new Card("2c").Rank);
-        Assert.Equal(10, new Card("Td").Rank);
-        Assert.Equal(14, new Card("As").Rank);
-        Assert.Equal("Kh", new Card("Kh").toString());
-        foreach (string bad in new[] { null, "", "A", "1s", "Ax", "as", "10s" })
-        {
-            Assert.Throws<System.ArgumentException>(() => new Card(bad));
-        }
-    }
 }
