@@ -93,6 +93,22 @@ namespace Host
                         UICamera.Press(Find(arg));
                         Engine.Frame();
                         break;
+                    case "set":
+                        // A slider's value (0..1) as a drag sets it, or a popup list's value as a pick does.
+                        int gap = arg.IndexOf(' ');
+                        GameObject target = Find(arg.Substring(0, gap));
+                        string value = arg.Substring(gap + 1).Trim();
+                        UIPopupList list = target.GetComponent<UIPopupList>();
+                        if (list != null)
+                        {
+                            list.value = value;
+                        }
+                        else
+                        {
+                            target.GetComponent<UIProgressBar>().value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                        }
+                        Engine.Frame();
+                        break;
                     case "key":
                         Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                         Engine.Frame();
