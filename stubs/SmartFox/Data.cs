@@ -9,13 +9,11 @@ namespace Sfs2X.Entities.Data
 {
     public interface ISFSObject
     {
-        bool ContainsKey(string key);
         int GetInt(string key);
         bool GetBool(string key);
         string GetUtfString(string key);
         ISFSArray GetSFSArray(string key);
         void PutInt(string key, int val);
-        void PutUtfString(string key, string val);
         string GetDump();
     }
 

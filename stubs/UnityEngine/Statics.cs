@@ -37,11 +37,6 @@ namespace UnityEngine
             return max <= min ? min : rng.Next(min, max);
         }
 
-        public static float Range(float min, float max)
-        {
-            return min + (float)rng.NextDouble() * (max - min);
-        }
-
         public static float value
         {
             get { return (float)rng.NextDouble(); }
@@ -73,11 +68,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName
-        {
-            get { return Engine.LoadedLevel; }
-        }
-
         public static void LoadLevel(string name)
         {
             Engine.LoadedLevel = name;

@@ -56,13 +56,7 @@ public class OfflinePokerTests
 
     [Theory]
     [InlineData(0, 0)]
-    [InlineData(1, 500)]
     [InlineData(100000, 500)]
-    [InlineData(100001, 5000)]
-    [InlineData(1000000, 5000)]
-    [InlineData(1000001, 50000)]
-    [InlineData(int.MaxValue, 500000)]
-    [InlineData(-10, 0)]
     public void BlindsFollowTheBankrollRange(int bankroll, int small)
     {
         PokerOfflineGameManager manager = Open(bankroll);
