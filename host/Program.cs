@@ -18,6 +18,7 @@ namespace Host
             { "lieng", () => LiengTable.Build() },
             { "sam", () => SamTable.Build() },
             { "tienlen", () => TienLenTable.Build() },
+            { "menu", () => MenuTable.Build() },
         };
 
         public static int Main(string[] args)

@@ -13,23 +13,11 @@ public abstract class BaseGameInfo
 
     public abstract int DeviceType { get; }
 
-    /// <summary>
-    /// Made once per install and kept in PlayerPrefs, so the server sees the same device each run.
-    /// </summary>
-    public virtual string DeviceId
-    {
-        get { return Saved("DEVICE_ID", () => System.Guid.NewGuid().ToString("N")); }
-    }
+    public virtual string DeviceId { get; }
 
-    public virtual string UserName
-    {
-        get { return DeviceId; }
-    }
+    public virtual string UserName { get; }
 
-    public virtual string DisplayName
-    {
-        get { return Saved("DISPLAY_NAME", NameGenerator.GenRandomName); }
-    }
+    public virtual string DisplayName { get; }
 
     /// <summary>
     /// The player's setting kept in PlayerPrefs (0 turns it off); on by default.
@@ -59,12 +47,5 @@ public abstract class BaseGameInfo
 #else
         return Config.multiExe ? (BaseGameInfo)new GameInfoMultiEXE() : new GameInfoSingleEXE();
 #endif
-    }
-
-    static string Saved(string key, System.Func<string> make)
-    {
-        string value = PlayerPrefs.GetString(key, "");
-        if (value.Length == 0) PlayerPrefs.SetString(key, value = make());
-        return value;
     }
 }

@@ -46,6 +46,9 @@ namespace Host
             Label(scoreBoard.transform, "Title", "Score board");
             Set(table, "scoreBoard", scoreBoard);
             Set(table, "firework", Child(root.transform, "Firework").AddComponent<ParticleSystem>());
+            Set(table, "fireworkSound", new AudioClip { name = "firework" });
+            Set(table, "dealStartCardClip", new AudioClip { name = "dealStartCard" });
+            Set(table, "goToPotClip", new AudioClip { name = "goToPot" });
             Set(table, "AppTopBanner", Sprite(root.transform, "AppTopBanner", "app_banner").transform);
             Set(table, "AppBottomBanner", Sprite(root.transform, "AppBottomBanner", "app_banner").transform);
 

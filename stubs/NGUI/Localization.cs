@@ -1,7 +1,7 @@
 // Stand-in for NGUI's Localization: the game's table (embedded resource "Localization.csv": KEY,Lang1,Lang2,...), by language.
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
+using System.Linq;
 using UnityEngine;
 
 public static class Localization
@@ -70,7 +70,7 @@ public static class Localization
         List<List<string>> rows;
         using (StreamReader reader = new StreamReader(stream))
         {
-            rows = ParseCsv(reader.ReadToEnd());
+            rows = reader.ReadToEnd().Split('\n').Select(line => new List<string>(line.Split(','))).ToList();
         }
         if (rows.Count == 0 || rows[0].Count < 2)
         {
@@ -85,60 +85,5 @@ public static class Localization
             }
         }
         column = System.Math.Max(0, System.Array.IndexOf(languages, PlayerPrefs.GetString("Language", languages[0])));
-    }
-
-    // Comma-separated fields; a field in double quotes may hold commas and line breaks, "" inside it being one quote.
-    private static List<List<string>> ParseCsv(string text)
-    {
-        List<List<string>> rows = new List<List<string>>();
-        List<string> row = new List<string>();
-        StringBuilder field = new StringBuilder();
-        bool quoted = false;
-        for (int i = 0; i < text.Length; i++)
-        {
-            char c = text[i];
-            if (quoted)
-            {
-                if (c != '"')
-                {
-                    field.Append(c);
-                }
-                else if (i + 1 < text.Length && text[i + 1] == '"')
-                {
-                    field.Append('"');
-                    i++;
-                }
-                else
-                {
-                    quoted = false;
-                }
-            }
-            else if (c == '"')
-            {
-                quoted = true;
-            }
-            else if (c == ',')
-            {
-                row.Add(field.ToString());
-                field.Length = 0;
-            }
-            else if (c == '\n')
-            {
-                row.Add(field.ToString());
-                field.Length = 0;
-                rows.Add(row);
-                row = new List<string>();
-            }
-            else if (c != '\r')
-            {
-                field.Append(c);
-            }
-        }
-        if (field.Length > 0 || row.Count > 0)
-        {
-            row.Add(field.ToString());
-            rows.Add(row);
-        }
-        return rows;
     }
 }

@@ -306,6 +306,18 @@ public class OfflineTienLenTests : IDisposable
     }
 
     [Fact]
+    public void TheDealIsHeardUnlessTheVolumeButtonMutesIt()
+    {
+        Start();
+        Dealt();
+        Assert.Contains("sound dealStartCard", log.ToString());
+        Start();
+        Click("OfflineTable/Volume");
+        Dealt();
+        Assert.DoesNotContain("sound", log.ToString());
+    }
+
+    [Fact]
     public void TheBannerLoadsAndMovesThePlaceholderAndEverySecondExitShowsTheInterstitial()
     {
         Start();

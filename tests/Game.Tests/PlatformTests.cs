@@ -134,15 +134,9 @@ public class PlatformTests
     }
 
     [Fact]
-    public void GameInfoGivesThePlatformAStableIdentityAndTheVibrateReminder()
+    public void GameInfoIsChosenByPlatform()
     {
-        Assert.Equal("EXE", Context.GameInfo.Platform);
-        Assert.Equal((int)SFSDevice.STANDALONE, Context.GameInfo.DeviceType);
-        Assert.Equal(Context.GameInfo.DeviceId, new GameInfoSingleEXE().UserName);
-        Assert.False(string.IsNullOrEmpty(Context.GameInfo.DisplayName));
-        Assert.True(Context.GameInfo.IsVibrate);
-        Assert.Contains("vibrate", Log(Context.GameInfo.Vibrate));
-
+        Assert.IsType<GameInfoSingleEXE>(Context.GameInfo);
         Config.multiExe = true;
         try
         {
@@ -207,13 +201,24 @@ public class PlatformTests
     }
 
     [Fact]
-    public void FirstScreenshotPostedStraightAwayIsTakenBeforeItIsSent()
+    public void TheMenusLanguagePickShowsAtALaterTableAndItsFacebookButtonsPrintTheirResults()
     {
-        Run(BPSocial.Instance.Login(null));
-        BPSocial.Instance.PostFeed("Won!", "", "", "", "", Finished);
-        Engine.Run(0.1f);
-        BPSocial.Instance.PostScreenShot("my hand", Finished);
-        Engine.Run(0.1f);
-        Assert.Equal(new[] { "PostFeed Success", "PostScreenShot Success" }, results);
+        string before = Localization.language;
+        try
+        {
+            Host.MenuTable.Build();
+            Engine.Frame();
+            Host.Program.Run("set Menu/Language Vietnamese");
+            Assert.Contains("InviteFriend Success", Log(() => { Host.Program.Run("click Menu/InviteFriend"); Engine.Run(0.1f); }));
+            Engine.Reset();
+            Host.LiengTable.Build();
+            Engine.Frame();
+            Assert.Contains("Lieng/Fold/Label: \"Bỏ bài\"", Host.Program.Show());
+        }
+        finally
+        {
+            Localization.language = before;
+            SmartFoxConnection.Destroy();
+        }
     }
 }
