@@ -21,9 +21,6 @@ namespace Casino
         }
 
         public float ReturnWinChip(Vector3 returnPoint) {
-            // Returns previously pooled chips before taking new ones, so repeated wins reuse the
-            // same pool.
-            chipSpawn.ReturnPooledObject();
             float returnTime = 3;
             Sequence seq = DOTween.Sequence();
             for(int i = 0; i < 25; i++) {

@@ -208,6 +208,20 @@ public class BaCayTests : TableTest
     }
 
     [Fact]
+    public void EndGameFliesChipsToEachWinner()
+    {
+        BCGameScene scene = Table();
+        Deal();
+        Ext("s-endGame", "{'data':[{'sfsId':1,'win':true,'chip':200},{'sfsId':2,'win':true,'chip':100}]}");
+        Engine.Run(4.2f);
+        foreach (int seat in new[] { 0, 2 })
+        {
+            Vector3 avatar = scene.AvatarController.GetAvatarPosition(seat);
+            Assert.Equal(25, scene.ChipController.chipSpawn.pooledObjects.Count(c => c.activeSelf && c.transform.position.Equals(avatar)));
+        }
+    }
+
+    [Fact]
     public void TurnTimerCountsDownWithItsReminder()
     {
         Table();
