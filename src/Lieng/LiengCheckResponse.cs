@@ -65,9 +65,8 @@ namespace Lieng {
 				quickChipList [i] = betRoomChip * (i + 1);
 			}
 			quickChipList [4] = maxRaise;
-			// Runs on every check, whoever acts next. The slider minimum is the previous player's
-			// bet as sent.
-			liengGameScene.raiseUISlider.SetMinMaxValueStyleLieng (previousUserBetChip, maxRaise, quickChipList, liengGameScene, "OnQuickRaiseButton");
+			// Runs on every check, whoever acts next. The slider minimum is the amount still owed.
+			liengGameScene.raiseUISlider.SetMinMaxValueStyleLieng (previousUserBetChip - betChip, maxRaise, quickChipList, liengGameScene, "OnQuickRaiseButton");
 			liengGameScene.raiseUISlider.value = 0;
 			liengGameScene.raiseUISlider.labelValue.text = 0 + string.Empty;
 			liengGameScene.allinLabel.text = Language.ALL_IN;

@@ -164,6 +164,18 @@ public class LiengTests : TableTest
         Assert.Equal("c-room-command {\"task\":0,\"data\":250}", LastSent());
     }
 
+    // A check that leaves me owing nothing starts the slider at 0, so a raise left there is a check.
+    [Fact]
+    public void AfterACheckOwingNothingTheSliderStartsAtZero()
+    {
+        Table();
+        Round(3);
+        Act("s-check", 3, 1, 200, 200);
+        Click("Raise");
+        Click("Raise");
+        Assert.Equal("c-room-command {\"task\":1}", LastSent());
+    }
+
     [Fact]
     public void FoldIsSentThenDimsTheFoldedCardsAndHandsTheTurnOn()
     {
