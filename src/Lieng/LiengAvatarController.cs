@@ -103,6 +103,12 @@ namespace Lieng
 				gameScene.ChipController.SetActive(dealerPosition, false);
 			}
 		}
+
+		public override void RepaintAvatar()
+		{
+			base.RepaintAvatar();
+			RepaintDealer();
+		}
 		
 	}
 }

@@ -217,7 +217,6 @@ namespace Lieng
 			base.RepaintScene(debug);
 
 			AvatarController.RepaintAvatar();
-			((LiengAvatarController)AvatarController).RepaintDealer();
 			ChipController.RemoveAllChip();
 			HideChipSpawn();
 			((LiengChipController)ChipController).RepaintPot();

@@ -244,6 +244,14 @@ public class LiengTests : TableTest
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void TheDealerMarkGoesWithTheDealer()
+    {
+        Table();
+        Server("{'event':'userExitRoom','user':2}");
+        Assert.Null(Shown("Seat2/Dealer"));
+    }
+
     // A spectator (no seat) never gets the buttons when the actor is unknown to it.
     [Fact]
     public void ASpectatorGetsNoButtonsForAnUnknownActor()
