@@ -130,9 +130,9 @@ namespace Lieng
         
         public override void RemoveCardOnLeaveRoom(int _pos)
         {
-            // With fewer than two users left, every seat is emptied; otherwise only the leaving
+            // With fewer than two players left, every seat is emptied; otherwise only the leaving
             // seat is.
-            if (RoomUtils.GetUserList().Count < 2)
+            if (RoomUtils.GetPlayerCount() < 2)
             {
                 for (int i=0; i< cardContainerScripts.Length; i++)
                 {

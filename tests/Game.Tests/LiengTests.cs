@@ -231,10 +231,11 @@ public class LiengTests : TableTest
         Assert.Empty(Cards(0));
     }
 
+    // A spectator watching is not counted.
     [Fact]
     public void ALeaverLosesTheirCards_WithOneLeftEverySeatIsCleared()
     {
-        Table();
+        Table(Join.Replace("]}}", ",{'id':4,'name':'sue','playerId':0,'vars':{}}]}}"));
         Round(2);
         Server("{'event':'userExitRoom','user':3}");
         Assert.Empty(Cards(5));
