@@ -46,7 +46,7 @@ namespace Host
             {
                 GameObject seat = Child(root, "Seat" + i);
                 Place(seat, i, seats.Length);
-                seats[i] = Seat<PokerSeat>(seat);
+                seats[i] = Seat<PokerAvatarContainer>(seat);
                 hands[i] = Grid<UICasinoGrid>(seat, "Cards");
                 hands[i].isRotate = true;
                 stacks[i] = ChipStack(seat, "Chips", spawn);
@@ -58,13 +58,5 @@ namespace Host
             root.SetActive(true);
             return scene;
         }
-    }
-
-    /// <summary>
-    /// The poker scene's seat component (the game's own poker seat script is not in the sources;
-    /// the shared seat does all a poker seat is asked to do here).
-    /// </summary>
-    public class PokerSeat : CasinoAvatarContainer
-    {
     }
 }
