@@ -11,7 +11,7 @@ namespace Poker
     public class PokerRoomUtils : CasinoRoomUtils
     {
         /// <summary>
-        /// The local seats of the players, skipping those with no seat.
+        /// The local seats of the players in the hand, skipping those with no seat.
         /// </summary>
         public static List<int> GetPlayerLocalPosition()
         {
@@ -19,7 +19,7 @@ namespace Poker
             foreach (User user in GetPlayerList())
             {
                 int location = PokerUserUtils.GetLocalPosition(user);
-                if (location > -1)
+                if (location > -1 && PokerUserUtils.IsPlaying(user))
                 {
                     result.Add(location);
                 }

@@ -54,6 +54,7 @@ public class PokerTests : TableTest
     public void HoleCardsDealtYoursFaceUpBestLit()
     {
         PokerGameScene scene = Table();
+        Server("{'event':'userEnterRoom','user':{'id':4,'name':'cid','vars':{'position':1,'chip':900,'is-playing':false}}}");
         DealHoleCards();
         Assert.Equal(new[] { "As", "Kd" }, Sprites(scene, "Seat0/Cards"));
         Assert.Equal(new[] { "card_back", "card_back" }, Sprites(scene, "Seat2/Cards"));
