@@ -76,7 +76,7 @@ namespace Casino
 
             // case need change UI: reciver === -1
 
-            if (_senderPositon > -1 && _reciverPositon == -1 && casinoGameScene is Poker.PokerGameScene)
+            if (_senderPositon > -1 && _reciverPositon == -1)
             {
                 casinoItemController.SendItem(casinoGameScene.AvatarController.GetTransform(_senderPositon),
                     ((Poker.PokerGameScene)casinoGameScene).dealerButton.transform , _toyItem);

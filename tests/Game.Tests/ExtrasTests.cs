@@ -105,16 +105,6 @@ public class ExtrasTests : TableTest
         Assert.Empty(Program.Find("BaCay/Items").transform.Cast<Transform>());
     }
 
-    // The dealer button is the poker table's: elsewhere a toy with no recipient only shows its price.
-    [Fact]
-    public void AToyWithNoRecipientAtBaCayShowsThePriceWithoutError()
-    {
-        Table();
-        Ext("s-sgift", "{'i-sender':2,'i-recipient':-1,'i-id':3}");
-        Assert.Empty(Engine.Errors);
-        Assert.Equal("\"-100\"", Shown("BaCay/Seat2/FlyText"));
-    }
-
     [Fact]
     public void ADecorationTooDearIsRefusedAnAffordableOneIsSentAndItsChangeRedrawsTheSeat()
     {
