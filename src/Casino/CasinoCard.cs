@@ -96,8 +96,7 @@ namespace Casino
         /// </summary>
         void OnPress(bool isPressed)
         {
-            BoxCollider box = GetComponent<BoxCollider>();
-            if (onPress != null && (box == null || box.enabled))
+            if (onPress != null)
             {
                 onPress(this, isPressed);
             }
