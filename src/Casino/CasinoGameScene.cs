@@ -92,7 +92,7 @@ namespace Casino
                     CasinoLevelUpResponse.RunMessage(evt, this);
                     break;
                 case CasinoResponseCmdTags.RECEIVED_TOY:
-                    OnReceivedToy(evt);
+                    CasinoToyItemResponse.RunMessage(evt, this);
                     break;
                 case CasinoResponseCmdTags.SYSTEM_USER_FLY_TEXT:
                     CasinoUserFlyTextResponse.RunMessage(evt, this);
@@ -123,11 +123,6 @@ namespace Casino
         protected virtual void OnUserAction(BaseEvent evt)
         {
             RepaintScene("OnUserAction");
-        }
-
-        protected virtual void OnReceivedToy(BaseEvent evt)
-        {
-            CasinoToyItemResponse.RunMessage(evt, this);
         }
 
         public virtual void OnRoomVariablesUpdate(BaseEvent evt)
