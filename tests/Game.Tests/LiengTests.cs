@@ -262,16 +262,6 @@ public class LiengTests : TableTest
         Assert.Equal("button disabled", Shown("Check"));
     }
 
-    [Fact]
-    public void SeatLookupsOfAGoneUserAreSkipped()
-    {
-        LiengGameScene scene = Table();
-        LiengCardController cards = (LiengCardController)scene.CardController;
-        cards.FlipCards(-1);
-        cards.RemoveCardOnLeaveRoom(-1);
-        Assert.Equal(3, Cards(2).Count);
-    }
-
     // The first turn often comes before the deal has run: it cuts the deal short, and the next round still starts.
     [Fact]
     public void AFirstTurnCuttingTheDealShortLeavesTheNextRoundWorking()

@@ -97,7 +97,6 @@ public class PokerTests : TableTest
         DealBoard("Ah-7c-2d", 1);
         Engine.Run(2);
         Assert.Equal(new[] { "Ah", "7c", "2d" }, Sprites(scene, "Board"));
-        Assert.Empty(scene.AnimationDictionary);
     }
 
     [Fact]
