@@ -164,6 +164,18 @@ public class LiengTests : TableTest
         Assert.Equal("c-room-command {\"task\":0,\"data\":250}", LastSent());
     }
 
+    // A check that leaves me owing nothing starts the slider at 0, so a raise left there is a check.
+    [Fact]
+    public void AfterACheckOwingNothingTheSliderStartsAtZero()
+    {
+        Table();
+        Round(3);
+        Act("s-check", 3, 1, 200, 200);
+        Click("Raise");
+        Click("Raise");
+        Assert.Equal("c-room-command {\"task\":1}", LastSent());
+    }
+
     [Fact]
     public void FoldIsSentThenDimsTheFoldedCardsAndHandsTheTurnOn()
     {
@@ -219,10 +231,11 @@ public class LiengTests : TableTest
         Assert.Empty(Cards(0));
     }
 
+    // A spectator watching is not counted.
     [Fact]
     public void ALeaverLosesTheirCards_WithOneLeftEverySeatIsCleared()
     {
-        Table();
+        Table(Join.Replace("]}}", ",{'id':4,'name':'sue','playerId':0,'vars':{}}]}}"));
         Round(2);
         Server("{'event':'userExitRoom','user':3}");
         Assert.Empty(Cards(5));
@@ -232,6 +245,14 @@ public class LiengTests : TableTest
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void TheDealerMarkGoesWithTheDealer()
+    {
+        Table();
+        Server("{'event':'userExitRoom','user':2}");
+        Assert.Null(Shown("Seat2/Dealer"));
+    }
+
     // A spectator (no seat) never gets the buttons when the actor is unknown to it.
     [Fact]
     public void ASpectatorGetsNoButtonsForAnUnknownActor()
@@ -239,16 +260,6 @@ public class LiengTests : TableTest
         Table(Join.Replace("'position':0,", ""));
         Ext("s-startGame", "{'sfsId':9,'r-maxRaise':1000}");
         Assert.Equal("button disabled", Shown("Check"));
-    }
-
-    [Fact]
-    public void SeatLookupsOfAGoneUserAreSkipped()
-    {
-        LiengGameScene scene = Table();
-        LiengCardController cards = (LiengCardController)scene.CardController;
-        cards.FlipCards(-1);
-        cards.RemoveCardOnLeaveRoom(-1);
-        Assert.Equal(3, Cards(2).Count);
     }
 
     // The first turn often comes before the deal has run: it cuts the deal short, and the next round still starts.

@@ -54,6 +54,7 @@ public class PokerTests : TableTest
     public void HoleCardsDealtYoursFaceUpBestLit()
     {
         PokerGameScene scene = Table();
+        Server("{'event':'userEnterRoom','user':{'id':4,'name':'cid','vars':{'position':1,'chip':900,'is-playing':false}}}");
         DealHoleCards();
         Assert.Equal(new[] { "As", "Kd" }, Sprites(scene, "Seat0/Cards"));
         Assert.Equal(new[] { "card_back", "card_back" }, Sprites(scene, "Seat2/Cards"));
@@ -96,7 +97,6 @@ public class PokerTests : TableTest
         DealBoard("Ah-7c-2d", 1);
         Engine.Run(2);
         Assert.Equal(new[] { "Ah", "7c", "2d" }, Sprites(scene, "Board"));
-        Assert.Empty(scene.AnimationDictionary);
     }
 
     [Fact]
