@@ -39,7 +39,8 @@ namespace Host
 
             GameObject instantWin = Child(root, "InstantWin");
             Set(particles, "instantWinParticle", instantWin.AddComponent<ParticleSystem>());
-            Set(particles, "instantWinSprite", Label(instantWin, "Text", "Instant win!").gameObject);
+            GameObject instantWinText = Label(instantWin, "Text", "Instant win!").gameObject;
+            Set(particles, "instantWinSprite", instantWinText);
             Set(particles, "lightBox", Child(root, "LightBox").AddComponent<ParticleSystem>());
 
             Set(cards, "cardPrefab", CardPrefab<TLCard>());
@@ -55,17 +56,18 @@ namespace Host
                 hands[i] = Grid<UITLGrid>(seat, "Cards");
                 hands[i].hasChildBoxCollider = i == 0;
             }
+            hands[0].sorting = UIGrid.Sorting.Custom;
             Set(avatars, "avatarContainerScipts", seats);
             Set(cards, "cardContainerScripts", hands);
 
             scene.playUIButton = Button(root, "Play", "Play", scene.OnClickPlayButton);
             scene.passUIButton = Button(root, "Pass", "Pass", scene.OnClickPassButton);
             scene.sortUIButton = Button(root, "Sort", "Sort", scene.OnClickSortButton);
-            Button(root, "Hint", "Hint", () => cards.SuggestCards());
+            Button(root, "Hint", "Hint", scene.OnClickHintButton);
 
             root.SetActive(true);
             scene.sortUIButton.gameObject.SetActive(false);
-            instantWin.SetActive(false);
+            instantWinText.SetActive(false);
             return scene;
         }
 

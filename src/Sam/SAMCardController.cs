@@ -283,6 +283,7 @@ namespace Sam {
                     card.Move(history1CardScript);
                 }
                 history1CardScript.ForceReposition();
+                EvalueResult = SAMHandEvaluator.getEvalueCard(history1CardScript.GetCardList());
             }
             historyCard = SAMRoomUtils.GetHistoryCard(1);
 

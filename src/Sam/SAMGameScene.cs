@@ -304,6 +304,11 @@ namespace Sam {
             HideChipSpawn();
         }
 
+        public override void ClearAtJoinRoom() {
+            base.ClearAtJoinRoom();
+            SAMUserUtils.ReadListCardVariable(SmartFoxConnection.Connection.MySelf);
+        }
+
         public void HideChipSpawn() {
             ChipController.chipSpawn.ReturnPooledObject();
         }

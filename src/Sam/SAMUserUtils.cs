@@ -13,8 +13,7 @@ namespace Sam
 
         /// <summary>
         /// The local hand as '-'-joined codes ("3s-4c"). The client keeps it in the user's
-        /// properties (set by the deal, trimmed by each play); while that is empty, the hand the
-        /// server holds in the user variable of the same name is used, as after a join.
+        /// properties (set by the deal or at a join, trimmed by each play).
         /// </summary>
         public static string GetListCardProperty(User user)
         {
@@ -26,11 +25,18 @@ namespace Sam
                     return cards;
                 }
             }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// At a join: the hand the server holds in the user variable of the same name.
+        /// </summary>
+        public static void ReadListCardVariable(User user)
+        {
             if (user.ContainsVariable(CasinoUserProperties.LIST_CARD))
             {
-                return user.GetVariable(CasinoUserProperties.LIST_CARD).GetStringValue();
+                SetListCardProperty(user, user.GetVariable(CasinoUserProperties.LIST_CARD).GetStringValue());
             }
-            return string.Empty;
         }
 
         public static void SetListCardProperty(User user, string cards)

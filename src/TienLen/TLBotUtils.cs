@@ -172,8 +172,11 @@ namespace TienLen
                     }
 
                     currentCard = sortedCards[j];
-                    // Any card not exactly one rank higher ends the attempt; for example, 5 5 in
-                    // the hand stops a run at the second 5.
+                    // A card of the same rank as the last one in the run is skipped (5 5 in the
+                    // hand); any other card not exactly one rank higher ends the attempt.
+                    if (currentCard.RankCode == currentRank) {
+                        continue;
+                    }
                     if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
                         res.Add(currentCard);
                         currentRank = currentCard.RankCode;
@@ -210,8 +213,8 @@ namespace TienLen
         }
 
         /// <summary>
-        /// Returns the first totalOfKind cards of the lowest rank at or above rankTarget; -1
-        /// accepts any rank.
+        /// Returns the first totalOfKind cards of the lowest rank that beat rankTarget, then
+        /// suitTarget by the top suit; -1 accepts any rank.
         /// </summary>
         public static List<TLCard> getOnOfKind(List<TLCard> sortedCards, int rankTarget, int suitTarget, int totalOfKind) {
             List<TLCard> res = new List<TLCard>();
@@ -226,7 +229,7 @@ namespace TienLen
 
             for (int i = 1; i < size; i++) {
                 card = sortedCards[i];
-                if (card.RankCode == rank && rank >= rankTarget) {
+                if (card.RankCode == rank && (rank > rankTarget || rank == rankTarget && card.SuitCode > suitTarget)) {
                     res.Add(card);
                     if (res.Count == totalOfKind) {
                         Debug.Log("Found res.Count " + res.Count + " |total: " + totalOfKind);

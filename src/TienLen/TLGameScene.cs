@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Casino;
 using Sfs2X.Core;
 using Sfs2X.Entities;
@@ -166,6 +165,18 @@ namespace TienLen
         }
 
         /// <summary>
+        /// Raises the hint; Play turns on, as at a press, when it beats the table.
+        /// </summary>
+        public void OnClickHintButton()
+        {
+            TLCardController.SuggestCards();
+            if (!lockPlayFlag)
+            {
+                EnablePlayPassAction(TLHandEvaluator.CheckValid(TLCardController.CardSelected, TLCardController.EvalueResult), passUIButton.isEnabled);
+            }
+        }
+
+        /// <summary>
         /// Each press moves to the next order and clears the selection.
         /// </summary>
         public void OnClickSortButton()
@@ -203,7 +214,7 @@ namespace TienLen
 
         /// <summary>
         /// Every seat's timer calls this at its end; only my own timeout acts: the hint's play if
-        /// it beats the table, else a pass, or my lowest card when I lead (no pass then).
+        /// it beats the table, else a pass.
         /// </summary>
         public void OnEndThinkingOfMe()
         {
@@ -213,14 +224,7 @@ namespace TienLen
                 return;
             }
             TLCardController cards = TLCardController;
-            List<TLCard> hand = cards.GetCardList(0);
-            if (!cards.BotSuggestCards() && cards.EvalueResult == null && hand.Count > 0)
-            {
-                hand.Sort(new TLCardCompare());
-                cards.ClearCardSelected();
-                hand[0].ToggleSelect();
-                cards.CardSelected.Add(hand[0]);
-            }
+            cards.BotSuggestCards();
             if (TLHandEvaluator.CheckValid(cards.CardSelected, cards.EvalueResult))
             {
                 OnClickPlayButton();
@@ -239,6 +243,12 @@ namespace TienLen
             TLCardController.MoveHistoryCardToDeck();
             TLCardController.ResetDeckCards();
             HideChipSpawn();
+        }
+
+        public override void ClearAtJoinRoom()
+        {
+            base.ClearAtJoinRoom();
+            TLUserUtils.ReadListCardVariable(smartFox.MySelf);
         }
 
         public void HideChipSpawn()

@@ -93,6 +93,26 @@ public class SamTests : TableTest
     }
 
     [Fact]
+    public void ARepaintAfterTheEndDoesNotBringTheJoinHandBack()
+    {
+        Table("3s-4c-Kd", 3);
+        Ext("s-endGame", "{'endGameType':1,'data':[{'sfsId':2,'chip':900}]}");
+        Engine.Run(8);
+        Ext("c-sd");
+        Engine.Run(2);
+        Assert.Empty(Cards("Seat0/Cards"));
+    }
+
+    [Fact]
+    public void AfterRejoinALeadDoesNotBeatTheLastPlay()
+    {
+        Table("3s-4c-Kd", 3, "Ts-Js-Qs");
+        Turn(1);
+        Press(0);
+        Assert.Equal("button disabled", Shown("Play"));
+    }
+
+    [Fact]
     public void DealGivesYouTenCardsFaceUpAndTheOthersBacks()
     {
         Table();

@@ -106,7 +106,7 @@ public class TienLenTests : TableTest
     }
 
     [Fact]
-    public void RotationRunsTheTimerAndAtYourTimeoutPassesOrLeadsTheLowestCard()
+    public void RotationRunsTheTimerAndAtYourTimeoutPasses()
     {
         Table();
         Deal();
@@ -124,12 +124,6 @@ public class TienLenTests : TableTest
         Engine.Run(4);
         Assert.Equal("b-user-action {}", Sent().Last());
         Assert.Equal("\"Pass\"", Shown("Seat0/Fold"));
-
-        Ext("s-resetCycle");
-        Turn(1, 3);
-        Engine.Run(4);
-        Assert.Equal("b-user-action {\"data\":\"3s\"}", Sent().Last());
-        Assert.Equal("3s", Cards("History1"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -183,10 +177,22 @@ public class TienLenTests : TableTest
         Turn(1);
         Click("Hint");
         Assert.Equal("Tc", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
         Act(3, "5c-5h");
         Turn(1);
         Click("Hint");
         Assert.Equal("Ks Kh", Raised(scene));
+    }
+
+    [Fact]
+    public void HintFindsARunPastAPairInIt()
+    {
+        TLGameScene scene = Table();
+        Deal("3s-4c-5d-Qh-Ks-Kh-Ah");
+        Act(2, "Qc-Kd-Ad");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("Qh Ks Ah", Raised(scene));
     }
 
     [Fact]
@@ -205,6 +211,16 @@ public class TienLenTests : TableTest
         Engine.Run(0.5f);
         Assert.Equal("3s 3c 7s 8s 9c Ks Kh", Order());
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SortWorksAfterAJoinWithoutADeal()
+    {
+        Table(",'r-actorId':1,'r-ettime':" + EndTime(9) + ",'r-hCards':'4h'", ",'totalCard':7,'listCard':'Kh-3s-9c-Ks-7s-8s-3c'");
+        Ext("s-actorRotated");
+        Click("Sort");
+        Engine.Run(0.5f);
+        Assert.Equal("7s 8s 9c 3s 3c Ks Kh", Order());
     }
 
     // The hand left to right, by where the cards are laid out.
@@ -307,6 +323,15 @@ public class TienLenTests : TableTest
     }
 
     [Fact]
+    public void YourInstantWinShowsItsText()
+    {
+        Table();
+        Deal();
+        Ext("s-endGame", "{'endGameType':13,'endGameCards':'2s-2c-2d-2h','data':[{'sfsId':1,'chip':1200}]}");
+        Assert.Equal("\"Instant win!\"", Shown("InstantWin/Text"));
+    }
+
+    [Fact]
     public void ALeavingPlayersCardsAreRemoved()
     {
         Table();
@@ -364,6 +389,8 @@ public class TienLenTests : TableTest
         Assert.Equal("button disabled", Shown("Play"));
         Press(scene, "7d");
         Assert.Equal("button disabled", Shown("Play"));
+        Click("Hint");
+        Assert.Equal("Ks Kh", Raised(scene));
     }
 
     // Rules: chops of 2s and the same-size comparison by the top card.
