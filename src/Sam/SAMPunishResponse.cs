@@ -8,15 +8,12 @@ namespace Sam
     public class SAMPunishResponse : SAMBaseResponse
     {
         public int plusUserIndex, subUserIndex;
-        public int reason, chip;
 
         public override void UpdateBusiness()
         {
             SFSObject dataObject = (SFSObject)evt.Params["params"];
             plusUserIndex = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(dataObject.GetInt(SAMPunishParams.SMARTFOX_ACTOR_ID)));
             subUserIndex = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(dataObject.GetInt(SAMPunishParams.SMARTFOX_PUNISHER_ID)));
-            reason = dataObject.GetInt(SAMPunishParams.PUNISH_REASON);
-            chip = dataObject.GetInt(SAMPunishParams.PUNISH_CHIP);
         }
 
         public override void UpdateGUI()

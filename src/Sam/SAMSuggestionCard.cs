@@ -86,7 +86,7 @@ namespace Sam
             else if (rank == SAMHandValueType.THREE_OF_A_KIND) // 3 card the same
             {
                 cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 3);
-                if (cardResults.Count > 0 && cardResults[2].RankCode <= cardRank)
+                if (cardResults.Count > 0 && cardResults[2].RankCode < cardRank)
                 {
                     cardResults = new List<SAMCard>();
                 }
@@ -94,7 +94,7 @@ namespace Sam
             else if (rank == SAMHandValueType.FOUR_OF_A_KIND) // 4 card the same
             {
                 cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 4);
-                if (cardResults.Count > 0 && cardResults[3].RankCode <= cardRank)
+                if (cardResults.Count > 0 && cardResults[3].RankCode < cardRank)
                 {
                     cardResults = new List<SAMCard>();
                 }

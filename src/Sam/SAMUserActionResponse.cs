@@ -57,10 +57,9 @@ namespace Sam{
                         samGameScene.RepaintScene ("UserActionResponse");
                     };
                     BaseAnimation animation = new SAMUserActionAnimation(this, onUpdateGUINormal, onUpdateGUIforce);
-                    // Both callbacks remove the USER_ACTION entry, so the next move can register
-                    // under the same key; a move that comes while one still flies runs unregistered.
-                    if (!samGameScene.AnimationDictionary.ContainsKey(SAMConstant.AnimationType.USER_ACTION))
-                        samGameScene.AnimationDictionary.Add(SAMConstant.AnimationType.USER_ACTION, animation);
+                    // A move still flying is finished first, so the new one can take the key.
+                    samGameScene.AnimationDictionary.ForceCompleteAnimation(SAMConstant.AnimationType.USER_ACTION);
+                    samGameScene.AnimationDictionary.Add(SAMConstant.AnimationType.USER_ACTION, animation);
                     animation.Run ();
                 } else {
                     Debug.Log ("actedUser:" + actedUser + " fold");

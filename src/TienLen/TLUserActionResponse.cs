@@ -73,10 +73,9 @@ namespace TienLen
 						tlGameScene.RepaintScene("UserActionResponse");												
 					});
 					
-					// Each callback removes the USER_ACTION entry; a play that comes while one still
-					// flies runs unregistered.
-					if(!casinoAnimationDictionary.ContainsKey(TLConstant.AnimationType.USER_ACTION))
-						casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, _animation);
+					// A play still flying is finished first, so the new one can take the key.
+					casinoAnimationDictionary.ForceCompleteAnimation(TLConstant.AnimationType.USER_ACTION);
+					casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, _animation);
 					
 					_animation.Run();
 				}

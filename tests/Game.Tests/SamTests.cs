@@ -234,8 +234,9 @@ public class SamTests : TableTest
         Act(3);
         Assert.Equal("sprite fold", Shown("Seat2/Fold"));
 
-        // Two plays in quick succession both reach the centre.
+        // Two plays in quick succession both reach the centre (the first finished from the room's history).
         Ext("b-user-action", "{'sfsId':3,'data':'Th-Jh-Qh'}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-hCards':'7h-8h-9h;Th-Jh-Qh'}}");
         Act(4, "Kd-Kc-Kh");
         Assert.Equal(new[] { "Th", "Jh", "Qh" }, Cards("History2"));
         Assert.Equal(new[] { "Kd", "Kc", "Kh" }, Cards("History1"));

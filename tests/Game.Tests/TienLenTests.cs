@@ -244,8 +244,10 @@ public class TienLenTests : TableTest
         Act(4, null);
         Assert.Equal("\"Pass\"", Shown("Seat3/Fold"));
 
-        // A play that comes while the last one still flies reaches the centre too.
+        // A play that comes while the last one still flies reaches the centre too (the first
+        // finished from the room's history).
         Ext("b-user-action", "{'sfsId':2,'data':'Qc-Qs'}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-hCards':'Jc-Js;Qc-Qs'}}");
         Act(3, "Kd-Kh");
         Assert.Equal("Qc Qs", Cards("History2"));
         Assert.Equal("Kd Kh", Cards("History1"));
