@@ -299,15 +299,7 @@ public class SamTests : TableTest
     public void SitDownReplyTurnsTheSeatsAroundYou()
     {
         Table();
-        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
-        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
-        Assert.Equal("\"cid\"", Shown("Seat3/Avatar/Name"));
-        Ext("c-sd");
-        Engine.Run(2);
-        Assert.Equal("\"you\"", Shown("Seat0/Avatar/Name"));
-        Assert.Equal("\"cid\"", Shown("Seat1/Avatar/Name"));
-        Assert.Equal("\"bob\"", Shown("Seat3/Avatar/Name"));
-        Assert.Empty(Engine.Errors);
+        SitDownTurnsTheSeats("Sam");
     }
 
     [Fact]

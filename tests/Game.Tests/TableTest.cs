@@ -6,6 +6,7 @@ using Host;
 using Sfs2X;
 using Sfs2X.Requests;
 using UnityEngine;
+using Xunit;
 
 // What the table tests share: the scene built in a fresh world, the game server's events, what the table shows
 // and sends; the client dropped when a test is done.
@@ -74,6 +75,20 @@ public abstract class TableTest : IDisposable
     {
         Server("{'event':'roomVariablesUpdate','vars':{'r-actorId':" + id + ",'r-ettime':" + EndTime(seconds) + "}}");
         Ext("s-actorRotated");
+    }
+
+    // You (user 1) move to position 2 and cid (user 3) to 0: the sit-down reply `c-sd` turns the seats around you.
+    protected static void SitDownTurnsTheSeats(string table)
+    {
+        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
+        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
+        Assert.Equal("\"cid\"", Shown(table + "/Seat3/Avatar/Name"));
+        Ext("c-sd");
+        Engine.Run(2);
+        Assert.Equal("\"you\"", Shown(table + "/Seat0/Avatar/Name"));
+        Assert.Equal("\"cid\"", Shown(table + "/Seat1/Avatar/Name"));
+        Assert.Equal("\"bob\"", Shown(table + "/Seat3/Avatar/Name"));
+        Assert.Empty(Engine.Errors);
     }
 
     protected static void Click(string path)

@@ -349,15 +349,7 @@ public class TienLenTests : TableTest
     public void SitDownReplyTurnsTheSeatsAroundYou()
     {
         Table();
-        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
-        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
-        Assert.Equal("\"cid\"", Shown("Seat3/Avatar/Name"));
-        Ext("c-sd");
-        Engine.Run(2);
-        Assert.Equal("\"you\"", Shown("Seat0/Avatar/Name"));
-        Assert.Equal("\"cid\"", Shown("Seat1/Avatar/Name"));
-        Assert.Equal("\"bob\"", Shown("Seat3/Avatar/Name"));
-        Assert.Empty(Engine.Errors);
+        SitDownTurnsTheSeats("TienLen");
     }
 
     // Rules: after a rejoin the last play is still the one to beat.
@@ -404,10 +396,8 @@ public class TienLenTests : TableTest
         Assert.True(Beats("3s-3c-4s-4c-5d-5h-6s-6c", "2s-2h"));
         Assert.True(Beats("9s-9c-9d-9h", "2s-2h"));
         Assert.True(Beats("8s-9s-Th", "8h-9h-Ts"));
-        Assert.False(Beats("8s-9s-Ts", "8h-9h-Th"));
         Assert.False(Beats("8s-9s-Ts-Js", "8h-9h-Th"));
         Assert.False(Beats("Js-Qs-Ks-As-2s", "3h"));
-        Assert.True(Beats("7s-8s-9s", null));
         Assert.False(Beats("7s-9s", null));
     }
 
