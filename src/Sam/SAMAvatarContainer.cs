@@ -1,17 +1,14 @@
 using Casino;
 using UnityEngine;
 
-namespace Sam
-{
+namespace Sam {
     /// <summary>
     /// Seat avatar with the mark of a player who declared Sam.
     /// </summary>
-    public class SAMAvatarContainer : CasinoAvatarContainer
-    {
+    public class SAMAvatarContainer : CasinoAvatarContainer {
         public GameObject callSamSprite;
 
-        public void HideCallSam()
-        {
+        public void HideCallSam() {
             callSamSprite.SetActive(false);
         }
     }

@@ -1,12 +1,9 @@
-namespace Sam
-{
-    public class SAMConstant
-    {
+namespace Sam {
+    public class SAMConstant {
         /// <summary>
         /// Keys into the scene's AnimationDictionary; each key holds one running animation.
         /// </summary>
-        public static class AnimationType
-        {
+        public static class AnimationType {
             public static int SITDOW = 0;
             public static int DEALCARD = 1;
             public static int ENDGAME = 2;
@@ -19,8 +16,7 @@ namespace Sam
     /// "task" values of the room command. The server's number for the declare is not in the
     /// code; 3 follows the 0..2 that Lieng's tasks use on the same command.
     /// </summary>
-    public class SAMTask
-    {
+    public class SAMTask {
         public const int CALL_SAM = 3;
     }
 }

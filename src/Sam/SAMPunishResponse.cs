@@ -1,23 +1,19 @@
 using Sfs2X.Entities.Data;
 
-namespace Sam
-{
+namespace Sam {
     /// <summary>
     /// A chip penalty: the punished actor's seat is plusUserIndex, the punisher's subUserIndex.
     /// </summary>
-    public class SAMPunishResponse : SAMBaseResponse
-    {
+    public class SAMPunishResponse : SAMBaseResponse {
         public int plusUserIndex, subUserIndex;
 
-        public override void UpdateBusiness()
-        {
+        public override void UpdateBusiness() {
             SFSObject dataObject = (SFSObject)evt.Params["params"];
             plusUserIndex = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(dataObject.GetInt(SAMPunishParams.SMARTFOX_ACTOR_ID)));
             subUserIndex = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(dataObject.GetInt(SAMPunishParams.SMARTFOX_PUNISHER_ID)));
         }
 
-        public override void UpdateGUI()
-        {
+        public override void UpdateGUI() {
             BaseAnimation animation = new SAMPunishAnimation(this, () => {
                 casinoAnimationDictionary.Remove(SAMConstant.AnimationType.PUNISH);
             }, () => {
@@ -30,15 +26,13 @@ namespace Sam
             animation.Run();
         }
 
-        public static void RunMessage(Sfs2X.Core.BaseEvent baseEvent, BaseScene gameScene)
-        {
+        public static void RunMessage(Sfs2X.Core.BaseEvent baseEvent, BaseScene gameScene) {
             SAMPunishResponse response = new SAMPunishResponse();
             response.SetParams(baseEvent, gameScene);
             response.Run(true);
         }
 
-        protected override string Dump
-        {
+        protected override string Dump {
             get { return "PunishResponse"; }
         }
     }

@@ -3,28 +3,22 @@ using System.Collections.Generic;
 using Casino;
 using Sfs2X.Entities;
 
-namespace Sam
-{
-    public class SAMRoomUtils : CasinoRoomUtils
-    {
+namespace Sam {
+    public class SAMRoomUtils : CasinoRoomUtils {
         /// <summary>
         /// Local seats of the players; seats with no local position give -1.
         /// </summary>
-        public static List<int> GetPlayerLocalPosition()
-        {
+        public static List<int> GetPlayerLocalPosition() {
             List<int> result = new List<int>();
-            foreach (User user in RoomUtils.JoinedRoom.UserList)
-            {
-                if (user.IsPlayer)
-                {
+            foreach (User user in RoomUtils.JoinedRoom.UserList) {
+                if (user.IsPlayer) {
                     result.Add(SAMUserUtils.GetLocalPosition(user));
                 }
             }
             return result;
         }
 
-        public static User GetUser(int sfsId)
-        {
+        public static User GetUser(int sfsId) {
             return SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
         }
 
@@ -33,10 +27,8 @@ namespace Sam
         /// separated by ';', cards by '-' (e.g. "3s-4s-5s;7h-8h-9h"). Index 0 is the last play,
         /// 1 the one before; null when there is none.
         /// </summary>
-        public static string[] GetHistoryCard(int index)
-        {
-            if (JoinedRoom == null || !JoinedRoom.ContainsVariable(SAMRoomParams.HISTORY_CARDS))
-            {
+        public static string[] GetHistoryCard(int index) {
+            if (JoinedRoom == null || !JoinedRoom.ContainsVariable(SAMRoomParams.HISTORY_CARDS)) {
                 return null;
             }
             string[] plays = JoinedRoom.GetVariable(SAMRoomParams.HISTORY_CARDS).GetStringValue().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);

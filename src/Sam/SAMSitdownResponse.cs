@@ -1,21 +1,16 @@
 using UnityEngine;
 
-namespace Sam
-{
+namespace Sam {
     /// <summary>
     /// Reply to a sit-down ("c-sd"): the seats turn over to their new places, unless that
     /// animation is already running.
     /// </summary>
-    public class SAMSitdownResponse : SAMBaseResponse
-    {
-        public override void UpdateBusiness()
-        {
+    public class SAMSitdownResponse : SAMBaseResponse {
+        public override void UpdateBusiness() {
         }
 
-        public override void UpdateGUI()
-        {
-            if (casinoAnimationDictionary.ContainsKey(SAMConstant.AnimationType.SITDOW))
-            {
+        public override void UpdateGUI() {
+            if (casinoAnimationDictionary.ContainsKey(SAMConstant.AnimationType.SITDOW)) {
                 Debug.Log("SitdownAnimation already running");
                 return;
             }
@@ -29,15 +24,13 @@ namespace Sam
             animation.Run();
         }
 
-        public static void RunMessage(Sfs2X.Core.BaseEvent baseEvent, BaseScene gameScene)
-        {
+        public static void RunMessage(Sfs2X.Core.BaseEvent baseEvent, BaseScene gameScene) {
             SAMSitdownResponse response = new SAMSitdownResponse();
             response.SetParams(baseEvent, gameScene);
             response.Run(true);
         }
 
-        protected override string Dump
-        {
+        protected override string Dump {
             get { return "SitdownResponse"; }
         }
     }

@@ -1,9 +1,7 @@
-namespace Sam
-{
+namespace Sam {
     /// <summary>
     /// RandomAxis and the other helpers come from CasinoUtils.
     /// </summary>
-    public class SAMUtils : Casino.CasinoUtils
-    {
+    public class SAMUtils : Casino.CasinoUtils {
     }
 }
