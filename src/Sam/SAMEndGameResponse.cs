@@ -38,21 +38,27 @@ namespace Sam {
             }
         }
 
+        /// <summary>
+        /// The Sam and Tien Len tables share this response; each plays its own end animation.
+        /// </summary>
         public override void UpdateGUI() {
-            samAvatarController.UpdateAvatarContainer();
+            casinoAvatarController.UpdateAvatarContainer();
             // Both endings send ready and clear the table; only the forced one repaints first.
-            BaseAnimation animation = new SAMEndGameAnimation(this, () => {
+            Context.OnDeletegateNone onComplete = () => {
                 casinoAnimationDictionary.Remove(SAMConstant.AnimationType.ENDGAME);
-                samGameScene.SendReadyRequestOnEndGame();
-                samParticleController.ClearParticles();
-                samGameScene.ClearAfterGameEnding();
-            }, () => {
+                casinoGameScene.SendReadyRequestOnEndGame();
+                casinoGameScene.ParticleController.ClearParticles();
+                casinoGameScene.ClearAfterGameEnding();
+            };
+            Context.OnDeletegateNone onForceComplete = () => {
                 casinoAnimationDictionary.Remove(SAMConstant.AnimationType.ENDGAME);
-                samGameScene.RepaintScene("EndGameAnimation");
-                samGameScene.SendReadyRequestOnEndGame();
-                samParticleController.ClearParticles();
-                samGameScene.ClearAfterGameEnding();
-            });
+                casinoGameScene.RepaintScene("EndGameAnimation");
+                casinoGameScene.SendReadyRequestOnEndGame();
+                casinoGameScene.ParticleController.ClearParticles();
+                casinoGameScene.ClearAfterGameEnding();
+            };
+            BaseAnimation animation = baseScene is SAMGameScene ? (BaseAnimation)new SAMEndGameAnimation(this, onComplete, onForceComplete)
+                : new TienLen.TLEndGameAnimation(this, onComplete, onForceComplete);
             casinoAnimationDictionary.Add(SAMConstant.AnimationType.ENDGAME, animation);
             animation.Run();
         }

@@ -14,16 +14,16 @@ namespace TienLen
     {
         Sequence _sequence;
 
-        public TLEndGameAnimation(TLEndGameResponse endGameResponse, Context.OnDeletegateNone onComplete, Context.OnDeletegateNone onForceComplete)
+        public TLEndGameAnimation(Sam.SAMEndGameResponse endGameResponse, Context.OnDeletegateNone onComplete, Context.OnDeletegateNone onForceComplete)
         {
             baseResponse = endGameResponse;
             onNormalComplete = onComplete;
             this.onForceComplete = onForceComplete;
         }
 
-        TLEndGameResponse _tlEndGameResponse
+        Sam.SAMEndGameResponse _tlEndGameResponse
         {
-            get { return (TLEndGameResponse)baseResponse; }
+            get { return (Sam.SAMEndGameResponse)baseResponse; }
         }
 
         #region implemented abstract members of TLBaseResponse
@@ -41,20 +41,20 @@ namespace TienLen
             tlAvatarController.StopThinking("EndGameAnimation");
 
             _sequence = DOTween.Sequence();
-            // positionList and winChipList are parallel and share index i.
+            // positionList and chipList are parallel and share index i.
             if (_tlEndGameResponse.positionList.Count > 0) {
                 MusicManager.instance.PlaySound(CasinoAudioClipName.soundMoveWinnerChip);
                 for (int i = 0; i < _tlEndGameResponse.positionList.Count; i++) {
                     int localPos = _tlEndGameResponse.positionList[i];
                     tlAvatarController.UpdateUserInfo(localPos);
                     // Only winners (chip > 0) get "+chips" and the flying chips.
-                    if (_tlEndGameResponse.winChipList[i] <= 0) {
+                    if (_tlEndGameResponse.chipList[i] <= 0) {
                         continue;
                     }
-                    tlAvatarController.FlyText(localPos, "+" + Joker2XUtils.FormatChip(_tlEndGameResponse.winChipList[i]));
+                    tlAvatarController.FlyText(localPos, "+" + Joker2XUtils.FormatChip(_tlEndGameResponse.chipList[i]));
                     // 25 chips per winner are taken from the pool; for example, 3 winners take 75.
                     for (int j = 0; j < 25; j++) {
-                        GameObject chip = _tlEndGameResponse.tlGameScene.ChipController.chipSpawn.GetPooledObject();
+                        GameObject chip = tlGameScene.ChipController.chipSpawn.GetPooledObject();
                         // Unity's int Random.Range excludes the maximum, so this picks chip_1 to
                         // chip_6.
                         chip.GetComponent<UISprite>().spriteName = "chip_" + Random.Range(1, 7);

@@ -113,7 +113,7 @@ namespace TienLen
 
         protected override void OnEndGame(BaseEvent evt)
         {
-            TLEndGameResponse.RunMessage(evt, this);
+            Sam.SAMEndGameResponse.RunMessage(evt, this);
         }
 
         public override void OnExtensionResponse(BaseEvent evt)
