@@ -93,6 +93,26 @@ public class SamTests : TableTest
     }
 
     [Fact]
+    public void ARepaintAfterTheEndDoesNotBringTheJoinHandBack()
+    {
+        Table("3s-4c-Kd", 3);
+        Ext("s-endGame", "{'endGameType':1,'data':[{'sfsId':2,'chip':900}]}");
+        Engine.Run(8);
+        Ext("c-sd");
+        Engine.Run(2);
+        Assert.Empty(Cards("Seat0/Cards"));
+    }
+
+    [Fact]
+    public void AfterRejoinALeadDoesNotBeatTheLastPlay()
+    {
+        Table("3s-4c-Kd", 3, "Ts-Js-Qs");
+        Turn(1);
+        Press(0);
+        Assert.Equal("button disabled", Shown("Play"));
+    }
+
+    [Fact]
     public void DealGivesYouTenCardsFaceUpAndTheOthersBacks()
     {
         Table();
@@ -214,8 +234,9 @@ public class SamTests : TableTest
         Act(3);
         Assert.Equal("sprite fold", Shown("Seat2/Fold"));
 
-        // Two plays in quick succession both reach the centre.
+        // Two plays in quick succession both reach the centre (the first finished from the room's history).
         Ext("b-user-action", "{'sfsId':3,'data':'Th-Jh-Qh'}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-hCards':'7h-8h-9h;Th-Jh-Qh'}}");
         Act(4, "Kd-Kc-Kh");
         Assert.Equal(new[] { "Th", "Jh", "Qh" }, Cards("History2"));
         Assert.Equal(new[] { "Kd", "Kc", "Kh" }, Cards("History1"));
@@ -278,15 +299,7 @@ public class SamTests : TableTest
     public void SitDownReplyTurnsTheSeatsAroundYou()
     {
         Table();
-        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
-        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
-        Assert.Equal("\"cid\"", Shown("Seat3/Avatar/Name"));
-        Ext("c-sd");
-        Engine.Run(2);
-        Assert.Equal("\"you\"", Shown("Seat0/Avatar/Name"));
-        Assert.Equal("\"cid\"", Shown("Seat1/Avatar/Name"));
-        Assert.Equal("\"bob\"", Shown("Seat3/Avatar/Name"));
-        Assert.Empty(Engine.Errors);
+        SitDownTurnsTheSeats("Sam");
     }
 
     [Fact]

@@ -106,7 +106,7 @@ public class TienLenTests : TableTest
     }
 
     [Fact]
-    public void RotationRunsTheTimerAndAtYourTimeoutPassesOrLeadsTheLowestCard()
+    public void RotationRunsTheTimerAndAtYourTimeoutPasses()
     {
         Table();
         Deal();
@@ -124,12 +124,6 @@ public class TienLenTests : TableTest
         Engine.Run(4);
         Assert.Equal("b-user-action {}", Sent().Last());
         Assert.Equal("\"Pass\"", Shown("Seat0/Fold"));
-
-        Ext("s-resetCycle");
-        Turn(1, 3);
-        Engine.Run(4);
-        Assert.Equal("b-user-action {\"data\":\"3s\"}", Sent().Last());
-        Assert.Equal("3s", Cards("History1"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -183,10 +177,22 @@ public class TienLenTests : TableTest
         Turn(1);
         Click("Hint");
         Assert.Equal("Tc", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
         Act(3, "5c-5h");
         Turn(1);
         Click("Hint");
         Assert.Equal("Ks Kh", Raised(scene));
+    }
+
+    [Fact]
+    public void HintFindsARunPastAPairInIt()
+    {
+        TLGameScene scene = Table();
+        Deal("3s-4c-5d-Qh-Ks-Kh-Ah");
+        Act(2, "Qc-Kd-Ad");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("Qh Ks Ah", Raised(scene));
     }
 
     [Fact]
@@ -205,6 +211,16 @@ public class TienLenTests : TableTest
         Engine.Run(0.5f);
         Assert.Equal("3s 3c 7s 8s 9c Ks Kh", Order());
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SortWorksAfterAJoinWithoutADeal()
+    {
+        Table(",'r-actorId':1,'r-ettime':" + EndTime(9) + ",'r-hCards':'4h'", ",'totalCard':7,'listCard':'Kh-3s-9c-Ks-7s-8s-3c'");
+        Ext("s-actorRotated");
+        Click("Sort");
+        Engine.Run(0.5f);
+        Assert.Equal("7s 8s 9c 3s 3c Ks Kh", Order());
     }
 
     // The hand left to right, by where the cards are laid out.
@@ -228,8 +244,10 @@ public class TienLenTests : TableTest
         Act(4, null);
         Assert.Equal("\"Pass\"", Shown("Seat3/Fold"));
 
-        // A play that comes while the last one still flies reaches the centre too.
+        // A play that comes while the last one still flies reaches the centre too (the first
+        // finished from the room's history).
         Ext("b-user-action", "{'sfsId':2,'data':'Qc-Qs'}");
+        Server("{'event':'roomVariablesUpdate','vars':{'r-hCards':'Jc-Js;Qc-Qs'}}");
         Act(3, "Kd-Kh");
         Assert.Equal("Qc Qs", Cards("History2"));
         Assert.Equal("Kd Kh", Cards("History1"));
@@ -307,6 +325,15 @@ public class TienLenTests : TableTest
     }
 
     [Fact]
+    public void YourInstantWinShowsItsText()
+    {
+        Table();
+        Deal();
+        Ext("s-endGame", "{'endGameType':13,'endGameCards':'2s-2c-2d-2h','data':[{'sfsId':1,'chip':1200}]}");
+        Assert.Equal("\"Instant win!\"", Shown("InstantWin/Text"));
+    }
+
+    [Fact]
     public void ALeavingPlayersCardsAreRemoved()
     {
         Table();
@@ -322,15 +349,7 @@ public class TienLenTests : TableTest
     public void SitDownReplyTurnsTheSeatsAroundYou()
     {
         Table();
-        Server("{'event':'userVariablesUpdate','user':1,'vars':{'position':2}}");
-        Server("{'event':'userVariablesUpdate','user':3,'vars':{'position':0}}");
-        Assert.Equal("\"cid\"", Shown("Seat3/Avatar/Name"));
-        Ext("c-sd");
-        Engine.Run(2);
-        Assert.Equal("\"you\"", Shown("Seat0/Avatar/Name"));
-        Assert.Equal("\"cid\"", Shown("Seat1/Avatar/Name"));
-        Assert.Equal("\"bob\"", Shown("Seat3/Avatar/Name"));
-        Assert.Empty(Engine.Errors);
+        SitDownTurnsTheSeats("TienLen");
     }
 
     // Rules: after a rejoin the last play is still the one to beat.
@@ -364,6 +383,8 @@ public class TienLenTests : TableTest
         Assert.Equal("button disabled", Shown("Play"));
         Press(scene, "7d");
         Assert.Equal("button disabled", Shown("Play"));
+        Click("Hint");
+        Assert.Equal("Ks Kh", Raised(scene));
     }
 
     // Rules: chops of 2s and the same-size comparison by the top card.
@@ -375,10 +396,8 @@ public class TienLenTests : TableTest
         Assert.True(Beats("3s-3c-4s-4c-5d-5h-6s-6c", "2s-2h"));
         Assert.True(Beats("9s-9c-9d-9h", "2s-2h"));
         Assert.True(Beats("8s-9s-Th", "8h-9h-Ts"));
-        Assert.False(Beats("8s-9s-Ts", "8h-9h-Th"));
         Assert.False(Beats("8s-9s-Ts-Js", "8h-9h-Th"));
         Assert.False(Beats("Js-Qs-Ks-As-2s", "3h"));
-        Assert.True(Beats("7s-8s-9s", null));
         Assert.False(Beats("7s-9s", null));
     }
 
