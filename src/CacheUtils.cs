@@ -15,6 +15,8 @@ public class CacheUtils
 
 	private const string PLAYER = "p1-info";
 
+	private const string WINNERS = "p1-winners";
+
 	private const string TOTAL_PLAYED = "p1-played";
 
 	private const string TOTAL_WON = "p1-won";
@@ -99,7 +101,7 @@ public class CacheUtils
 	/// Stores the round as entries of "index,nickname,IsPassTurn,c1-c2" joined by '@'. Any
 	/// exception is logged, and keys already written stay written.
 	/// </summary>
-	public static void save(OfflinePlayer[] actives, List<OfflinePlayer> hasTurnPlayers, OfflinePlayer actor, OfflineEvalueResult evalue, int actorPositon, OfflinePlayer hasFocusPlayer)
+	public static void save(OfflinePlayer[] actives, List<OfflinePlayer> hasTurnPlayers, OfflinePlayer actor, OfflineEvalueResult evalue, int actorPositon, OfflinePlayer hasFocusPlayer, List<OfflinePlayer> listWinner)
 	{
 		try
 		{
@@ -135,6 +137,7 @@ public class CacheUtils
 			{
 				PlayerPrefs.SetString("p1-focus-name", hasFocusPlayer.getNickName());
 			}
+			PlayerPrefs.SetString(WINNERS, string.Join(",", listWinner.ConvertAll(p => p.name).ToArray()));
 			PlayerPrefs.SetInt("p1-pos", actorPositon);
 			PlayerPrefs.SetString("p1-actor-name", actor.getNickName());
 			// Drops the trailing '@'. If no turn player is among actives the string is empty, this
@@ -155,6 +158,14 @@ public class CacheUtils
 	public static string getHasFocusPlayerName()
 	{
 		return PlayerPrefs.GetString("p1-focus-name");
+	}
+
+	/// <summary>
+	/// The seats' names in the order they went out.
+	/// </summary>
+	public static List<string> getWinners()
+	{
+		return new List<string>(PlayerPrefs.GetString(WINNERS).Split(','));
 	}
 
 	public static int getActorPosition()

@@ -98,7 +98,7 @@ public class OfflineBaseTable : MonoBehaviour {
 			totalActives = actives.Count;
 			
 			// Seats missing from the cached actives have already gone out, so they count as
-			// winners.
+			// winners, in the order the save keeps.
 			if( totalActives < activePlayer.Length ) {
 				
 				for( int count=0; count<activePlayer.Length; count++ ) {
@@ -106,6 +106,8 @@ public class OfflineBaseTable : MonoBehaviour {
 						listWinner.Add( activePlayer [count] );
 					}
 				}
+				List<string> order = CacheUtils.getWinners();
+				listWinner.Sort( (a, b) => order.IndexOf( a.name ) - order.IndexOf( b.name ) );
 				
 				if( listWinner.Count > 0 ) {
 					Debug.Log( "----------------------da co : " + listWinner.Count + " thang--------------" );

@@ -88,16 +88,8 @@ public class OfflinePlayer : MonoBehaviour
         return new List<OfflineCard>(cardList);
     }
 
-    /// <summary>
-    /// A card that a saved game names but the deck no longer holds comes as null and is left out.
-    /// </summary>
     public void AddCard(OfflineCard card)
     {
-        if (card == null)
-        {
-            Debug.LogError(name + ": a card of the saved hand is not in the deck");
-            return;
-        }
         cardList.Add(card);
     }
 

@@ -224,12 +224,11 @@ public class OfflineTable : OfflineBaseTable
     }
 
     /// <summary>
-    /// Saves the whole round before every move so a resumed game can pick up at this exact turn;
-    /// the save happens before the bot delay, so it holds the state from before this move.
+    /// Saves the whole round after every move, once the next player is on turn, so a resumed game
+    /// goes on from that player's turn.
     /// </summary>
     IEnumerator waitAct()
     {
-        CacheUtils.save(activePlayer, hasTurnPlayers, actor, evalueResult, actorPosition, hasFocusPlayer);
         actor.enablePassIcon(false);
         if (actor.isBot)
         {
@@ -247,6 +246,7 @@ public class OfflineTable : OfflineBaseTable
         if (cardToPlayList.Count > 0)
         {
             hasFocusPlayer = actor;
+            actor.IsPassTurn = false;
             if (actor.isBot)
             {
                 // Only bots need the pot value evaluated here; for a human, playButtonClick has
@@ -338,6 +338,7 @@ public class OfflineTable : OfflineBaseTable
         else
         {
             rotateActor();
+            CacheUtils.save(activePlayer, hasTurnPlayers, actor, evalueResult, actorPosition, hasFocusPlayer, listWinner);
         }
     }
 
@@ -438,11 +439,10 @@ public class OfflineTable : OfflineBaseTable
             isNextTurn = false;
         }
 
-        // The same end-of-trick check runs again for the buttons: the leader starts freely, and a
-        // human may not pass.
-        if (actor == hasFocusPlayer || getNumHasTurn() == 0)
+        // With the trick over (its pot value cleared above) the buttons follow: the leader starts
+        // freely, and a human may not pass.
+        if (evalueResult == null)
         {
-            evalueResult = null;
             for (int i = 0; i < hasTurnPlayers.Count; i++)
             {
                 hasTurnPlayers[i].IsPassTurn = false;
@@ -499,6 +499,7 @@ public class OfflineTable : OfflineBaseTable
             }
         }
 
+        CacheUtils.saveScore(activePlayer);
         // Another round starts automatically after every game; the previous winner is still in
         // listWinner, so GameStart can read who goes first.
         gameOverLabel.text = "New Game";
@@ -743,15 +744,15 @@ public class OfflineTable : OfflineBaseTable
             }
         }
 
-        // On resume a human whose turn it is may pass unless they led the trick; on a fresh deal a
-        // human starting the round may not pass.
-        if (isLoadcached && actor != hasFocusPlayer && !actor.isBot)
+        // On resume a human whose turn it is may pass unless they lead (the pot is empty or their
+        // own); a human starting the round may not pass.
+        if (isLoadcached && actor != hasFocusPlayer && evalueResult != null && !actor.isBot)
         {
             enableActButton(true, true);
         }
         else if (actor != null && !actor.isBot)
         {
-            enableActButton(true, isLoadcached ? true : false);
+            enableActButton(true, false);
         }
         else
         {

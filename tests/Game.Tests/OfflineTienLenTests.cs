@@ -43,7 +43,7 @@ public class OfflineTienLenTests : IDisposable
     }
 
     // A saved game as CacheUtils writes it: "seat,nick,passed,cards" per seat still playing.
-    private void Resume(string info, string actor, int actorPosition, string focus, string pot)
+    private void Resume(string info, string actor, int actorPosition, string focus, string pot, string winners = "")
     {
         Engine.Reset();
         File.Delete(prefs);
@@ -52,6 +52,7 @@ public class OfflineTienLenTests : IDisposable
         PlayerPrefs.SetInt("p1-pos", actorPosition);
         PlayerPrefs.SetString("p1-focus-name", focus);
         PlayerPrefs.SetString("p1-evalue", pot);
+        PlayerPrefs.SetString("p1-winners", winners);
         Start(true);
         Dealt();
     }
@@ -353,8 +354,9 @@ public class OfflineTienLenTests : IDisposable
         Press("7s");
         Click("OfflineTable/Play");
         Assert.Equal(3, seats[0].getCardList().Count);
+        Engine.Run(0.5f);
         Assert.Equal("0,You,False,9d", PlayerPrefs.GetString("p1-info").Split('@')[0]);
-        CacheUtils.save(seats, table.getHasTurnPlayers(), seats[1], null, 1, seats[1]);
+        CacheUtils.save(seats, table.getHasTurnPlayers(), seats[1], null, 1, seats[1], new List<OfflinePlayer>());
         Assert.Null(CacheUtils.getEvalueResult());
     }
 
@@ -367,5 +369,65 @@ public class OfflineTienLenTests : IDisposable
         Press(card.toCacheString());
         table.Reset();
         Assert.False(card.getSelected());
+    }
+
+    [Fact]
+    public void YouCannotPassWhenLeadingAfterTheTrickWinnerWentOut()
+    {
+        Resume("0,You,False,3s-4d@1,Bot1,False,5c-7c@2,Bot2,False,6d-8h@3,Bot3,False,9d", "Bot3", 3, "Bot3", "");
+        RunUntil(() => Shown("OfflineTable/Pass"));
+        Click("OfflineTable/Pass");
+        RunUntil(() => Shown("OfflineTable/Play"));
+        Assert.False(Shown("OfflineTable/Pass"));
+    }
+
+    [Fact]
+    public void AResumedLeaderCannotPass()
+    {
+        Resume("0,You,False,3s-4d@1,Bot1,False,5c", "You", 0, "You", "");
+        Assert.False(Shown("OfflineTable/Pass"));
+        Resume("0,You,False,3s-4d@1,Bot1,False,5c", "You", 0, "Bot2", "");
+        Assert.False(Shown("OfflineTable/Pass"));
+    }
+
+    [Fact]
+    public void APassedPlayerWhoChopsLeadsTheNextTrick()
+    {
+        Resume("0,You,True,3d-4d@1,Bot1,True,5s-5c-6s-6c-7s-7c-8s-8c-Kd@3,Bot3,False,3h-9h", "Bot1", 1, "Bot3", "0,2h");
+        RunUntil(() => seats[3].IsPassTurn);
+        Engine.Run(0.5f);
+        Assert.Same(seats[1], table.getActor());
+    }
+
+    [Fact]
+    public void TheSaveAfterYourPlayNamesTheNextPlayerToAct()
+    {
+        Resume("0,You,False,7s-7h-9d@1,Bot1,True,4s-6s", "You", 0, "Bot2", "1,5s-5c");
+        Press("7s");
+        Click("OfflineTable/Play");
+        Engine.Run(1f);
+        Start(true);
+        Dealt();
+        Assert.Equal("", Pot());
+    }
+
+    [Fact]
+    public void TheScoresOfAFinishedGameAreSaved()
+    {
+        Resume("0,You,False,3s@1,Bot1,False,2h", "You", 0, "You", "");
+        Press("3s");
+        Click("OfflineTable/Play");
+        RunUntil(() => Get<UILabel>(table, "gameOverLabel").text == "New Game");
+        Assert.Equal(new[] { 3, -2, 0, 0 }, seats.Select(s => PlayerPrefs.GetInt(s.name, 0)));
+    }
+
+    [Fact]
+    public void TheFirstToGoOutBeforeAResumeLeadsTheNextRound()
+    {
+        Resume("0,You,False,3s@1,Bot1,False,4c", "You", 0, "You", "", "Player3,Player2");
+        Press("3s");
+        Click("OfflineTable/Play");
+        RunUntil(() => seats.All(s => s.getCardList().Count == 13));
+        Assert.Same(seats[3], table.getActor());
     }
 }
