@@ -43,7 +43,7 @@ public class OfflineTienLenTests : IDisposable
     }
 
     // A saved game as CacheUtils writes it: "seat,nick,passed,cards" per seat still playing.
-    private void Resume(string info, string actor, int actorPosition, string focus, string pot, string winners = "")
+    private void Resume(string info, string actor, int actorPosition, string focus, string pot)
     {
         Engine.Reset();
         File.Delete(prefs);
@@ -52,7 +52,6 @@ public class OfflineTienLenTests : IDisposable
         PlayerPrefs.SetInt("p1-pos", actorPosition);
         PlayerPrefs.SetString("p1-focus-name", focus);
         PlayerPrefs.SetString("p1-evalue", pot);
-        PlayerPrefs.SetString("p1-winners", winners);
         Start(true);
         Dealt();
     }
@@ -422,12 +421,15 @@ public class OfflineTienLenTests : IDisposable
     }
 
     [Fact]
-    public void TheFirstToGoOutBeforeAResumeLeadsTheNextRound()
+    public void AResumeKeepsTheOrderInWhichPlayersWentOut()
     {
-        Resume("0,You,False,3s@1,Bot1,False,4c", "You", 0, "You", "", "Player3,Player2");
-        Press("3s");
-        Click("OfflineTable/Play");
-        RunUntil(() => seats.All(s => s.getCardList().Count == 13));
-        Assert.Same(seats[3], table.getActor());
+        Resume("0,You,False,3s-4d@1,Bot1,False,5c-7c@2,Bot2,False,Kd@3,Bot3,False,9d", "Bot3", 3, "Bot3", "");
+        RunUntil(() => Shown("OfflineTable/Pass"));
+        Click("OfflineTable/Pass");
+        RunUntil(() => seats[2].getCardList().Count == 0);
+        Engine.Run(1f);
+        Start(true);
+        Dealt();
+        Assert.Equal(new[] { seats[3], seats[2] }, Get<List<OfflinePlayer>>(table, "listWinner"));
     }
 }
