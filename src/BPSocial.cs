@@ -96,6 +96,8 @@ public class BPSocial : MonoBehaviour
 		}
 		else
 		{
+			if (resultState!= null)
+				resultState("Susscess");
 			DoActionOnLoginFinish();
 		}	
 		yield return null;
@@ -222,10 +224,9 @@ public class BPSocial : MonoBehaviour
 			StartCoroutine(Login(null));
 		}
 		else{
-			// The friend list is fetched only once per session; later calls reuse it and move on
+			// The friend list is fetched until a fetch succeeds; later calls reuse it and move on
 			// through it via offset.
 			if (friends == null) {
-				friends = new ArrayList ();
 				FB.API ("/v2.0/me/invitable_friends", Facebook.HttpMethod.GET, GetListFriendCallBack);
 			} else {
 				CallAppRequest ();
@@ -246,6 +247,7 @@ public class BPSocial : MonoBehaviour
 			{
 				Dictionary<string, object> rootJsons = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string, object>;
                 List<object> data = (List<object>)rootJsons["data"];
+				friends = new ArrayList ();
 				for(int i = 0; i< data.Count; i++)
 				{
 					Dictionary<string, object> dataItem = (Dictionary<string, object>)data[i];

@@ -12,6 +12,7 @@ namespace Facebook
         public static bool LoggedIn;
         public static bool CancelLogin;        // the user closes the login dialog
         public static bool CancelDialog;       // the user closes the app-request dialog
+        public static bool ApiError;           // every Graph API request fails, as with no network
         public static readonly List<string> Granted = new List<string>();
         public static readonly List<string> Friends = new List<string>(); // invitable friends' names; ids 200001, 200002, ...
         public static readonly List<string> Calls = new List<string>();
@@ -24,7 +25,7 @@ namespace Facebook
 
         public static void Reset()
         {
-            LoggedIn = CancelLogin = CancelDialog = false;
+            LoggedIn = CancelLogin = CancelDialog = ApiError = false;
             Granted.Clear();
             Friends.Clear();
             Friends.AddRange(new[] { "An", "Binh", "Chi", "Dung", "Giang", "Hai", "Khanh" });
@@ -55,6 +56,7 @@ namespace Facebook
         internal static FBResult Api(string query, HttpMethod method, IEnumerable<string> fields)
         {
             Record("API " + method + " " + query + (fields == null ? "" : " " + string.Join(",", fields)));
+            if (ApiError) return Failure("A network error occurred.");
             if (!LoggedIn) return Failure("An active access token must be used to query information about the current user.");
             if (method == HttpMethod.GET && query == "/me/permissions")
             {

@@ -39,12 +39,15 @@ public class PlatformTests
     }
 
     [Fact]
-    public void LoginLogsInAndACancelledLoginReportsCancel()
+    public void LoginLogsInOrReportsBeingLoggedInAndACancelledLoginReportsCancel()
     {
         string state = null;
         Run(BPSocial.Instance.Login(s => state = s));
         Assert.Equal("Susscess", state);
         Assert.True(FB.IsLoggedIn);
+        state = null;
+        Run(BPSocial.Instance.Login(s => state = s));
+        Assert.Equal("Susscess", state);
 
         Engine.Reset();
         FacebookStandIn.Reset();
@@ -72,6 +75,18 @@ public class PlatformTests
         BPSocial.Instance.InviteFriendSelector(Finished);
         Assert.Equal(new[] { "InviteFriend Success", "InviteFriend Success", "InviteFriendSelector Success", "InviteFriendSelector Cancel" }, results);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AFailedFriendListFetchIsMadeAgainByTheNextInvite()
+    {
+        Run(BPSocial.Instance.Login(null));
+        FacebookStandIn.ApiError = true;
+        BPSocial.Instance.InviteFriend(Finished);
+        FacebookStandIn.ApiError = false;
+        BPSocial.Instance.InviteFriend(Finished);
+        Assert.Equal(5, Invited(0).Length);
+        Assert.Equal(new[] { "InviteFriend Error", "InviteFriend Success" }, results);
     }
 
     [Fact]
