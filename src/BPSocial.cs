@@ -176,7 +176,8 @@ public class BPSocial : MonoBehaviour
 					DoActionOnLoginFinish();
 				}
 				else{
-					onActionFinishCallback(ActionFacebook.JustLogin, ActionState.PermisionNotPermitted);
+					if (onActionFinishCallback != null)
+						onActionFinishCallback(ActionFacebook.JustLogin, ActionState.PermisionNotPermitted);
 				}
 		});
 	}
@@ -359,6 +360,8 @@ public class BPSocial : MonoBehaviour
 		// Read screen contents into the texture
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
+		if (postScreenshot_texture != null)
+			Destroy(postScreenshot_texture);
 		postScreenshot_texture = tex;
 	}
 	#endregion

@@ -248,6 +248,11 @@ namespace UnityEngine
             {
                 return;
             }
+            if (!(obj is GameObject) && !(obj is Component))
+            {
+                obj.destroyed = true; // an asset, e.g. a Texture2D
+                return;
+            }
             GameObject go = obj as GameObject;
             List<Component> doomed = new List<Component>();
             if (go != null)
