@@ -130,7 +130,7 @@ public class VPConfigUtils : MonoBehaviour {
 					HOT_LINE = dataObject.GetUtfString("HOT_LINE");
 				
 				if(dataObject.ContainsKey("RECONNECT_TIMEOUT"))
-					RECONNECT_TIMEOUT = float.Parse(dataObject.GetUtfString("RECONNECT_TIMEOUT").Trim());
+					RECONNECT_TIMEOUT = float.Parse(dataObject.GetUtfString("RECONNECT_TIMEOUT").Trim(), System.Globalization.CultureInfo.InvariantCulture);
 				
 				// Format is "offline,online", where only "1" enables. "1,0" turns offline ads on
 				// and online ads off; any other item count leaves both unchanged.
@@ -181,18 +181,18 @@ public class VPConfigUtils : MonoBehaviour {
 										dictionaryThinkingTimes.Add(LIST_GAMES_ID[i],time);
 								}
 						}
-						
-						// Values are written into the existing array in place. Fewer than its
-						// length keeps the remaining old entries; more throws
-						// IndexOutOfRangeException.
-						if(dataObject.ContainsKey("PING_CONSTANT")) {
-								string[] const_str = dataObject.GetUtfString("PING_CONSTANT").Split(',');	
-								
-								for(int j = 0; j < const_str.Length; j++) {
-										PING_CONSTANT[j] = int.Parse(const_str[j]);
-								}
-						}
 
+				}
+				
+				// Values are written into the existing array in place. Fewer than its
+				// length keeps the remaining old entries; more throws
+				// IndexOutOfRangeException.
+				if(dataObject.ContainsKey("PING_CONSTANT")) {
+						string[] const_str = dataObject.GetUtfString("PING_CONSTANT").Split(',');	
+						
+						for(int j = 0; j < const_str.Length; j++) {
+								PING_CONSTANT[j] = int.Parse(const_str[j]);
+						}
 				}
 		}
 		
