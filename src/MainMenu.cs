@@ -261,8 +261,10 @@ public class MainMenu{
 		return builder.Build ();
 	}
 	public static void loadInterAds(){
-		// Clearing the field makes getInterstitialAd create a new instance. The handlers are
-		// attached after LoadAd, on that same instance.
+		// Destroying and clearing the old instance makes getInterstitialAd create a new one. The
+		// handlers are attached after LoadAd, on that same instance.
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = null;
 		getInterstitialAd ().LoadAd (getAdRequest());
 		

@@ -33,5 +33,10 @@ namespace GoogleMobileAds.Api
         {
             client.ShowInterstitial();
         }
+
+        public void Destroy()
+        {
+            client.DestroyInterstitial();
+        }
     }
 }
