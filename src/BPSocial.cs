@@ -96,6 +96,8 @@ public class BPSocial : MonoBehaviour
 		}
 		else
 		{
+			if (resultState!= null)
+				resultState("Susscess");
 			DoActionOnLoginFinish();
 		}	
 		yield return null;
@@ -174,7 +176,8 @@ public class BPSocial : MonoBehaviour
 					DoActionOnLoginFinish();
 				}
 				else{
-					onActionFinishCallback(ActionFacebook.JustLogin, ActionState.PermisionNotPermitted);
+					if (onActionFinishCallback != null)
+						onActionFinishCallback(ActionFacebook.JustLogin, ActionState.PermisionNotPermitted);
 				}
 		});
 	}
@@ -222,10 +225,9 @@ public class BPSocial : MonoBehaviour
 			StartCoroutine(Login(null));
 		}
 		else{
-			// The friend list is fetched only once per session; later calls reuse it and move on
+			// The friend list is fetched until a fetch succeeds; later calls reuse it and move on
 			// through it via offset.
 			if (friends == null) {
-				friends = new ArrayList ();
 				FB.API ("/v2.0/me/invitable_friends", Facebook.HttpMethod.GET, GetListFriendCallBack);
 			} else {
 				CallAppRequest ();
@@ -246,6 +248,7 @@ public class BPSocial : MonoBehaviour
 			{
 				Dictionary<string, object> rootJsons = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string, object>;
                 List<object> data = (List<object>)rootJsons["data"];
+				friends = new ArrayList ();
 				for(int i = 0; i< data.Count; i++)
 				{
 					Dictionary<string, object> dataItem = (Dictionary<string, object>)data[i];
@@ -357,6 +360,8 @@ public class BPSocial : MonoBehaviour
 		// Read screen contents into the texture
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
+		if (postScreenshot_texture != null)
+			Destroy(postScreenshot_texture);
 		postScreenshot_texture = tex;
 	}
 	#endregion
