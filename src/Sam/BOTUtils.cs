@@ -76,7 +76,7 @@ namespace Sam
 				res = findStraight(sortedCards, evalueResult.GetCardList());
 			}else if (valueType == 5)//thoi
 			{
-				res = findStraightTwoPair(sortedCards, rankTaget, suitTaget, 3);	
+				res = findStraightTwoPair(sortedCards, rankTaget, suitTaget, evalueResult.GetCardList().Count / 2);	
 			}
 			return res;
 		}
@@ -127,7 +127,7 @@ namespace Sam
 						if(res.Count ==  pairNeed){
 							// The last card added is the highest. If it does not beat the target,
 							// this start is dropped and the outer scan continues.
-							if(card.RankCode > rankTarget || (card.RankCode == rankTarget && card.SuitCode > suitTarget)){
+							if(card.RankCode > rankTarget){
 								return res;
 							}else{
 								res.Clear();
@@ -144,8 +144,8 @@ namespace Sam
 		
 		/// <summary>
 		/// Finds straightLength consecutive ranks, one card each, never through a deuce, whose top
-		/// card beats the target's top card by rank and then suit. Starting cards below the
-		/// target's lowest rank are skipped.
+		/// card's rank is above the target's top card. Starting cards below the target's lowest
+		/// rank are skipped, and a second card of a rank already in the run is passed over.
 		/// </summary>
 		protected static List<SAMCard> findStraight(List<SAMCard> sortedCards, List<SAMSimpleCard> simpleCards ){
 			Debug.LogError("findStraight");
@@ -180,12 +180,12 @@ namespace Sam
 					if (card.RankCode != 12 && card.RankCode == rank + 1) {
 						res.Add(card);
 						rank = card.RankCode;
-					} else {
+					} else if (card.RankCode != rank) {
 						res.Clear();
 						break;
 					}
 					if (res.Count == straightLength) {
-						if (card.RankCode > max || (card.RankCode == max && card.SuitCode > maxSuit)) {
+						if (card.RankCode > max) {
 							return res;
 						}
 					}
@@ -214,7 +214,7 @@ namespace Sam
 		}
 		
 		/// <summary>
-		/// Returns the first totalOfKind cards sharing a rank of at least rankTarget. Only rank is
+		/// Returns the first totalOfKind cards sharing a rank above rankTarget. Only rank is
 		/// compared; suitTarget takes no part. A rankTarget of -1 accepts any rank.
 		/// </summary>
 		public static  List<SAMCard> getOnOfKind(List<SAMCard> sortedCards, int rankTarget, int suitTarget, int totalOfKind)
@@ -229,7 +229,7 @@ namespace Sam
 			res.Add(card);
 			for(int i = 1; i < totalCard; i++){
 				card = sortedCards[i];
-				if(card.RankCode == Rank && Rank >= rankTarget){
+				if(card.RankCode == Rank && Rank > rankTarget){
 					res.Add(card);
 					if(res.Count == totalOfKind){
 						Debug.Log("Found res.Count "+ res.Count+ " |total: " + totalOfKind);
@@ -304,7 +304,7 @@ namespace Sam
 			
 			for(int i = 0 ; i < totalCard ; i++){
 				SAMCard card = sortedCards[i];
-				if(card.RankCode > rankTarget || (card.RankCode == rankTarget && card.SuitCode > suitTarget)){
+				if(card.RankCode > rankTarget){
 					res.Add(card);
 					return res;
 				}

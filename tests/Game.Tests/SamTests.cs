@@ -67,6 +67,11 @@ public class SamTests : TableTest
         return string.Join("-", scene.CardController.GetCardContainer(0).GetChildList().Select(t => t.GetComponent<SAMCard>().GetRankSuit()));
     }
 
+    static string Codes(List<SAMCard> cards)
+    {
+        return string.Join("-", cards.Select(c => c.GetRankSuit()));
+    }
+
     static List<SAMCard> Make(string codes)
     {
         return codes.Split('-').Select(c =>
@@ -317,6 +322,21 @@ public class SamTests : TableTest
         // An equal pair does not beat a pair in Sam.
         List<SAMCard> hand = Make("5s-5h-9d");
         Assert.Empty(SAMSuggestionCard.getCardList(hand, hand[0], SAMHandEvaluator.getEvalueCard(Make("5d-5c"))));
+    }
+
+    [Fact]
+    public void BotAnswersOnlyWithAPlayThatBeatsTheTarget()
+    {
+        Engine.Reset();
+        // A second card of a rank inside the run is passed over.
+        Assert.Equal("4s-5s-6d", Codes(SAMBotUtils.getCardList(Make("4s-5s-5h-6d-9c"), SAMHandEvaluator.getEvalueCard(Make("3c-4c-5c")))));
+        // Four pairs in a row are answered with four pairs.
+        Assert.Equal("5s-5h-6s-6h-7s-7h-8s-8h", Codes(SAMBotUtils.getCardList(Make("5s-5h-6s-6h-7s-7h-8s-8h-Kd"), SAMHandEvaluator.getEvalueCard(Make("3c-3d-4c-4d-5c-5d-6c-6d")))));
+        // The same rank does not beat, whatever the suits.
+        Assert.Empty(SAMBotUtils.getCardList(Make("5s-5h-9d"), SAMHandEvaluator.getEvalueCard(Make("5d-5c"))));
+        Assert.Empty(SAMBotUtils.getCardList(Make("3d-5h"), SAMHandEvaluator.getEvalueCard(Make("5s"))));
+        Assert.Empty(SAMBotUtils.getCardList(Make("3h-4h-5h-9d"), SAMHandEvaluator.getEvalueCard(Make("3c-4c-5c"))));
+        Assert.Empty(SAMBotUtils.getCardList(Make("3s-3h-4s-4h-5s-5h-9d"), SAMHandEvaluator.getEvalueCard(Make("3c-3d-4c-4d-5c-5d"))));
     }
 
     [Fact]
