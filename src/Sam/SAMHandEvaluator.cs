@@ -587,7 +587,7 @@ namespace Sam
             int pairRank = 1;
             SAMCard card = sortedCards[0];
             int rank = card.RankCode;
-            List<SAMCard> temp = new List<SAMCard>();
+            List<SAMCard> temp = new List<SAMCard> { card };
             for (int i = 1; i < length; i++)
             {
                 card = sortedCards[i];

@@ -340,6 +340,14 @@ public class SamTests : TableTest
     }
 
     [Fact]
+    public void SixPairsAreAnInstantWin()
+    {
+        Engine.Reset();
+        List<SAMCard> hand = Make("3s-3h-5s-5h-7s-7h-9s-9h-Js-Jh-Ks-Kh");
+        Assert.Equal(12, (SAMHandEvaluator.checkForWinST(hand) ?? new List<SAMCard>()).Count);
+    }
+
+    [Fact]
     public void StraightOverASpecialStraightMayNotLeaveOnlyTwos()
     {
         Engine.Reset();
