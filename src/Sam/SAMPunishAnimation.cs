@@ -14,9 +14,6 @@ namespace Sam
 			baseResponse = punishResponse;
 			onNormalComplete = onComplete;
 			this.onForceComplete = onForceComplete;
-			// Built in the constructor. Run only inserts a callback at 4 s, so completion comes 4
-			// seconds after the sequence starts.
-			_sequence = DOTween.Sequence();
 		}
 		#region implemented abstract members of CasinoNormalAnimation
 
@@ -24,6 +21,9 @@ namespace Sam
 		{
 			samGameScene.AvatarController.UpdateUserInfo((baseResponse as SAMPunishResponse).plusUserIndex);
 			samGameScene.AvatarController.UpdateUserInfo((baseResponse as SAMPunishResponse).subUserIndex);
+			// Built here, not when queued: an empty sequence starts on the next frame and ends at
+			// once, so a callback inserted later never fires. Completion comes 4 s after Run.
+			_sequence = DOTween.Sequence();
 			_sequence.InsertCallback(4, ()=>{
 				if(onNormalComplete != null)
 				{
