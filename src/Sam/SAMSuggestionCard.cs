@@ -229,15 +229,18 @@ namespace Sam
                         }
                     }
                 }
+                // The scan goes on from this card, so a third card of its rank can pair with it.
                 pairCards.Clear();
+                pairCards.Add(sortedCards[i]);
+                pairRank = sortedCards[i].RankCode;
             }
             return new List<SAMCard>();
         }
 
         /// <summary>
         /// Builds a run from rank 0 upward and closes it with a rank-12 card, matching the length
-        /// of the table hand. All rank-0 cards are seeded first, and the run grows from the last
-        /// one added.
+        /// of the table hand. One rank-0 card, the tapped one if it is rank 0, seeds the run, and
+        /// the run grows from the last card added.
         /// </summary>
         protected static List<SAMCard> findStraightSpecial(List<SAMCard> sortedCards, SAMCard cardSelected, List<SAMSimpleCard> simpleCards)
         {
@@ -258,8 +261,9 @@ namespace Sam
             for (int i = 0; i < len; i++)
             {
                 startRank = sortedCards[i].RankCode;
-                if (startRank == 0)
+                if (startRank == 0 && !cards.Contains(cardSelected))
                 {
+                    cards.Clear();
                     cards.Add(sortedCards[i]);
                 }
                 if (startRank == 12)
@@ -395,10 +399,9 @@ namespace Sam
                         }
                         else
                         {
-                            // When the group lacks the tapped card, the scan restarts from the
-                            // current card.
-                            bigger3CardRanks.Clear();
-                            bigger3CardRanks.Add(card);
+                            // When the group lacks the tapped card, its first card is dropped
+                            // and the scan goes on with the rest.
+                            bigger3CardRanks.RemoveAt(0);
                             sameCardPoint = card.RankCode;
                         }
                     }

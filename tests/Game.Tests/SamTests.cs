@@ -325,6 +325,18 @@ public class SamTests : TableTest
     }
 
     [Fact]
+    public void SuggestedSpecialStraightTakesOneCardOfEachRank()
+    {
+        SAMGameScene scene = Table();
+        Deal("3s-3h-4d-5c-9h-Jd-Kh-Ac-2d-7s");
+        Turn(2);
+        Act(2, "Ah-2s-3c-4c");
+        Turn(1);
+        Press(1);
+        Assert.Equal("3h-4d-5c-2d", Codes(((SAMCardController)scene.CardController).CardSelected));
+    }
+
+    [Fact]
     public void BotAnswersOnlyWithAPlayThatBeatsTheTarget()
     {
         Engine.Reset();
