@@ -179,7 +179,7 @@ namespace Casino
                 GameObject chipObject = chipSpawn.GetPooledObject();
                 chipObject.SetActive(true);
                 chipObject.transform.position = position;
-                SetChipSprite(localIndex % 6 + 1);
+                chipObject.GetComponent<UISprite>().spriteName = "chip_" + (localIndex % 6 + 1);
                 list.Add(chipObject.transform);
             }
             return list;
@@ -222,9 +222,14 @@ namespace Casino
 
         public float MoveAllChipTo(CasinoChipContainer chipContanier)
         {
-            // The target gains the value only when its last chip lands, while this side is zeroed
-            // at once.
-            float time = chipContanier.AddChip(chipGrid.GetChildList(), ChipValue);
+            // The target gains the value only when its last chip lands, or at once when there is
+            // no chip to move, while this side is zeroed at once.
+            List<Transform> list = chipGrid.GetChildList();
+            float time = chipContanier.AddChip(list, ChipValue);
+            if (list.Count == 0)
+            {
+                chipContanier.ChipValue += ChipValue;
+            }
             ChipValue = 0;
             return time;
         }

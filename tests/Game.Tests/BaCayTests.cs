@@ -140,6 +140,11 @@ public class BaCayTests : TableTest
         Engine.Run(1);
         Assert.Equal("\"Raise 300\"", Shown("BaCay/Seat5/Message/Text"));
         Assert.Equal("\"400\"", Shown("BaCay/Seat5/Chips/Value"));
+
+        // The raised chips take the colour of their own amount; the stack already there keeps its own.
+        Ext("s-raise", "{'sfsId':1,'data':'Raise 1000','r-maxRaise':0,'chip':1000}");
+        Engine.Run(1);
+        Assert.Equal(new[] { "chip_3", "chip_4" }, Sprites("BaCay/Seat0/Chips/Grid/"));
     }
 
     [Fact]

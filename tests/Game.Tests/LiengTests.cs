@@ -192,6 +192,21 @@ public class LiengTests : TableTest
         Assert.Equal("button disabled", Shown("Fold"));
     }
 
+    // A leaver's repaint hides the dealer's stack; at the end its chips still count in the pot.
+    [Fact]
+    public void AtTheEndAHiddenStackStillGoesToThePot()
+    {
+        Table();
+        Round(2);
+        Act("s-raise", 2, 1, 300, 0, ",'raiseChip':300,'s-isCall':false");
+        Server("{'event':'userExitRoom','user':3}");
+        Assert.Null(Shown("Seat2/Chips/Value"));
+        Ext("s-endGame", "{'data':[{'sfsId':1,'isWin':0,'winChip':300,'cardRank':'LIENG_SAP','userCard':'As-Kd-2c'},"
+            + "{'sfsId':2,'isWin':1,'winChip':300,'cardRank':'POINT','userCard':'3h-4h-9s'}]}");
+        Engine.Run(1);
+        Assert.Equal("\"600\"", Shown("Pot/Value"));
+    }
+
     [Fact]
     public void FlipTurnsUpOnlyMyCards()
     {
