@@ -82,10 +82,11 @@ namespace Casino
                 if(avatarContainerScipts[i].IsEmpty() == true) {
                     User me = SmartFoxConnection.Connection.MySelf;
                     // A negative server position means the local user is not seated, so empty
-                    // seats offer sitting down instead of inviting.
+                    // seats offer sitting down instead of inviting. An unseated user sees the server
+                    // seats unchanged, so the seat index is the server seat asked for.
                     if(CasinoUserUtils.GetServerPosition(me) < 0) {
                         avatarContainerScipts[i].ShowActionButton(CasinoAvatarContainer.ActionSprite.SITDOWN, delegate (object obj) {
-                            GameScene.ForceLeaveRoom(Language.NO_READY);
+                            CasinoSitDownRequest.SendMessage((int)obj);
                         }, i);
                         continue;
                     }

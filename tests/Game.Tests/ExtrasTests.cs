@@ -172,6 +172,18 @@ public class ExtrasTests : TableTest
         Assert.Equal(2, Invites().Count);
     }
 
+    // A user watching (no position) asks for the seat; the table is not left.
+    [Fact]
+    public void AViewerSitsDownOnAnEmptySeat()
+    {
+        Open(BaCayTable.Build);
+        Server(Join.Replace("\"position\":0,", ""));
+        typeof(CasinoAvatarContainer).GetField("_lastClickAction", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, DateTime.MinValue);
+        Click("BaCay/Seat3/Action");
+        Assert.Equal(new[] { "c-sd {\"position\":3}" }, Sent("c-sd"));
+        Assert.Null(Engine.LoadedLevel);
+    }
+
     const string Offers = "{'p-data':["
         + "{'id':11,'icon':'i1.png','displayname':'Word Game','description':'Spell words','chip':5000,'link':'https://store.example/word','u-status':0,'data':'com.example.word','type':1},"
         + "{'id':12,'icon':'i2.png','displayname':'Old Game','description':'Done','chip':100,'link':'https://store.example/old','u-status':2,'data':'com.example.old','type':1},"
