@@ -72,7 +72,8 @@ namespace BaCay {
 				bcCardController.SetDeckActive (false);
 				yield return new WaitForSeconds(flyTime);
 
-				if(this.onNormalComplete!=null)
+				// A forced completion during these waits has already fired its own callback.
+				if(!this._isForceComplete && this.onNormalComplete!=null)
 					this.onNormalComplete();
 			}
 			else

@@ -35,7 +35,7 @@ namespace BaCay
             {
                 BCCard pCard = trans.GetComponent<BCCard>();
 
-                if (arraySelectedCard.Contains(pCard.GetRankSuit()))
+                if (pCard != null && arraySelectedCard.Contains(pCard.GetRankSuit()))
                 {
                     result.Add(pCard);
                 }
@@ -56,7 +56,7 @@ namespace BaCay
             {
                 BCCard pCard = trans.GetComponent<BCCard>();
 
-                if (arraySelectedCard.Count > 0)
+                if (pCard != null && arraySelectedCard.Count > 0)
                 {
                     result.Add(pCard);
                     pCard.SetCard(arraySelectedCard[0]);

@@ -486,10 +486,11 @@ namespace Casino
             {
                 text = text.Substring(0, 10);
             }
+            flyTextLabel.transform.DOKill();
             flyTextLabel.transform.localPosition = Vector3.zero;
             flyTextLabel.text = text;
-            // The label restarts from the origin each time. The scale tween has the same 2.5
-            // seconds as the move and serves as the timer that hides the label.
+            // The label restarts from the origin each time, its earlier tweens killed. The scale
+            // tween has the same 2.5 seconds as the move and serves as the timer that hides the label.
             flyTextLabel.transform.DOLocalMove(_flyTextPosition, 2.5f).SetEase(Ease.OutExpo);
             flyTextLabel.transform.DOScale(Vector3.one, 2.5f).OnComplete(delegate()
             {

@@ -32,6 +32,10 @@ namespace Casino
             _toyItemId = sfsObject.GetInt("i-id");
             try
             {
+                if (!Enum.IsDefined(typeof(CasinoEnum.CasinoGameToyItems), _toyItemId))
+                {
+                    throw new ArgumentOutOfRangeException("i-id");
+                }
                 this._toyItem=(CasinoEnum.CasinoGameToyItems) _toyItemId;
             }
             catch (Exception)

@@ -21,7 +21,9 @@ namespace Lieng {
 			if (text.Length > 10) {
 				text = text.Substring (0, 10);
 			}
+			flyTextLabel.transform.DOKill();
 			flyTextLabel.transform.localPosition = Vector3.zero;
+			flyTextLabel.transform.localScale = Vector3.one;
 			flyTextLabel.text = text;
 			flyTextLabel.transform.DOLocalMove (Vector3.zero + Vector3.down * 70f, 2.5f);
 			flyTextLabel.transform.DOScale (Vector3.one * 1.2f, 2.5f);
