@@ -350,8 +350,8 @@ public class TLHandEvaluator
     }
     
     /// <summary>
-    /// Returns the first group of four same-rank cards in the sorted list, or an empty list if
-    /// there is none.
+    /// Returns the first four 3s or four 2s in the sorted list, or an empty list if there are
+    /// none.
     /// </summary>
     private static List<TLCard> findFourOfKind (List<TLCard> sortedCards)
     {
@@ -366,7 +366,7 @@ public class TLHandEvaluator
         {
             c1 = sortedCards[i];
             c2 = sortedCards[i+3];
-            if(c2.RankCode == c1.RankCode)
+            if(c2.RankCode == c1.RankCode && (c1.RankCode == 0 || c1.RankCode == 12))
             {
                 cardList.Add(c1);
                 cardList.Add(c2);
@@ -394,6 +394,7 @@ public class TLHandEvaluator
 
         int rank = c1.RankCode;
         List<TLCard> tmp = new List<TLCard>();
+        tmp.Add(c1);
         for (int i=1; i<size; i++)
         {
             c1 = sortedCards[i];

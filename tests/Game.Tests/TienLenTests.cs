@@ -387,6 +387,16 @@ public class TienLenTests : TableTest
         Assert.Equal("Ks Kh", Raised(scene));
     }
 
+    // Rules: six pairs, and four 2s beside a lower four, win at once.
+    [Fact]
+    public void InstantWinFindsSixPairsAndFourTwosBesideALowerFour()
+    {
+        Engine.Reset();
+        Assert.Equal(12, TLHandEvaluator.checkForWinST(MakeCards("3s-3c-5s-5c-7s-7c-9s-9c-Js-Jc-Ks-Kc-Ad")).Count);
+        Assert.Equal("2s 2c 2d 2h", string.Join(" ", TLHandEvaluator.checkForWinST(MakeCards("5s-5c-5d-5h-7s-9c-Jd-Kh-Ad-2s-2c-2d-2h"))
+            .OrderBy(c => c.SuitCode).Select(c => c.GetRankSuit())));
+    }
+
     // Rules: chops of 2s and the same-size comparison by the top card.
     [Fact]
     public void HandEvaluatorChopsTwosAndComparesByTheTopCard()
