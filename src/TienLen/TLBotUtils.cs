@@ -66,7 +66,7 @@ namespace TienLen
             } else if (rank == 4) {
                 listCard = findStraight (sortedCards, evalueResult.GetCardList ());
             } else if (rank == 5) {
-                listCard = findStraightTwoPair (sortedCards, rankCode, suitCode, 3);
+                listCard = findStraightTwoPair (sortedCards, rankCode, suitCode, evalueResult.GetCardList ().Count / 2);
             }
 
             return listCard;

@@ -387,6 +387,19 @@ public class TienLenTests : TableTest
         Assert.Equal("Ks Kh", Raised(scene));
     }
 
+    // Rules: a run of pairs is beaten by a run of as many pairs.
+    [Fact]
+    public void HintAgainstFourPairsRaisesFourPairs()
+    {
+        TLGameScene scene = Table();
+        Deal("5s-5c-6s-6c-7s-7c-8s-8c-Jh-Qh-Ks-Kh-2s");
+        Act(2, "3s-3c-4h-4d-5h-5d-6h-6d");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("5s 5c 6s 6c 7s 7c 8s 8c", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+    }
+
     // Rules: six pairs, and four 2s beside a lower four, win at once.
     [Fact]
     public void InstantWinFindsSixPairsAndFourTwosBesideALowerFour()
