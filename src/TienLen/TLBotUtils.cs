@@ -173,11 +173,14 @@ namespace TienLen
 
                     currentCard = sortedCards[j];
                     // A card of the same rank as the last one in the run is skipped (5 5 in the
-                    // hand); any other card not exactly one rank higher ends the attempt.
+                    // hand), unless the run is full and it gives the top a higher suit; any other
+                    // card not exactly one rank higher ends the attempt.
                     if (currentCard.RankCode == currentRank) {
-                        continue;
-                    }
-                    if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
+                        if (res.Count < min) {
+                            continue;
+                        }
+                        res[min - 1] = currentCard;
+                    } else if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
                         res.Add(currentCard);
                         currentRank = currentCard.RankCode;
                     } else {

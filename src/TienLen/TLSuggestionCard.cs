@@ -200,7 +200,8 @@ namespace TienLen
 	                c1 = sortedCards[j];
 	                if(c1.RankCode != 12 && c1.RankCode == rank+1)
 	                {
-	                    cardList.Add(c1);
+	                    // The tapped card is taken for its rank in place of a lower suit.
+	                    cardList.Add(c1.RankCode == cardSelected.RankCode ? cardSelected : c1);
 	                    rank = c1.RankCode;
 	                }else if(c1.RankCode > rank+1){
 	                    cardList.Clear();
@@ -209,8 +210,8 @@ namespace TienLen
 	
 	                if(cardList.Count == size)
 	                {
-	                    // check if found
-	                    if(c1.RankCode > lastRank || (c1.RankCode == lastRank && c1.SuitCode > lastSuit))
+	                    // check if found: the run's top card, not a skipped one, must beat the table
+	                    if(cardList[size-1].RankCode > lastRank || (cardList[size-1].RankCode == lastRank && cardList[size-1].SuitCode > lastSuit))
 	                    {
 	                        // check selected card in cardList
 	                        if(cardList.Contains(cardSelected))

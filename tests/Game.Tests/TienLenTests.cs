@@ -387,6 +387,23 @@ public class TienLenTests : TableTest
         Assert.Equal("Ks Kh", Raised(scene));
     }
 
+    // Rules: a straight beats by its top card; a tap does not raise one whose top loses on suit,
+    // and the hint takes the higher card of that rank.
+    [Fact]
+    public void AStraightWhoseTopLosesOnSuitIsNotSuggestedAndTheHintTakesTheHigherTop()
+    {
+        TLGameScene scene = Table();
+        Deal("5s-5c-6s-6c-7s-7c-8s-8c-Jh-Qh-Ks-Kh-2s");
+        Act(2, "Jd-Qd-Kc");
+        Turn(1);
+        Press(scene, "Jh");
+        Assert.Equal("Jh", Raised(scene));
+        Press(scene, "Jh");
+        Click("Hint");
+        Assert.Equal("Jh Qh Kh", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+    }
+
     // Rules: a run of pairs is beaten by a run of as many pairs.
     [Fact]
     public void HintAgainstFourPairsRaisesFourPairs()
