@@ -139,7 +139,8 @@ namespace TienLen
                     {
                         continue;
                     }
-                    tmp.Add(c1);//same rank
+                    // The tapped card of this rank completes the pair in place of a lower suit.
+                    tmp.Add(tmp.Count == 1 && c1.RankCode == cardSelected.RankCode && tmp[0] != cardSelected ? cardSelected : c1);//same rank
                     if(tmp.Count == 2)
                     {
                         rank ++;
@@ -148,8 +149,8 @@ namespace TienLen
                     }
                     if(cardList.Count == totalCard)
                     {
-                        // check if found
-                        if(c1.RankCode > rankTarget || (c1.RankCode == rankTarget && c1.SuitCode > suitTarget))
+                        // check if found: the top card of the last pair must beat the table
+                        if(cardList[totalCard-1].RankCode > rankTarget || (cardList[totalCard-1].RankCode == rankTarget && cardList[totalCard-1].SuitCode > suitTarget))
                         {
                             // check selected card in cardList
                             if(cardList.Contains(cardSelected))
@@ -255,8 +256,8 @@ namespace TienLen
 	                {
 	                    return cardList;
 	                }
-	                cardList.Clear();
-	                cardList.Add(c1);
+	                // Keep the last cards, so a later card of this rank can still complete a group.
+	                cardList.RemoveAt(0);
 	                rank = c1.RankCode;
 	            }
 	        }
