@@ -66,7 +66,7 @@ namespace TienLen
             } else if (rank == 4) {
                 listCard = findStraight (sortedCards, evalueResult.GetCardList ());
             } else if (rank == 5) {
-                listCard = findStraightTwoPair (sortedCards, rankCode, suitCode, 3);
+                listCard = findStraightTwoPair (sortedCards, rankCode, suitCode, evalueResult.GetCardList ().Count / 2);
             }
 
             return listCard;
@@ -173,11 +173,14 @@ namespace TienLen
 
                     currentCard = sortedCards[j];
                     // A card of the same rank as the last one in the run is skipped (5 5 in the
-                    // hand); any other card not exactly one rank higher ends the attempt.
+                    // hand), unless the run is full and it gives the top a higher suit; any other
+                    // card not exactly one rank higher ends the attempt.
                     if (currentCard.RankCode == currentRank) {
-                        continue;
-                    }
-                    if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
+                        if (res.Count < min) {
+                            continue;
+                        }
+                        res[min - 1] = currentCard;
+                    } else if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
                         res.Add(currentCard);
                         currentRank = currentCard.RankCode;
                     } else {

@@ -387,6 +387,46 @@ public class TienLenTests : TableTest
         Assert.Equal("Ks Kh", Raised(scene));
     }
 
+    // Rules: a straight beats by its top card; a tap does not raise one whose top loses on suit,
+    // and the hint takes the higher card of that rank.
+    [Fact]
+    public void AStraightWhoseTopLosesOnSuitIsNotSuggestedAndTheHintTakesTheHigherTop()
+    {
+        TLGameScene scene = Table();
+        Deal("5s-5c-6s-6c-7s-7c-8s-8c-Jh-Qh-Ks-Kh-2s");
+        Act(2, "Jd-Qd-Kc");
+        Turn(1);
+        Press(scene, "Jh");
+        Assert.Equal("Jh", Raised(scene));
+        Press(scene, "Jh");
+        Click("Hint");
+        Assert.Equal("Jh Qh Kh", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+    }
+
+    // Rules: a run of pairs is beaten by a run of as many pairs.
+    [Fact]
+    public void HintAgainstFourPairsRaisesFourPairs()
+    {
+        TLGameScene scene = Table();
+        Deal("5s-5c-6s-6c-7s-7c-8s-8c-Jh-Qh-Ks-Kh-2s");
+        Act(2, "3s-3c-4h-4d-5h-5d-6h-6d");
+        Turn(1);
+        Click("Hint");
+        Assert.Equal("5s 5c 6s 6c 7s 7c 8s 8c", Raised(scene));
+        Assert.Equal("button enabled", Shown("Play"));
+    }
+
+    // Rules: six pairs, and four 2s beside a lower four, win at once.
+    [Fact]
+    public void InstantWinFindsSixPairsAndFourTwosBesideALowerFour()
+    {
+        Engine.Reset();
+        Assert.Equal(12, TLHandEvaluator.checkForWinST(MakeCards("3s-3c-5s-5c-7s-7c-9s-9c-Js-Jc-Ks-Kc-Ad")).Count);
+        Assert.Equal("2s 2c 2d 2h", string.Join(" ", TLHandEvaluator.checkForWinST(MakeCards("5s-5c-5d-5h-7s-9c-Jd-Kh-Ad-2s-2c-2d-2h"))
+            .OrderBy(c => c.SuitCode).Select(c => c.GetRankSuit())));
+    }
+
     // Rules: chops of 2s and the same-size comparison by the top card.
     [Fact]
     public void HandEvaluatorChopsTwosAndComparesByTheTopCard()
