@@ -233,7 +233,7 @@ public class CacheUtils
 				string nickName = fields[1].Trim();
 				offlinePlayer.setNickName(nickName);
 				offlinePlayer.IsPassTurn = bool.Parse(fields[2].Trim());
-				string[] cardSymbols = fields[3].Trim().Split('-');
+				string[] cardSymbols = fields[3].Trim().Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
 				Debug.Log("deal from cache - " + nickName + " | player.score: " + offlinePlayer.score);
 				foreach (string symbol in cardSymbols)
 				{

@@ -444,4 +444,14 @@ public class OfflineTienLenTests : IDisposable
         Dealt();
         Assert.Equal(new[] { seats[3], seats[2] }, Get<List<OfflinePlayer>>(table, "listWinner"));
     }
+
+    [Fact]
+    public void AResumedSaveWithAnEmptyHandRestoresEverySeat()
+    {
+        Resume("0,You,False,@1,Bot1,False,5c-7c@2,Bot2,False,9d@3,Bot3,False,6d-8h", "Bot1", 0, "You", "");
+        Assert.True(Shown("OfflineTable/Finish"));
+        Assert.Equal("9d", Hand(2));
+        Assert.Equal("6d 8h", Hand(3));
+        Assert.Equal(3, table.getHasTurnPlayers().Count);
+    }
 }
