@@ -310,7 +310,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 				}
 				return straghTwoPair;
 			}
-			List<OfflineCard> fourOfKind = getOnOfKind (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), 4, aggression);
+			List<OfflineCard> fourOfKind = getOnOfKind (sortedCards, -1, -1, 4, aggression);
 			if (fourOfKind.Count > 0) {
 				if (oldPlayer.getCardList().Count > 0) {
 					actor.KillPairDeuce ();
@@ -352,6 +352,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 			if (UnityEngine.Random.value > 0.5f) {
 				return possibleList;
 			}
+			possibleList.Clear ();
 		}
 		return possibleList;
 	}

@@ -215,9 +215,9 @@ public class OfflineBotUtils
 				group.Add(offlineCard);
 				if (group.Count == totalOfKind)
 				{
-					// When a target is given, a pair is accepted only if one of its cards has suit
+					// A pair of the target's own rank is accepted only if one of its cards has suit
 					// 3.
-					if (totalOfKind == 2 && group[0].getSuit() != 3 && group[1].getSuit() != 3 && rankTarget != -1)
+					if (totalOfKind == 2 && group[0].getSuit() != 3 && group[1].getSuit() != 3 && currentRank == rankTarget)
 					{
 						continue;
 					}

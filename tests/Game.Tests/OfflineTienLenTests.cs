@@ -454,4 +454,11 @@ public class OfflineTienLenTests : IDisposable
         Assert.Equal("6d 8h", Hand(3));
         Assert.Equal(3, table.getHasTurnPlayers().Count);
     }
+
+    [Fact]
+    public void ABotAnswersAPairWithAHigherPairWithoutAHeart()
+    {
+        Resume("0,You,False,3s-4d@1,Bot1,False,9s-9c-Kd@2,Bot2,False,5c-7c@3,Bot3,False,6d-8h", "Bot1", 1, "You", "1,7s-7d");
+        RunUntil(() => Pot() == "9s 9c", 5);
+    }
 }
