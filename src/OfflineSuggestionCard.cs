@@ -56,7 +56,7 @@ public class OfflineSuggestionCard
 		} else if (handValueType == 5) {
 			list = OfflineSuggestionCard.findStraightTwoPair (sortedCards, cardSelected, rank, suit, evalueResult.getSimpleCards().Length / 2);
 			if (list.Count == 0 && evalueResult.getSimpleCards().Length / 2 == 3) {
-				list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, rank, suit, 4);
+				list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, -1, -1, 4);
 			}
 		}
 		return list;
@@ -165,9 +165,11 @@ public class OfflineSuggestionCard
 				if ((newRandomCard.getRank () != 12) && (newRandomCard.getRank () == (rankCurent + 1))) {
 					list.Add (newRandomCard);
 					rankCurent = newRandomCard.getRank ();
+				} else if (newRandomCard.getRank () == rankCurent) {
+					// A repeated rank is skipped; the first card of each rank stays in the run.
+					continue;
 				} else {
-					// Any gap or repeated rank ends this start position; duplicate ranks are not
-					// skipped here.
+					// Any gap ends this start position.
 					list.Clear ();
 					break;
 				}

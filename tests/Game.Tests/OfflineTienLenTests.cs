@@ -461,4 +461,13 @@ public class OfflineTienLenTests : IDisposable
         Resume("0,You,False,3s-4d@1,Bot1,False,9s-9c-Kd@2,Bot2,False,5c-7c@3,Bot3,False,6d-8h", "Bot1", 1, "You", "1,7s-7d");
         RunUntil(() => Pot() == "9s 9c", 5);
     }
+
+    [Fact]
+    public void PressSuggestsAStraightAcrossARepeatedRank()
+    {
+        Resume("0,You,False,4s-5s-5h-6s-9d@1,Bot1,False,Ts-Jh@2,Bot2,False,5c-7c@3,Bot3,False,6d-8h", "You", 0, "Bot3", "4,3c-4c-5d");
+        Press("4s");
+        Assert.True(Card("5s").getSelected() && Card("6s").getSelected(), "the straight is suggested");
+        Assert.True(PlayEnabled());
+    }
 }
