@@ -80,7 +80,7 @@ public class FakeBotExecutes
 					int total = fake.getCardList ().Count;
 					// A bot that cannot be filled keeps its old hand and gets no entry in
 					// fakeSwitch.
-					if (cardList.Count < total) {
+					if (cardList.Count - start < total) {
 						UnityEngine.Debug.LogError ("-------WTF?? " + cardList.Count +"| total: " + total);
 						continue;
 					}
@@ -128,10 +128,10 @@ public class FakeBotExecutes
 		int totalCards = sortedCards.Count;
 		if (totalCards < totalOfKind)
 			return returnList;
-		// The first card is not put in returnList here. The rank run counts from the second
-		// matching card.
+		// The first card starts the rank run.
 		OfflineCard tmpCard = sortedCards[0];
 		int currentRank = tmpCard.getRank ();
+		returnList.Add (tmpCard);
 		for (int i = 1; i < totalCards; i++) {
 			tmpCard = sortedCards [i];
 			// Rank 12 never joins a run.
