@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using GoogleMobileAds.Api;
 using SouthernPoker;
 using JokerEnum;
@@ -605,11 +606,11 @@ public class OfflineTable : OfflineBaseTable
 
         yield return new WaitForSeconds(1f);
 
-        // Round-robin deal: one card per player per pass. A player with fewer cards than the first
-        // seat is skipped once they run out.
+        // Round-robin deal: one card per player per pass, as many passes as the largest hand. A
+        // player with fewer cards is skipped once they run out.
         if (!MainMenu.isDealCardNormal())
         {
-            for (int i = 0; i < hasTurnPlayers[0].getCardList().Count; i++)
+            for (int i = 0; i < hasTurnPlayers.Max(p => p.getCardList().Count); i++)
             {
                 foreach (OfflinePlayer p in hasTurnPlayers)
                 {
