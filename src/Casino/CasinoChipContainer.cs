@@ -104,6 +104,11 @@ namespace Casino
                     });
                 }
             }
+            // With no chip to move, the value is credited at once.
+            if (list.Count == 0)
+            {
+                ChipValue += plusValue;
+            }
             // Only the stagger is returned, not moveTime: 4 chips give 0.4.
             return list.Count * 0.1f;
         }
@@ -224,12 +229,7 @@ namespace Casino
         {
             // The target gains the value only when its last chip lands, or at once when there is
             // no chip to move, while this side is zeroed at once.
-            List<Transform> list = chipGrid.GetChildList();
-            float time = chipContanier.AddChip(list, ChipValue);
-            if (list.Count == 0)
-            {
-                chipContanier.ChipValue += ChipValue;
-            }
+            float time = chipContanier.AddChip(chipGrid.GetChildList(), ChipValue);
             ChipValue = 0;
             return time;
         }
