@@ -28,7 +28,7 @@ namespace Sam
             }
             foreach (SAMCard card in listCard)
             {
-                if (card.RankCode != 12)
+                if (card.RankCode != SAMCardRank.DEUCE)
                 {
                     return false;
                 }
@@ -49,9 +49,9 @@ namespace Sam
         /// kiem tra hop le cua quan bai
         /// </summary>
         /// <param name="sortedCards"> list da sort</param>
-        /// <param name="e">object rank and Card dang co tren ban</param>
+        /// <param name="tableHand">object rank and Card dang co tren ban</param>
         /// <param name="notSelectedCard">card ko chon</param>
-        public static bool CheckValid(List<SAMCard> sortedCards, SAMEvalueResult e, List<SAMCard> notSelectedCard)
+        public static bool CheckValid(List<SAMCard> sortedCards, SAMEvalueResult tableHand, List<SAMCard> notSelectedCard)
         {
             // Null or empty selections are rejected before evaluation, so the code below can index
             // the last card.
@@ -61,16 +61,16 @@ namespace Sam
             }
             // getEvalueCard sorts sortedCards in place, so the caller's list order changes after
             // this call.
-            SAMEvalueResult newCard = getEvalueCard(sortedCards);
-            if (newCard == null)
+            SAMEvalueResult newHand = getEvalueCard(sortedCards);
+            if (newHand == null)
             {
                 return false;
             }
-            int newRank = newCard.getHandValueType();
+            int newRank = newHand.getHandValueType();
             int newCardCount = sortedCards.Count;
             // With nothing on the table any valid hand may lead, unless the cards left in hand
             // would all be rank 12.
-            if (e == null)
+            if (tableHand == null)
             {
                 // A pair run or a four of a kind may not be led as the last cards in hand, so an
                 // empty remainder rejects it here.
@@ -96,16 +96,16 @@ namespace Sam
                 }
                 return true;
             }
-            int currentRank = e.getHandValueType();
+            int currentRank = tableHand.getHandValueType();
 
-            int currentCardCount = e.GetCardList().Count;
+            int currentCardCount = tableHand.GetCardList().Count;
             // Both lists are sorted ascending, so the last card is the highest and decides the
             // comparison.
-            SAMCard newCardX = sortedCards[newCardCount - 1];
-            SAMSimpleCard lastCardCurrent = e.GetCardList()[currentCardCount - 1];
+            SAMCard newTopCard = sortedCards[newCardCount - 1];
+            SAMSimpleCard lastCardCurrent = tableHand.GetCardList()[currentCardCount - 1];
             // Same type, same count and a strictly higher top rank beats the table. For example a
             // pair topped by rank 5 beats a pair topped by rank 4, but not one topped by rank 5.
-            if (newRank == currentRank && newCardCount == currentCardCount && newCardX.RankCode > lastCardCurrent.RankCode)
+            if (newRank == currentRank && newCardCount == currentCardCount && newTopCard.RankCode > lastCardCurrent.RankCode)
             {
                 if (checkSit(notSelectedCard))
                 {
@@ -119,7 +119,7 @@ namespace Sam
             }
             // A single rank-12 card can be beaten by any pair run or four of a kind, but not as
             // the last cards in hand.
-            if (currentRank == SAMHandValueType.HIGH_CARD && lastCardCurrent.RankCode == 12)
+            if (currentRank == SAMHandValueType.HIGH_CARD && lastCardCurrent.RankCode == SAMCardRank.DEUCE)
             {
                 if (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR || newRank == SAMHandValueType.FOUR_OF_A_KIND)
                 {
@@ -130,7 +130,7 @@ namespace Sam
                 }
             }
             if (currentRank == SAMHandValueType.ONE_PAIR
-                && lastCardCurrent.RankCode == 12)
+                && lastCardCurrent.RankCode == SAMCardRank.DEUCE)
             {
                 // Against a pair of rank 12 a pair run must have 8 cards, so a 6-card run does not
                 // qualify.
@@ -216,15 +216,15 @@ namespace Sam
                 {
                     // A straight must use every card, so a partial run found inside the set does
                     // not count.
-                    List<SAMCard> objects = findStraight(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    List<SAMCard> run = findStraight(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT, sortedCards);
                     }
                     else
                     {
-                        objects = findStraightSpecial(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightSpecial(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                         }
@@ -241,15 +241,15 @@ namespace Sam
                 }
                 else
                 {
-                    List<SAMCard> objects = findStraight(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    List<SAMCard> run = findStraight(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT, sortedCards);
                     }
                     else
                     {
-                        objects = findStraightSpecial(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightSpecial(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                         }
@@ -259,8 +259,8 @@ namespace Sam
             }
             else
             {
-                List<SAMCard> objects = findStraight(sortedCards);
-                if (objects != null && objects.Count == length)
+                List<SAMCard> run = findStraight(sortedCards);
+                if (run != null && run.Count == length)
                 {
                     // A 12-card straight is classified as ROYAL_FLUSH instead of STRAIGHT.
                     if (length == 12)
@@ -274,8 +274,8 @@ namespace Sam
                 }
                 else
                 {
-                    objects = findStraightSpecial(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    run = findStraightSpecial(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                     }
@@ -283,8 +283,8 @@ namespace Sam
                     {
                         // The pair-run check is only reached for five or more cards, after both
                         // straight checks fail.
-                        objects = findStraightTwoPair(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightTwoPair(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_TWO_PAIR, sortedCards);
                         }
@@ -301,14 +301,14 @@ namespace Sam
         public static List<SAMCard> findStraightSpecial(List<SAMCard> sortedCards)
         {
             int length = sortedCards.Count;
-            if (length < 3 || sortedCards[0].RankCode != 0 || sortedCards[sortedCards.Count - 1].RankCode != 12)
+            if (length < 3 || sortedCards[0].RankCode != SAMCardRank.THREE || sortedCards[sortedCards.Count - 1].RankCode != SAMCardRank.DEUCE)
             {
                 return null;
             }
             int index = 1;
             // When rank 11 sits just before the final rank-12 card, both are held back and
             // appended after the run from rank 0.
-            if (sortedCards[sortedCards.Count - 2].RankCode == 11)
+            if (sortedCards[sortedCards.Count - 2].RankCode == SAMCardRank.ACE)
             {
                 index = 2;
             }
@@ -376,7 +376,7 @@ namespace Sam
                     card = sortedCards[j];
                     if (card.RankCode == startRank + 1) // phom
                     {
-                        if (card.RankCode != 12)
+                        if (card.RankCode != SAMCardRank.DEUCE)
                         {
                             cards.Add(card);
                             startRank = card.RankCode;
@@ -437,7 +437,7 @@ namespace Sam
                                 break;
                             }
                             pairRank = 0;
-                            if (card.RankCode != 12 && card.RankCode - rank == 1) // la quan card
+                            if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1) // la quan card
                             {
                                 pairRank++;
                                 rank = card.RankCode;
@@ -475,7 +475,7 @@ namespace Sam
                                     break;
                                 }
                                 pairRank = 0;
-                                if (card.RankCode != 12 && card.RankCode - rank == 1 && mixedCardLength < (2 * count)) // la quan card
+                                if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1 && mixedCardLength < (2 * count)) // la quan card
                                 {
                                     pairRank++;
                                     rank = card.RankCode;
@@ -527,14 +527,14 @@ namespace Sam
             }
 
             // Check 4 cards the same
-            List<SAMCard> FourOfKind = findFourOfKind(sortedCards);
-            if (FourOfKind.Count == 4)
+            List<SAMCard> fourOfKind = findFourOfKind(sortedCards);
+            if (fourOfKind.Count == 4)
             {
-                if (FourOfKind[0].RankCode == 12
-                    || FourOfKind[0].RankCode == 0)
+                if (fourOfKind[0].RankCode == SAMCardRank.DEUCE
+                    || fourOfKind[0].RankCode == SAMCardRank.THREE)
                 {
                     UnityEngine.Debug.Log("check win: Tứ quý 3 va tu quy 2");
-                    return FourOfKind;
+                    return fourOfKind;
                 }
             }
             return null;
@@ -553,16 +553,16 @@ namespace Sam
                 return findfourOfKind;
             }
             SAMCard card;
-            SAMCard card2;
+            SAMCard fourthCard;
             int i = 0;
             for (; i < length - 3; i++)
             {
                 card = sortedCards[i];
-                card2 = sortedCards[i + 3];
-                if (card2.RankCode == card.RankCode)
+                fourthCard = sortedCards[i + 3];
+                if (fourthCard.RankCode == card.RankCode)
                 {
                     findfourOfKind.Add(card);
-                    findfourOfKind.Add(card2);
+                    findfourOfKind.Add(fourthCard);
                     findfourOfKind.Add(sortedCards[i + 2]);
                     findfourOfKind.Add(sortedCards[i + 1]);
                     return findfourOfKind;
@@ -624,7 +624,7 @@ namespace Sam
         {
             List<SAMCard> cards = new List<SAMCard>();
             int length = sortedCards.Count;
-            int[] rankArray = new int[13];
+            int[] rankArray = new int[SAMCardRank.NO_OF_RANKS];
             for (int i = 0; i < sortedCards.Count; i++)
             {
                 rankArray[sortedCards[i].RankCode]++;
