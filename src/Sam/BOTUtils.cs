@@ -39,31 +39,31 @@ namespace Sam
 			int rankTaget = bestCard.RankCode;
 			int suitTaget = bestCard.SuitCode;
 			
-			if(valueType == 0)
+			if(valueType == SAMHandValueType.HIGH_CARD)
 			{
 				res = getHighCard(sortedCards, rankTaget, suitTaget);
 				// A single deuce (rank 12) that no single can beat may instead be beaten by three
 				// consecutive pairs, or failing that four of a kind.
-				if(res.Count == 0 && rankTaget == 12){
+				if(res.Count == 0 && rankTaget == SAMCardRank.DEUCE){
 					res = findStraightTwoPair(sortedCards, -1, -1, 3);	
 					if (res.Count == 0)
 						res = getOnOfKind(sortedCards, -1, -1, 4);
 				}
-			}else if (valueType == 1)
+			}else if (valueType == SAMHandValueType.ONE_PAIR)
 			{
 				res = getOnOfKind(sortedCards, rankTaget, suitTaget, 2);
 				// A pair of deuces: four consecutive pairs, else four of a kind.
-				if(res.Count == 0 && rankTaget == 12){
+				if(res.Count == 0 && rankTaget == SAMCardRank.DEUCE){
 					res = findStraightTwoPair(sortedCards, -1, -1, 4);
 					if (res.Count == 0)
 						res = getOnOfKind(sortedCards, -1, -1, 4);
 				}
 			}
-			else if (valueType == 2)
+			else if (valueType == SAMHandValueType.THREE_OF_A_KIND)
 			{
 				res = getOnOfKind(sortedCards, rankTaget, suitTaget, 3);
 			}
-			else if (valueType == 3)
+			else if (valueType == SAMHandValueType.FOUR_OF_A_KIND)
 			{
 				res = getOnOfKind(sortedCards, rankTaget, suitTaget, 4);
 				// Four of a kind: a higher four of a kind, else any four consecutive pairs.
@@ -71,10 +71,10 @@ namespace Sam
 					res = findStraightTwoPair(sortedCards, -1, -1, 4);
 				}
 			}
-			else if (valueType ==4)// sanh
+			else if (valueType == SAMHandValueType.STRAIGHT)// sanh
 			{
 				res = findStraight(sortedCards, evalueResult.GetCardList());
-			}else if (valueType == 5)//thoi
+			}else if (valueType == SAMHandValueType.STRAIGHT_TWO_PAIR)//thoi
 			{
 				res = findStraightTwoPair(sortedCards, rankTaget, suitTaget, evalueResult.GetCardList().Count / 2);	
 			}
@@ -100,7 +100,7 @@ namespace Sam
 			res.Add(card);
 			for(int i = 1; i < totalCard ; i ++){
 				card = sortedCards[i];
-				if(card.RankCode ==  preRank && card.RankCode != 12){
+				if(card.RankCode ==  preRank && card.RankCode != SAMCardRank.DEUCE){
 					res.Add(card);
 				}else {
 					res.Clear();
@@ -115,7 +115,7 @@ namespace Sam
 						card = sortedCards[j];
 						// Only the next rank is collected. Once two of a rank are taken, preRank
 						// moves on, so further cards of that rank are skipped.
-						if(card.RankCode !=  preRank || card.RankCode == 12){
+						if(card.RankCode !=  preRank || card.RankCode == SAMCardRank.DEUCE){
 							continue;
 						}
 						resPair.Add(card);
@@ -150,7 +150,7 @@ namespace Sam
 		protected static List<SAMCard> findStraight(List<SAMCard> sortedCards, List<SAMSimpleCard> simpleCards ){
 			Debug.LogError("findStraight");
 			int straightLength = simpleCards.Count;
-			int bestRank = simpleCards[0].RankCode;
+			int lowestRank = simpleCards[0].RankCode;
 			int bestSuit = simpleCards[0].SuitCode;
 			
 			int max = simpleCards[straightLength - 1].RankCode;
@@ -168,7 +168,7 @@ namespace Sam
 				res.Add(sortedCards[j]);
 				rank = sortedCards[j].RankCode;
 				
-				if (rank < bestRank) {
+				if (rank < lowestRank) {
 					res.Clear();
 					continue;
 				}
@@ -177,7 +177,7 @@ namespace Sam
 						break;
 					}
 					card = sortedCards[i];
-					if (card.RankCode != 12 && card.RankCode == rank + 1) {
+					if (card.RankCode != SAMCardRank.DEUCE && card.RankCode == rank + 1) {
 						res.Add(card);
 						rank = card.RankCode;
 					} else if (card.RankCode != rank) {
@@ -225,11 +225,11 @@ namespace Sam
 				return res;	
 			}
 			SAMCard card = sortedCards[0];
-			int Rank = card.RankCode;
+			int rank = card.RankCode;
 			res.Add(card);
 			for(int i = 1; i < totalCard; i++){
 				card = sortedCards[i];
-				if(card.RankCode == Rank && Rank > rankTarget){
+				if(card.RankCode == rank && rank > rankTarget){
 					res.Add(card);
 					if(res.Count == totalOfKind){
 						Debug.Log("Found res.Count "+ res.Count+ " |total: " + totalOfKind);
@@ -241,7 +241,7 @@ namespace Sam
 				}
 				res.Clear();
 				res.Add(card);
-				Rank = card.RankCode;
+				rank = card.RankCode;
 				
 			}
 			return new List<SAMCard>();
@@ -251,7 +251,7 @@ namespace Sam
 		{
 			foreach(var card in list){
 				// The three of spades is rank 0, suit 0.
-				if(card.RankCode == 0 && card.SuitCode == 0)
+				if(card.RankCode == SAMCardRank.THREE && card.SuitCode == SAMCardRank.SPADES)
 					return card;
 				
 			}
