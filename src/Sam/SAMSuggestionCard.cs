@@ -26,7 +26,7 @@ namespace Sam
             }
             foreach (SAMCard card in listCard)
             {
-                if (card.RankCode != 12)
+                if (card.RankCode != SAMCardRank.DEUCE)
                 {
                     return false;
                 }
@@ -46,24 +46,24 @@ namespace Sam
                 return cardResults;
             }
             sortedCards.Sort(new SAMCardCompare());
-            int rank = evalueResult.getHandValueType();
+            int tableType = evalueResult.getHandValueType();
             // Records the kind of hand suggested, so that suggestions which would use every
             // remaining card can be dropped.
-            int forCheckBalck = -1;
-            SAMSimpleCard card = evalueResult.GetCardList()[evalueResult.GetCardList().Count - 1];
-            int cardRank = card.RankCode;
-            int cardSuit = card.SuitCode;
-            if (rank == SAMHandValueType.HIGH_CARD && cardRank == 12) // high card: 2
+            int suggestedType = -1;
+            SAMSimpleCard tableTopCard = evalueResult.GetCardList()[evalueResult.GetCardList().Count - 1];
+            int cardRank = tableTopCard.RankCode;
+            int cardSuit = tableTopCard.SuitCode;
+            if (tableType == SAMHandValueType.HIGH_CARD && cardRank == SAMCardRank.DEUCE) // high card: 2
             {
                 cardResults = findStraightTwoPair(sortedCards, cardSelected, -1, -1, 3);
-                forCheckBalck = SAMHandValueType.STRAIGHT_TWO_PAIR;
+                suggestedType = SAMHandValueType.STRAIGHT_TWO_PAIR;
                 if (cardResults.Count == 0)
                 {
                     cardResults = getOnOfKind(sortedCards, cardSelected, -1, -1, 4);
-                    forCheckBalck = SAMHandValueType.FOUR_OF_A_KIND;
+                    suggestedType = SAMHandValueType.FOUR_OF_A_KIND;
                 }
             }
-            else if (rank == SAMHandValueType.ONE_PAIR) // one pair
+            else if (tableType == SAMHandValueType.ONE_PAIR) // one pair
             {
                 cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 2);
                 // For a pair the result is discarded unless its rank is above the table's: suits
@@ -72,18 +72,18 @@ namespace Sam
                 {
                     cardResults = new List<SAMCard>();
                 }
-                if (cardResults.Count == 0 && cardRank == 12) // pair of: 2
+                if (cardResults.Count == 0 && cardRank == SAMCardRank.DEUCE) // pair of: 2
                 {
                     cardResults = findStraightTwoPair(sortedCards, cardSelected, -1, -1, 4);
-                    forCheckBalck = SAMHandValueType.STRAIGHT_TWO_PAIR;
+                    suggestedType = SAMHandValueType.STRAIGHT_TWO_PAIR;
                     if (cardResults.Count == 0)
                     {
                         cardResults = getOnOfKind(sortedCards, cardSelected, -1, -1, 4);
-                        forCheckBalck = SAMHandValueType.FOUR_OF_A_KIND;
+                        suggestedType = SAMHandValueType.FOUR_OF_A_KIND;
                     }
                 }
             }
-            else if (rank == SAMHandValueType.THREE_OF_A_KIND) // 3 card the same
+            else if (tableType == SAMHandValueType.THREE_OF_A_KIND) // 3 card the same
             {
                 cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 3);
                 if (cardResults.Count > 0 && cardResults[2].RankCode < cardRank)
@@ -91,36 +91,36 @@ namespace Sam
                     cardResults = new List<SAMCard>();
                 }
             }
-            else if (rank == SAMHandValueType.FOUR_OF_A_KIND) // 4 card the same
+            else if (tableType == SAMHandValueType.FOUR_OF_A_KIND) // 4 card the same
             {
                 cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 4);
                 if (cardResults.Count > 0 && cardResults[3].RankCode < cardRank)
                 {
                     cardResults = new List<SAMCard>();
                 }
-                forCheckBalck = SAMHandValueType.FOUR_OF_A_KIND;
+                suggestedType = SAMHandValueType.FOUR_OF_A_KIND;
                 if (cardResults.Count == 0)
                 {
                     cardResults = findStraightTwoPair(sortedCards, cardSelected, -1, -1, 4);
-                    forCheckBalck = SAMHandValueType.STRAIGHT_TWO_PAIR;
+                    suggestedType = SAMHandValueType.STRAIGHT_TWO_PAIR;
                 }
             }
-            else if (rank == SAMHandValueType.STRAIGHT)
+            else if (tableType == SAMHandValueType.STRAIGHT)
             {
                 cardResults = findStraight(sortedCards, cardSelected, evalueResult.GetCardList());
             }
-            else if (rank == SAMHandValueType.STRAIGHT_TWO_PAIR)
+            else if (tableType == SAMHandValueType.STRAIGHT_TWO_PAIR)
             {
                 cardResults = findStraightTwoPair(sortedCards, cardSelected, cardRank, cardSuit, evalueResult.GetCardList().Count / 2);
-                forCheckBalck = SAMHandValueType.STRAIGHT_TWO_PAIR;
+                suggestedType = SAMHandValueType.STRAIGHT_TWO_PAIR;
                 // Only a three-pair run (6 cards) can fall back to four of a kind.
                 if (cardResults.Count == 0 && evalueResult.GetCardList().Count / 2 == 3)
                 {
-                    forCheckBalck = SAMHandValueType.FOUR_OF_A_KIND;
+                    suggestedType = SAMHandValueType.FOUR_OF_A_KIND;
                     cardResults = getOnOfKind(sortedCards, cardSelected, cardRank, cardSuit, 4);
                 }
             }
-            else if (rank == SAMHandValueType.STRAIGHT_SPECIAL)
+            else if (tableType == SAMHandValueType.STRAIGHT_SPECIAL)
             {
                 cardResults = findStraight(sortedCards, cardSelected, evalueResult.GetCardList(), true);
                 if (cardResults.Count == 0)
@@ -153,7 +153,7 @@ namespace Sam
             if (notSelectedCard.Count == 0)
             {
                 // A pair run or four of a kind may not empty the hand.
-                if (forCheckBalck == SAMHandValueType.STRAIGHT_TWO_PAIR || forCheckBalck == SAMHandValueType.FOUR_OF_A_KIND)
+                if (suggestedType == SAMHandValueType.STRAIGHT_TWO_PAIR || suggestedType == SAMHandValueType.FOUR_OF_A_KIND)
                 {
                     return new List<SAMCard>();
                 }
@@ -176,7 +176,7 @@ namespace Sam
                 return pairCards;
             }
             // The target card count, for example 3 pairs gives 6 cards.
-            int isTwoPoint = totalPair * 2;
+            int cardsNeeded = totalPair * 2;
             SAMCard card = sortedCards[0];
             int pairRank = card.RankCode;
 
@@ -185,7 +185,7 @@ namespace Sam
             for (int i = 1; i < length; i++)
             {
                 card = sortedCards[i];
-                if (card.RankCode == pairRank && card.RankCode != 12)
+                if (card.RankCode == pairRank && card.RankCode != SAMCardRank.DEUCE)
                 {
                     pairCards.Add(card);
                 }
@@ -200,22 +200,22 @@ namespace Sam
                 if (pairCards.Count == 2)
                 {
                     pairRank = pairRank + 1;
-                    List<SAMCard> temp = new List<SAMCard>();
+                    List<SAMCard> nextPair = new List<SAMCard>();
                     for (int j = i + 1; j < length; j++)
                     {
                         card = sortedCards[j];
-                        if (card.RankCode != pairRank || card.RankCode == 12)
+                        if (card.RankCode != pairRank || card.RankCode == SAMCardRank.DEUCE)
                         {
                             continue;
                         }
-                        temp.Add(card);
-                        if (temp.Count == 2)
+                        nextPair.Add(card);
+                        if (nextPair.Count == 2)
                         {
                             pairRank = pairRank + 1;
-                            pairCards.AddRange(temp);
-                            temp.Clear();
+                            pairCards.AddRange(nextPair);
+                            nextPair.Clear();
                         }
-                        if (pairCards.Count == isTwoPoint)
+                        if (pairCards.Count == cardsNeeded)
                         {
                             if (card.RankCode > rankTarget && pairCards.Contains(cardSelected))
                             {
@@ -261,12 +261,12 @@ namespace Sam
             for (int i = 0; i < len; i++)
             {
                 startRank = sortedCards[i].RankCode;
-                if (startRank == 0 && !cards.Contains(cardSelected))
+                if (startRank == SAMCardRank.THREE && !cards.Contains(cardSelected))
                 {
                     cards.Clear();
                     cards.Add(sortedCards[i]);
                 }
-                if (startRank == 12)
+                if (startRank == SAMCardRank.DEUCE)
                 {
                     twoCard = sortedCards[i];
                 }
@@ -308,9 +308,9 @@ namespace Sam
         {
 
             int length = simpleCards.Count;
-            int rank = simpleCards[0].RankCode;
+            int lowestRank = simpleCards[0].RankCode;
             int suit = simpleCards[0].SuitCode;
-            int rank2 = simpleCards[length - 1].RankCode;
+            int topRank = simpleCards[length - 1].RankCode;
             int suit2 = simpleCards[length - 1].SuitCode;
             int len = sortedCards.Count;
             if (len < length)
@@ -325,7 +325,7 @@ namespace Sam
             {
                 cards.Add(sortedCards[i]);
                 startRank = sortedCards[i].RankCode;
-                if (startRank < rank)
+                if (startRank < lowestRank)
                 {
                     cards.Clear();
                     continue;
@@ -337,7 +337,7 @@ namespace Sam
                         break;
                     }
                     card = sortedCards[j];
-                    if (card.RankCode != 12 && card.RankCode == startRank + 1) // phom
+                    if (card.RankCode != SAMCardRank.DEUCE && card.RankCode == startRank + 1) // phom
                     {
                         cards.Add(card);
                         startRank = card.RankCode;
@@ -349,7 +349,7 @@ namespace Sam
                     }
                     if (cards.Count == length)
                     {
-                        if (card.RankCode > rank2 || isStraightSpecial)
+                        if (card.RankCode > topRank || isStraightSpecial)
                         {
                             if (cards.Contains(cardSelected))
                             {
@@ -376,41 +376,41 @@ namespace Sam
         /// </summary>
         public static List<SAMCard> getOnOfKind(List<SAMCard> sortedCards, SAMCard cardSelected, int rankTarget, int suitTarget, int totalOfKind)
         {
-            List<SAMCard> bigger3CardRanks = new List<SAMCard>();
+            List<SAMCard> group = new List<SAMCard>();
             int length = sortedCards.Count;
             if (length < totalOfKind)
             {
-                return bigger3CardRanks;
+                return group;
             }
             SAMCard card = sortedCards[0];
-            int sameCardPoint = card.RankCode;
-            bigger3CardRanks.Add(card);
+            int groupRank = card.RankCode;
+            group.Add(card);
             for (int j = 1; j < length; j++)
             {
                 card = sortedCards[j];
-                if (card.RankCode == sameCardPoint)
+                if (card.RankCode == groupRank)
                 {
-                    bigger3CardRanks.Add(card);
-                    if (bigger3CardRanks.Count == totalOfKind)
+                    group.Add(card);
+                    if (group.Count == totalOfKind)
                     {
-                        if (bigger3CardRanks.Contains(cardSelected))
+                        if (group.Contains(cardSelected))
                         {
-                            return bigger3CardRanks;
+                            return group;
                         }
                         else
                         {
                             // When the group lacks the tapped card, its first card is dropped
                             // and the scan goes on with the rest.
-                            bigger3CardRanks.RemoveAt(0);
-                            sameCardPoint = card.RankCode;
+                            group.RemoveAt(0);
+                            groupRank = card.RankCode;
                         }
                     }
                 }
                 else
                 {
-                    bigger3CardRanks.Clear();
-                    bigger3CardRanks.Add(card);
-                    sameCardPoint = card.RankCode;
+                    group.Clear();
+                    group.Add(card);
+                    groupRank = card.RankCode;
                 }
             }
             return new List<SAMCard>();
@@ -423,7 +423,7 @@ namespace Sam
         {
             foreach (SAMCard c in list)
             {
-                if (c.RankCode == 0 && c.SuitCode == 0)
+                if (c.RankCode == SAMCardRank.THREE && c.SuitCode == SAMCardRank.SPADES)
                 {
                     return c;
                 }
