@@ -12,7 +12,7 @@ namespace Sam {
     /// grid.
     /// </summary>
     public class SAMCardController : Casino.CasinoCardController {
-        private GameScene _tlGameScene;
+        private GameScene _samGameScene;
         [SerializeField]
         private UISAMGrid history1CardScript;
         [SerializeField]
@@ -27,10 +27,10 @@ namespace Sam {
 
         protected override GameScene GameScene {
             get {
-                if (_tlGameScene == null) {
-                    _tlGameScene = GetComponent<SAMGameScene>();
+                if (_samGameScene == null) {
+                    _samGameScene = GetComponent<SAMGameScene>();
                 }
-                return _tlGameScene;
+                return _samGameScene;
             }
         }
 
@@ -55,8 +55,7 @@ namespace Sam {
         }
 
         public List<SAMCard> GetCardList(int index) {
-            UISAMGrid usamGrid = (UISAMGrid) cardContainerScripts[index];
-            return usamGrid.GetCardList();
+            return ((UISAMGrid) cardContainerScripts[index]).GetCardList();
         }
 
         /// <summary>
@@ -64,16 +63,16 @@ namespace Sam {
         /// new back card is created, so a card is always returned.
         /// </summary>
         public GameObject GetBackCardFromDeck() {
-            GameObject emptyObj = deckContainerScript.GetCard(0);
+            GameObject backCard = deckContainerScript.GetCard(0);
 
-            if (emptyObj == null) {
-                emptyObj = deckContainerScript.AddBackCard(cardPrefab, OnPressCard);
+            if (backCard == null) {
+                backCard = deckContainerScript.AddBackCard(cardPrefab, OnPressCard);
             }
             else {
-                SAMCard card = emptyObj.GetComponent<SAMCard>();
+                SAMCard card = backCard.GetComponent<SAMCard>();
                 card.FlipBack();
             }
-            return emptyObj;
+            return backCard;
         }
 
 
@@ -82,16 +81,16 @@ namespace Sam {
         /// given container.
         /// </summary>
         public GameObject GetBackCardFromDeck(UICasinoGrid containerScript) {
-            GameObject emptyObj = containerScript.GetCard(0);
+            GameObject backCard = containerScript.GetCard(0);
 
-            if (emptyObj == null) {
-                emptyObj = containerScript.AddBackCard(cardPrefab, OnPressCard);
+            if (backCard == null) {
+                backCard = containerScript.AddBackCard(cardPrefab, OnPressCard);
             }
             else {
-                SAMCard card = emptyObj.GetComponent<SAMCard>();
+                SAMCard card = backCard.GetComponent<SAMCard>();
                 card.FlipBack();
             }
-            return emptyObj;
+            return backCard;
         }
 
         /// <summary>
@@ -134,15 +133,15 @@ namespace Sam {
         /// Play is allowed.
         /// </summary>
         public void OnPressCard(CasinoCard casinoCard, bool isPressed) {
-            SAMCard curSams = (SAMCard) casinoCard;
+            SAMCard pressedCard = (SAMCard) casinoCard;
             if (isPressed) {
-                bool selected = curSams.ToggleSelect();
+                bool selected = pressedCard.ToggleSelect();
 
                 if (selected) {
-                    CardSelected.Add(curSams);
+                    CardSelected.Add(pressedCard);
                 }
                 else {
-                    CardSelected.Remove(curSams);
+                    CardSelected.Remove(pressedCard);
                 }
 
                 // Draw suggestion cards if possible
@@ -151,12 +150,12 @@ namespace Sam {
                 // Suggestions run only when this is the first card selected and a previous result
                 // exists to beat, and only when the config flag is 1.
                 if (selected && isEnableSuggestionCard && CardSelected.Count == 1 && EvalueResult != null) {
-                    List<SAMCard> suggestiveCards = SAMSuggestionCard.getCardList(GetCardList(0), curSams, EvalueResult);
+                    List<SAMCard> suggestiveCards = SAMSuggestionCard.getCardList(GetCardList(0), pressedCard, EvalueResult);
                     if (suggestiveCards.Count > 0) {
                         foreach (SAMCard aCard in suggestiveCards) {
                             // The pressed card is already in CardSelected. It is skipped here so
                             // it is not added a second time.
-                            if (curSams.RankCode == aCard.RankCode && curSams.SuitCode == aCard.SuitCode) {
+                            if (pressedCard.RankCode == aCard.RankCode && pressedCard.SuitCode == aCard.SuitCode) {
                             }
                             else {
                                 if (!aCard.isSelected) {
@@ -177,16 +176,16 @@ namespace Sam {
                 if (!found) {
 
                     List<SAMCard> remainCard = new List<SAMCard>();
-                    foreach (SAMCard sams in GetCardList(0)) {
+                    foreach (SAMCard handCard in GetCardList(0)) {
                         Boolean find = false;
                         foreach (SAMCard cardSelected in CardSelected) {
-                            if (cardSelected.RankCode == sams.RankCode && cardSelected.SuitCode == sams.SuitCode) {
+                            if (cardSelected.RankCode == handCard.RankCode && cardSelected.SuitCode == handCard.SuitCode) {
                                 find = true;
                                 break;
                             }
                         }
                         if (!find) {
-                            remainCard.Add(sams);
+                            remainCard.Add(handCard);
                         }
                     }
                     found = SAMHandEvaluator.CheckValid(CardSelected, _evalueResult, remainCard);
@@ -235,8 +234,8 @@ namespace Sam {
 
         public void MoveHoldCardToDeck() {
             Debug.Log("MoveHoldCardToDeck");
-            foreach (UICasinoGrid holdCard in cardContainerScripts) {
-                holdCard.MoveToOtherGrid(deckContainerScript);
+            foreach (UICasinoGrid container in cardContainerScripts) {
+                container.MoveToOtherGrid(deckContainerScript);
             }
         }
 
@@ -276,8 +275,7 @@ namespace Sam {
             string[] historyCard = SAMRoomUtils.GetHistoryCard(0);
             if (historyCard != null) {
                 for (int i = 0; i < historyCard.Length; i++) {
-                    GameObject go = GetBackCardFromDeck();
-                    SAMCard card = go.GetComponent<SAMCard>();
+                    SAMCard card = GetBackCardFromDeck().GetComponent<SAMCard>();
                     card.SetCard(historyCard[i]);
                     card.SetDepth(10 + i);
                     card.Move(history1CardScript);
@@ -289,8 +287,7 @@ namespace Sam {
 
             if (historyCard != null) {
                 for (int i = 0; i < historyCard.Length; i++) {
-                    GameObject go = GetBackCardFromDeck();
-                    SAMCard card = go.GetComponent<SAMCard>();
+                    SAMCard card = GetBackCardFromDeck().GetComponent<SAMCard>();
                     card.SetCard(historyCard[i]);
                     card.SetDepth(i);
                     card.Move(history2CardScript);
@@ -306,16 +303,16 @@ namespace Sam {
         public void RepaintOtherHoldCard() {
             List<User> userList = RoomUtils.GetUserList();
             if (userList != null) {
-                int uLP = 0;
-                int cc = 0;
+                int localPosition = 0;
+                int cardCount = 0;
                 for (int i = 0; i < userList.Count; i++) {
                     if (!(userList[i]).IsItMe) {
-                        uLP = SAMUserUtils.GetLocalPosition(userList[i]);
-                        cc = SAMUserUtils.GetCardCount(userList[i]);
+                        localPosition = SAMUserUtils.GetLocalPosition(userList[i]);
+                        cardCount = SAMUserUtils.GetCardCount(userList[i]);
 
-                        for (int k = 0; k < cc; k++) {
-                            if (uLP > -1) {
-                                cardContainerScripts[uLP].AddToGrid(GetBackCardFromDeck());
+                        for (int k = 0; k < cardCount; k++) {
+                            if (localPosition > -1) {
+                                cardContainerScripts[localPosition].AddToGrid(GetBackCardFromDeck());
                             }
 
                         }
@@ -344,7 +341,7 @@ namespace Sam {
 
         /// <summary>
         /// Removes duplicates from the selection (a card can be added twice through the suggestion
-        /// path), sorts it, and joins rank-suit codes with '-', for example "3S-3H". This reorders
+        /// path), sorts it, and joins rank-suit codes with '-', for example "3s-3h". This reorders
         /// CardSelected in place.
         /// </summary>
         public string GetSelectedCard() {
@@ -442,16 +439,16 @@ namespace Sam {
         /// </summary>
         public bool ResetPressedCards() {
             List<SAMCard> remainCard = new List<SAMCard>();
-            foreach (SAMCard sams in GetCardList(0)) {
+            foreach (SAMCard handCard in GetCardList(0)) {
                 Boolean find = false;
                 foreach (SAMCard cardSelected in CardSelected) {
-                    if (cardSelected.RankCode == sams.RankCode && cardSelected.SuitCode == sams.SuitCode) {
+                    if (cardSelected.RankCode == handCard.RankCode && cardSelected.SuitCode == handCard.SuitCode) {
                         find = true;
                         break;
                     }
                 }
                 if (!find) {
-                    remainCard.Add(sams);
+                    remainCard.Add(handCard);
                 }
             }
             bool validSelect = SAMHandEvaluator.CheckValid(CardSelected, _evalueResult, remainCard);
