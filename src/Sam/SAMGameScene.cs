@@ -125,9 +125,9 @@ namespace Sam {
         /// </summary>
         private void OnShowCallSam(BaseEvent evt) {
             gameObject.GetComponent<SAMAvatarController>().StartThinkingSam(1, 15);
-            int temLP = SAMUserUtils.GetLocalPosition(smartFox.MySelf);
-            if (temLP > -1) {
-                if (CardController.GetCardContainer(temLP).GetCardList().Count > 0) {
+            int localPosition = SAMUserUtils.GetLocalPosition(smartFox.MySelf);
+            if (localPosition > -1) {
+                if (CardController.GetCardContainer(localPosition).GetCardList().Count > 0) {
                     sortUIButton.gameObject.SetActive(true);
                     samWidget.SetActive(true);
                 }
@@ -142,8 +142,8 @@ namespace Sam {
             SFSObject sfso = (SFSObject) evt.Params["params"];
             int sfsId = sfso.GetInt("sfsId");
             SAMAvatarController avatarCtrl = gameObject.GetComponent<SAMAvatarController>();
-            int temLP = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(sfsId));
-            avatarCtrl.StopThinkingSam(temLP, "huy sam");
+            int localPosition = SAMUserUtils.GetLocalPosition(SAMRoomUtils.GetUser(sfsId));
+            avatarCtrl.StopThinkingSam(localPosition, "huy sam");
             if (sfso.GetInt(SamParams.CALL_SAM) == 1) {
 
                 samWidget.SetActive(false);
@@ -222,8 +222,7 @@ namespace Sam {
         public override string TableInfo {
             get {
                 int betRoomChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-                string result = "SÂM" + "\n" + Language.BET + ": " + betRoomChip;
-                return result;
+                return "SÂM" + "\n" + Language.BET + ": " + betRoomChip;
             }
         }
 
@@ -327,11 +326,11 @@ namespace Sam {
         /// </summary>
         public void EnablePlayPassAction(bool isPlayEnabled, bool isPassEnabled) {
             User actor = SAMRoomUtils.GetActor("EnablePlayPassAction");
-            bool myTurn = actor != null && actor.IsItMe && isPlayEnabled;
-            bool mTPass = actor != null && isPassEnabled && actor.IsItMe;
-            playUIButton.isEnabled = myTurn;
-            passUIButton.isEnabled = mTPass;
-            bool isActiveChoice = myTurn || mTPass;
+            bool canPlay = actor != null && actor.IsItMe && isPlayEnabled;
+            bool canPass = actor != null && isPassEnabled && actor.IsItMe;
+            playUIButton.isEnabled = canPlay;
+            passUIButton.isEnabled = canPass;
+            bool isActiveChoice = canPlay || canPass;
             playUIButton.gameObject.SetActive(isActiveChoice);
             passUIButton.gameObject.SetActive(isActiveChoice);
             if (isActiveChoice) {
@@ -344,8 +343,8 @@ namespace Sam {
         /// 0, and only when more than one player is in the room.
         /// </summary>
         public void SendFoldRequest(String debug) {
-            User me = SAMRoomUtils.GetActor("Fold");
-            if (me != null && me.IsItMe && me.IsPlayer && SAMUserUtils.GetLocalPosition(me) == 0 &&
+            User actor = SAMRoomUtils.GetActor("Fold");
+            if (actor != null && actor.IsItMe && actor.IsPlayer && SAMUserUtils.GetLocalPosition(actor) == 0 &&
                 RoomUtils.GetPlayerCount() > 1) {
                 ((SAMCardController) CardController).ClearCardSelected();
                 EnablePlayPassAction(false, false);
@@ -359,30 +358,30 @@ namespace Sam {
         }
 
         public void SendCancelSamRequest() {
-           SFSObject dataBitmap = new SFSObject();
-           dataBitmap.PutInt("sfsId", SmartFoxConnection.Connection.MySelf.Id);
-           dataBitmap.PutInt("task", SAMTask.CALL_SAM);
-           dataBitmap.PutInt(SamParams.CALL_SAM, 0);
-           SAMRoomCommandRequest.SendMessage(dataBitmap);
+           SFSObject data = new SFSObject();
+           data.PutInt("sfsId", SmartFoxConnection.Connection.MySelf.Id);
+           data.PutInt("task", SAMTask.CALL_SAM);
+           data.PutInt(SamParams.CALL_SAM, 0);
+           SAMRoomCommandRequest.SendMessage(data);
         }
 
 
 
         public void SendSamRequest() {
-            SFSObject dataBitmap = new SFSObject();
+            SFSObject data = new SFSObject();
 
-            dataBitmap.PutInt("sfsId", SmartFoxConnection.Connection.MySelf.Id);
-            dataBitmap.PutInt("task", SAMTask.CALL_SAM);
-            dataBitmap.PutInt(SamParams.CALL_SAM, 1);
-            SAMRoomCommandRequest.SendMessage(dataBitmap);
+            data.PutInt("sfsId", SmartFoxConnection.Connection.MySelf.Id);
+            data.PutInt("task", SAMTask.CALL_SAM);
+            data.PutInt(SamParams.CALL_SAM, 1);
+            SAMRoomCommandRequest.SendMessage(data);
         }
 
 
         public void SendPlayCardRequest() {
-            String data = ((SAMCardController) CardController).GetSelectedCard();
-            SFSObject dataBitmap = new SFSObject();
-            dataBitmap.PutUtfString("data", data);
-            SAMUserActionRequest.SendMessage(dataBitmap);
+            String cards = ((SAMCardController) CardController).GetSelectedCard();
+            SFSObject data = new SFSObject();
+            data.PutUtfString("data", cards);
+            SAMUserActionRequest.SendMessage(data);
         }
 
         /// <summary>
@@ -390,10 +389,10 @@ namespace Sam {
         /// state, and only when the local user is a player rather than a spectator.
         /// </summary>
         public override bool IsPlaying() {
-            bool isGGame =
+            bool isInGame =
                 SAMUserUtils.GetCardCount(SmartFoxConnection.Connection.MySelf) > 0 ||
                 RoomUtils.GetGameState() != JokerEnum.ClientGameState.GS_IN_GAME_WAITING;
-            return isGGame && SmartFoxConnection.Connection.MySelf.IsPlayer;
+            return isInGame && SmartFoxConnection.Connection.MySelf.IsPlayer;
         }
     }
 }
