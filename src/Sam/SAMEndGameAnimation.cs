@@ -48,14 +48,14 @@ namespace Sam
 				// positionList[i], so both need the same length.
 				for(int i = 0 ; i < _samEndGameResponse.positionList.Count; i ++)
 				{
-					int position = (int) _samEndGameResponse.positionList[i];
+					int position = _samEndGameResponse.positionList[i];
 					samAvatarController.UpdateUserInfo(position);
 					// Only positive amounts show "+chips" and spawn 25 chips. Each bursts to a
 					// random local point over 1.5 s (flyChipTime/2) with OutBack, then flies to the
 					// avatar from 1.5 s to 3 s.
-					if((long)(_samEndGameResponse.chipList[i]) >0)
+					if(_samEndGameResponse.chipList[i] >0)
 					{
-						samAvatarController.FlyText(position, "+" + Joker2XUtils.FormatChip((long) _samEndGameResponse.chipList[i]));
+						samAvatarController.FlyText(position, "+" + Joker2XUtils.FormatChip(_samEndGameResponse.chipList[i]));
 						for(int j = 0; j < 25 ; j ++)//25 chip
 						{
 							GameObject chip = _samEndGameResponse.samGameScene.ChipController.chipSpawn.GetPooledObject();
