@@ -30,8 +30,6 @@ namespace Sam
 
 		public SAMAvatarController samAvatarController {
 			get {
-				bool isBaseResponse = baseResponse is SAMBaseResponse;
-				bool isCasinoResponse = baseResponse is CasinoBaseResponse;
 				return (baseResponse as SAMBaseResponse).samAvatarController;
 			}
 		}
