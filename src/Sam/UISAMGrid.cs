@@ -42,10 +42,9 @@ public class UISAMGrid : UICasinoGrid {
         List<string> selectedCards = new List<string>(selectedCard.Split(new char[] {'-'}));
         List<SAMCard> result = new List<SAMCard>();
         foreach (Transform t in GetChildList()) {
-            SAMCard temCard = t.GetComponent<SAMCard>();
-            bool valid = selectedCards.Contains(temCard.GetRankSuit());
-            if (valid) {
-                result.Add(temCard);
+            SAMCard card = t.GetComponent<SAMCard>();
+            if (selectedCards.Contains(card.GetRankSuit())) {
+                result.Add(card);
             }
         }
         return result;
@@ -59,10 +58,10 @@ public class UISAMGrid : UICasinoGrid {
         List<string> selectedCards = new List<string>(selectedCard.Split(new char[] {'-'}));
         List<SAMCard> result = new List<SAMCard>();
         foreach (Transform t in GetChildList()) {
-            SAMCard temCard = t.GetComponent<SAMCard>();
+            SAMCard card = t.GetComponent<SAMCard>();
             if (selectedCards.Count > 0) {
-                result.Add(temCard);
-                temCard.SetCard(selectedCards[0]);
+                result.Add(card);
+                card.SetCard(selectedCards[0]);
                 selectedCards.RemoveAt(0);
             }
         }
