@@ -10,11 +10,11 @@ namespace Sam{
 		private int handValueType;
 		private List<SAMSimpleCard> cardList;
 
-		public SAMEvalueResult (int handValueType, List<SAMCard> SAMCardList)
+		public SAMEvalueResult (int handValueType, List<SAMCard> cards)
 		{
 			this.handValueType = handValueType;
 			cardList = new List<SAMSimpleCard>();
-			foreach(var card in SAMCardList)
+			foreach(var card in cards)
 			{
 				cardList.Add(new SAMSimpleCard(card.RankCode, card.SuitCode));
 			}
