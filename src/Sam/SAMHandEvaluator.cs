@@ -20,7 +20,7 @@ namespace Sam
         /// True only when the list holds one to four cards and every one has rank code 12, the last
         /// rank in RANKS. An empty list or one of five or more cards returns false.
         /// </summary>
-        public static bool checkSit(List<SAMCard> listCard)
+        public static bool isOnlyDeuces(List<SAMCard> listCard)
         {
             if (listCard.Count == 0 || listCard.Count > 4)
             {
@@ -81,7 +81,7 @@ namespace Sam
                         showTexbox(Language.SAM_CARD_INVALID);
                         return false;
                     }
-                    else if (checkSit(notSelectedCard))
+                    else if (isOnlyDeuces(notSelectedCard))
                     {
                         showTexbox(Language.SAM_CARD_INVALID);
                         return false;
@@ -89,7 +89,7 @@ namespace Sam
                 }
                 // Leaving only rank-12 cards in hand (one to four of them) is refused for every
                 // play.
-                if (checkSit(notSelectedCard))
+                if (isOnlyDeuces(notSelectedCard))
                 {
                     showTexbox(Language.SAM_CARD_INVALID);
                     return false;
@@ -107,7 +107,7 @@ namespace Sam
             // pair topped by rank 5 beats a pair topped by rank 4, but not one topped by rank 5.
             if (newRank == currentRank && newCardCount == currentCardCount && newTopCard.RankCode > lastCardCurrent.RankCode)
             {
-                if (checkSit(notSelectedCard))
+                if (isOnlyDeuces(notSelectedCard))
                 {
                     showTexbox(Language.SAM_CARD_INVALID);
                     return false;
@@ -123,7 +123,7 @@ namespace Sam
             {
                 if (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR || newRank == SAMHandValueType.FOUR_OF_A_KIND)
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
@@ -136,7 +136,7 @@ namespace Sam
                 // qualify.
                 if (newRank == SAMHandValueType.FOUR_OF_A_KIND || (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR && newCardCount == 8))
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
@@ -147,7 +147,7 @@ namespace Sam
             {
                 if (newRank == SAMHandValueType.FOUR_OF_A_KIND || (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR && newCardCount == 8))
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
@@ -157,7 +157,7 @@ namespace Sam
                 && newRank == SAMHandValueType.STRAIGHT_TWO_PAIR
                 && newCardCount == 8)
             {
-                if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                 {
                     return true;
                 }
@@ -166,7 +166,7 @@ namespace Sam
             // length, with no rank comparison, unless only 2s would be left.
             if (currentRank == SAMHandValueType.STRAIGHT_SPECIAL)
             {
-                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount && !checkSit(notSelectedCard))
+                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount && !isOnlyDeuces(notSelectedCard))
                 {
                     return true;
                 }

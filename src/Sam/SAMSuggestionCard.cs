@@ -18,7 +18,7 @@ namespace Sam
         {
         }
 
-        public static bool checkSit(List<SAMCard> listCard)
+        public static bool isOnlyDeuces(List<SAMCard> listCard)
         {
             if (listCard.Count == 0 || listCard.Count > 4)
             {
@@ -146,7 +146,7 @@ namespace Sam
                 }
             }
             // A suggestion that would leave only rank-12 cards in hand is withdrawn.
-            if (checkSit(notSelectedCard))
+            if (isOnlyDeuces(notSelectedCard))
             {
                 return new List<SAMCard>();
             }
