@@ -398,7 +398,7 @@ namespace Sam
         /// </summary>
         private static List<SAMCard> findStraightTwoPair(List<SAMCard> sortedCards)
         {
-            int count;
+            int pairCount;
             int pairRank;
             int rank;
             int index = 0;
@@ -415,7 +415,7 @@ namespace Sam
                     {
                         continue;
                     }
-                    count = 0;
+                    pairCount = 0;
                     pairRank = 0;
                     rank = sortedCards[i].RankCode;
                     for (int j = i; j < length; j++)
@@ -427,7 +427,7 @@ namespace Sam
                             pairRank++;
                             if (pairRank == 2) // la doi thi tang so doi len
                             {
-                                count++;
+                                pairCount++;
                             }
                         }
                         else// khong bang nhau thi dung de check doi
@@ -449,8 +449,8 @@ namespace Sam
                         }
                     }
                     // Three pairs is the minimum. The second pass collects the run again and caps
-                    // it at 2 × count cards.
-                    if (count > 2)
+                    // it at 2 × pairCount cards.
+                    if (pairCount > 2)
                     {
                         List<SAMCard> mixedCards = new List<SAMCard>();
                         pairRank = 0;
@@ -475,7 +475,7 @@ namespace Sam
                                     break;
                                 }
                                 pairRank = 0;
-                                if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1 && mixedCardLength < (2 * count)) // la quan card
+                                if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1 && mixedCardLength < (2 * pairCount)) // la quan card
                                 {
                                     pairRank++;
                                     rank = card.RankCode;
@@ -546,11 +546,11 @@ namespace Sam
         /// </summary>
         private static List<SAMCard> findFourOfKind(List<SAMCard> sortedCards)
         {
-            List<SAMCard> findfourOfKind = new List<SAMCard>();
+            List<SAMCard> fourOfKind = new List<SAMCard>();
             int length = sortedCards.Count;
             if (length < 4)
             {
-                return findfourOfKind;
+                return fourOfKind;
             }
             SAMCard card;
             SAMCard fourthCard;
@@ -561,14 +561,14 @@ namespace Sam
                 fourthCard = sortedCards[i + 3];
                 if (fourthCard.RankCode == card.RankCode)
                 {
-                    findfourOfKind.Add(card);
-                    findfourOfKind.Add(fourthCard);
-                    findfourOfKind.Add(sortedCards[i + 2]);
-                    findfourOfKind.Add(sortedCards[i + 1]);
-                    return findfourOfKind;
+                    fourOfKind.Add(card);
+                    fourOfKind.Add(fourthCard);
+                    fourOfKind.Add(sortedCards[i + 2]);
+                    fourOfKind.Add(sortedCards[i + 1]);
+                    return fourOfKind;
                 }
             }
-            return findfourOfKind;
+            return fourOfKind;
         }
 
         /// <summary>
@@ -587,26 +587,26 @@ namespace Sam
             int pairRank = 1;
             SAMCard card = sortedCards[0];
             int rank = card.RankCode;
-            List<SAMCard> temp = new List<SAMCard> { card };
+            List<SAMCard> pair = new List<SAMCard> { card };
             for (int i = 1; i < length; i++)
             {
                 card = sortedCards[i];
                 if (card.RankCode == rank) // bang nhau thi tang pairRank
                 {
                     pairRank++;
-                    temp.Add(card);
+                    pair.Add(card);
                     if (pairRank == 2) // la doi thi tang so doi len
                     {
                         count++;
                         pairRank = 0;
-                        pairCardList.AddRange(new List<SAMCard>(temp));
-                        temp.Clear();
+                        pairCardList.AddRange(new List<SAMCard>(pair));
+                        pair.Clear();
                     }
                 }
                 else // khong bang nhau thi dung de check doi
                 {
-                    temp.Clear();
-                    temp.Add(card);
+                    pair.Clear();
+                    pair.Add(card);
                     pairRank = 1;
                     rank = card.RankCode;
                 }
