@@ -88,20 +88,20 @@ public class UISAMGrid : UICasinoGrid {
     /// needs it), not from the list that was passed in.
     /// </summary>
     private void SortStraight(List<Transform> list) {
-        List<SAMCard> temCards = GetCardList();
-        temCards.Sort((x, y) => x.CompareTo(y));
-        List<SAMCard> cards = SAMHandEvaluator.findStraight(temCards);
-        List<SAMCard> temp = new List<SAMCard>();
+        List<SAMCard> remaining = GetCardList();
+        remaining.Sort((x, y) => x.CompareTo(y));
+        List<SAMCard> cards = SAMHandEvaluator.findStraight(remaining);
+        List<SAMCard> sorted = new List<SAMCard>();
         while (cards != null) {
             foreach (SAMCard card in cards) {
-                temCards.Remove(card);
+                remaining.Remove(card);
             }
-            temp.AddRange(cards);
-            cards = SAMHandEvaluator.findStraight(temCards);
+            sorted.AddRange(cards);
+            cards = SAMHandEvaluator.findStraight(remaining);
         }
-        temp.AddRange(temCards);
+        sorted.AddRange(remaining);
         list.RemoveRange(0, list.Count);
-        foreach (SAMCard card in temp) {
+        foreach (SAMCard card in sorted) {
             list.Add(card.transform);
         }
     }
@@ -110,20 +110,20 @@ public class UISAMGrid : UICasinoGrid {
     /// Same approach as SortStraight, with pairs.
     /// </summary>
     private void SortPair(List<Transform> list) {
-        List<SAMCard> temCards = GetCardList();
-        temCards.Sort((x, y) => x.CompareTo(y));
-        List<SAMCard> cards = SAMHandEvaluator.findGreatPair(temCards);
-        List<SAMCard> temp = new List<SAMCard>();
+        List<SAMCard> remaining = GetCardList();
+        remaining.Sort((x, y) => x.CompareTo(y));
+        List<SAMCard> cards = SAMHandEvaluator.findGreatPair(remaining);
+        List<SAMCard> sorted = new List<SAMCard>();
         while (cards != null) {
             foreach (SAMCard card in cards) {
-                temCards.Remove(card);
+                remaining.Remove(card);
             }
-            temp.AddRange(cards);
-            cards = SAMHandEvaluator.findGreatPair(temCards);
+            sorted.AddRange(cards);
+            cards = SAMHandEvaluator.findGreatPair(remaining);
         }
-        temp.AddRange(temCards);
+        sorted.AddRange(remaining);
         list.RemoveRange(0, list.Count);
-        foreach (SAMCard card in temp) {
+        foreach (SAMCard card in sorted) {
             list.Add(card.transform);
         }
     }
