@@ -20,7 +20,7 @@ namespace Sam
         /// True only when the list holds one to four cards and every one has rank code 12, the last
         /// rank in RANKS. An empty list or one of five or more cards returns false.
         /// </summary>
-        public static bool checkSit(List<SAMCard> listCard)
+        public static bool isOnlyDeuces(List<SAMCard> listCard)
         {
             if (listCard.Count == 0 || listCard.Count > 4)
             {
@@ -28,7 +28,7 @@ namespace Sam
             }
             foreach (SAMCard card in listCard)
             {
-                if (card.RankCode != 12)
+                if (card.RankCode != SAMCardRank.DEUCE)
                 {
                     return false;
                 }
@@ -49,9 +49,9 @@ namespace Sam
         /// kiem tra hop le cua quan bai
         /// </summary>
         /// <param name="sortedCards"> list da sort</param>
-        /// <param name="e">object rank and Card dang co tren ban</param>
+        /// <param name="tableHand">object rank and Card dang co tren ban</param>
         /// <param name="notSelectedCard">card ko chon</param>
-        public static bool CheckValid(List<SAMCard> sortedCards, SAMEvalueResult e, List<SAMCard> notSelectedCard)
+        public static bool CheckValid(List<SAMCard> sortedCards, SAMEvalueResult tableHand, List<SAMCard> notSelectedCard)
         {
             // Null or empty selections are rejected before evaluation, so the code below can index
             // the last card.
@@ -61,16 +61,16 @@ namespace Sam
             }
             // getEvalueCard sorts sortedCards in place, so the caller's list order changes after
             // this call.
-            SAMEvalueResult newCard = getEvalueCard(sortedCards);
-            if (newCard == null)
+            SAMEvalueResult newHand = getEvalueCard(sortedCards);
+            if (newHand == null)
             {
                 return false;
             }
-            int newRank = newCard.getHandValueType();
+            int newRank = newHand.getHandValueType();
             int newCardCount = sortedCards.Count;
             // With nothing on the table any valid hand may lead, unless the cards left in hand
             // would all be rank 12.
-            if (e == null)
+            if (tableHand == null)
             {
                 // A pair run or a four of a kind may not be led as the last cards in hand, so an
                 // empty remainder rejects it here.
@@ -81,7 +81,7 @@ namespace Sam
                         showTexbox(Language.SAM_CARD_INVALID);
                         return false;
                     }
-                    else if (checkSit(notSelectedCard))
+                    else if (isOnlyDeuces(notSelectedCard))
                     {
                         showTexbox(Language.SAM_CARD_INVALID);
                         return false;
@@ -89,25 +89,25 @@ namespace Sam
                 }
                 // Leaving only rank-12 cards in hand (one to four of them) is refused for every
                 // play.
-                if (checkSit(notSelectedCard))
+                if (isOnlyDeuces(notSelectedCard))
                 {
                     showTexbox(Language.SAM_CARD_INVALID);
                     return false;
                 }
                 return true;
             }
-            int currentRank = e.getHandValueType();
+            int currentRank = tableHand.getHandValueType();
 
-            int currentCardCount = e.GetCardList().Count;
+            int currentCardCount = tableHand.GetCardList().Count;
             // Both lists are sorted ascending, so the last card is the highest and decides the
             // comparison.
-            SAMCard newCardX = sortedCards[newCardCount - 1];
-            SAMSimpleCard lastCardCurrent = e.GetCardList()[currentCardCount - 1];
+            SAMCard newTopCard = sortedCards[newCardCount - 1];
+            SAMSimpleCard lastCardCurrent = tableHand.GetCardList()[currentCardCount - 1];
             // Same type, same count and a strictly higher top rank beats the table. For example a
             // pair topped by rank 5 beats a pair topped by rank 4, but not one topped by rank 5.
-            if (newRank == currentRank && newCardCount == currentCardCount && newCardX.RankCode > lastCardCurrent.RankCode)
+            if (newRank == currentRank && newCardCount == currentCardCount && newTopCard.RankCode > lastCardCurrent.RankCode)
             {
-                if (checkSit(notSelectedCard))
+                if (isOnlyDeuces(notSelectedCard))
                 {
                     showTexbox(Language.SAM_CARD_INVALID);
                     return false;
@@ -119,24 +119,24 @@ namespace Sam
             }
             // A single rank-12 card can be beaten by any pair run or four of a kind, but not as
             // the last cards in hand.
-            if (currentRank == SAMHandValueType.HIGH_CARD && lastCardCurrent.RankCode == 12)
+            if (currentRank == SAMHandValueType.HIGH_CARD && lastCardCurrent.RankCode == SAMCardRank.DEUCE)
             {
                 if (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR || newRank == SAMHandValueType.FOUR_OF_A_KIND)
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
                 }
             }
             if (currentRank == SAMHandValueType.ONE_PAIR
-                && lastCardCurrent.RankCode == 12)
+                && lastCardCurrent.RankCode == SAMCardRank.DEUCE)
             {
                 // Against a pair of rank 12 a pair run must have 8 cards, so a 6-card run does not
                 // qualify.
                 if (newRank == SAMHandValueType.FOUR_OF_A_KIND || (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR && newCardCount == 8))
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
@@ -147,7 +147,7 @@ namespace Sam
             {
                 if (newRank == SAMHandValueType.FOUR_OF_A_KIND || (newRank == SAMHandValueType.STRAIGHT_TWO_PAIR && newCardCount == 8))
                 {
-                    if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                    if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                     {
                         return true;
                     }
@@ -157,7 +157,7 @@ namespace Sam
                 && newRank == SAMHandValueType.STRAIGHT_TWO_PAIR
                 && newCardCount == 8)
             {
-                if (notSelectedCard.Count > 0 && !checkSit(notSelectedCard))
+                if (notSelectedCard.Count > 0 && !isOnlyDeuces(notSelectedCard))
                 {
                     return true;
                 }
@@ -166,7 +166,7 @@ namespace Sam
             // length, with no rank comparison, unless only 2s would be left.
             if (currentRank == SAMHandValueType.STRAIGHT_SPECIAL)
             {
-                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount && !checkSit(notSelectedCard))
+                if (newRank == SAMHandValueType.STRAIGHT && newCardCount == currentCardCount && !isOnlyDeuces(notSelectedCard))
                 {
                     return true;
                 }
@@ -216,15 +216,15 @@ namespace Sam
                 {
                     // A straight must use every card, so a partial run found inside the set does
                     // not count.
-                    List<SAMCard> objects = findStraight(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    List<SAMCard> run = findStraight(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT, sortedCards);
                     }
                     else
                     {
-                        objects = findStraightSpecial(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightSpecial(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                         }
@@ -241,15 +241,15 @@ namespace Sam
                 }
                 else
                 {
-                    List<SAMCard> objects = findStraight(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    List<SAMCard> run = findStraight(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT, sortedCards);
                     }
                     else
                     {
-                        objects = findStraightSpecial(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightSpecial(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                         }
@@ -259,8 +259,8 @@ namespace Sam
             }
             else
             {
-                List<SAMCard> objects = findStraight(sortedCards);
-                if (objects != null && objects.Count == length)
+                List<SAMCard> run = findStraight(sortedCards);
+                if (run != null && run.Count == length)
                 {
                     // A 12-card straight is classified as ROYAL_FLUSH instead of STRAIGHT.
                     if (length == 12)
@@ -274,8 +274,8 @@ namespace Sam
                 }
                 else
                 {
-                    objects = findStraightSpecial(sortedCards);
-                    if (objects != null && objects.Count == length)
+                    run = findStraightSpecial(sortedCards);
+                    if (run != null && run.Count == length)
                     {
                         return new SAMEvalueResult(SAMHandValueType.STRAIGHT_SPECIAL, sortedCards);
                     }
@@ -283,8 +283,8 @@ namespace Sam
                     {
                         // The pair-run check is only reached for five or more cards, after both
                         // straight checks fail.
-                        objects = findStraightTwoPair(sortedCards);
-                        if (objects != null && objects.Count == length)
+                        run = findStraightTwoPair(sortedCards);
+                        if (run != null && run.Count == length)
                         {
                             return new SAMEvalueResult(SAMHandValueType.STRAIGHT_TWO_PAIR, sortedCards);
                         }
@@ -301,14 +301,14 @@ namespace Sam
         public static List<SAMCard> findStraightSpecial(List<SAMCard> sortedCards)
         {
             int length = sortedCards.Count;
-            if (length < 3 || sortedCards[0].RankCode != 0 || sortedCards[sortedCards.Count - 1].RankCode != 12)
+            if (length < 3 || sortedCards[0].RankCode != SAMCardRank.THREE || sortedCards[sortedCards.Count - 1].RankCode != SAMCardRank.DEUCE)
             {
                 return null;
             }
             int index = 1;
             // When rank 11 sits just before the final rank-12 card, both are held back and
             // appended after the run from rank 0.
-            if (sortedCards[sortedCards.Count - 2].RankCode == 11)
+            if (sortedCards[sortedCards.Count - 2].RankCode == SAMCardRank.ACE)
             {
                 index = 2;
             }
@@ -376,7 +376,7 @@ namespace Sam
                     card = sortedCards[j];
                     if (card.RankCode == startRank + 1) // phom
                     {
-                        if (card.RankCode != 12)
+                        if (card.RankCode != SAMCardRank.DEUCE)
                         {
                             cards.Add(card);
                             startRank = card.RankCode;
@@ -398,7 +398,7 @@ namespace Sam
         /// </summary>
         private static List<SAMCard> findStraightTwoPair(List<SAMCard> sortedCards)
         {
-            int count;
+            int pairCount;
             int pairRank;
             int rank;
             int index = 0;
@@ -415,7 +415,7 @@ namespace Sam
                     {
                         continue;
                     }
-                    count = 0;
+                    pairCount = 0;
                     pairRank = 0;
                     rank = sortedCards[i].RankCode;
                     for (int j = i; j < length; j++)
@@ -427,7 +427,7 @@ namespace Sam
                             pairRank++;
                             if (pairRank == 2) // la doi thi tang so doi len
                             {
-                                count++;
+                                pairCount++;
                             }
                         }
                         else// khong bang nhau thi dung de check doi
@@ -437,7 +437,7 @@ namespace Sam
                                 break;
                             }
                             pairRank = 0;
-                            if (card.RankCode != 12 && card.RankCode - rank == 1) // la quan card
+                            if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1) // la quan card
                             {
                                 pairRank++;
                                 rank = card.RankCode;
@@ -449,8 +449,8 @@ namespace Sam
                         }
                     }
                     // Three pairs is the minimum. The second pass collects the run again and caps
-                    // it at 2 × count cards.
-                    if (count > 2)
+                    // it at 2 × pairCount cards.
+                    if (pairCount > 2)
                     {
                         List<SAMCard> mixedCards = new List<SAMCard>();
                         pairRank = 0;
@@ -475,7 +475,7 @@ namespace Sam
                                     break;
                                 }
                                 pairRank = 0;
-                                if (card.RankCode != 12 && card.RankCode - rank == 1 && mixedCardLength < (2 * count)) // la quan card
+                                if (card.RankCode != SAMCardRank.DEUCE && card.RankCode - rank == 1 && mixedCardLength < (2 * pairCount)) // la quan card
                                 {
                                     pairRank++;
                                     rank = card.RankCode;
@@ -527,14 +527,14 @@ namespace Sam
             }
 
             // Check 4 cards the same
-            List<SAMCard> FourOfKind = findFourOfKind(sortedCards);
-            if (FourOfKind.Count == 4)
+            List<SAMCard> fourOfKind = findFourOfKind(sortedCards);
+            if (fourOfKind.Count == 4)
             {
-                if (FourOfKind[0].RankCode == 12
-                    || FourOfKind[0].RankCode == 0)
+                if (fourOfKind[0].RankCode == SAMCardRank.DEUCE
+                    || fourOfKind[0].RankCode == SAMCardRank.THREE)
                 {
                     UnityEngine.Debug.Log("check win: Tứ quý 3 va tu quy 2");
-                    return FourOfKind;
+                    return fourOfKind;
                 }
             }
             return null;
@@ -546,29 +546,29 @@ namespace Sam
         /// </summary>
         private static List<SAMCard> findFourOfKind(List<SAMCard> sortedCards)
         {
-            List<SAMCard> findfourOfKind = new List<SAMCard>();
+            List<SAMCard> fourOfKind = new List<SAMCard>();
             int length = sortedCards.Count;
             if (length < 4)
             {
-                return findfourOfKind;
+                return fourOfKind;
             }
             SAMCard card;
-            SAMCard card2;
+            SAMCard fourthCard;
             int i = 0;
             for (; i < length - 3; i++)
             {
                 card = sortedCards[i];
-                card2 = sortedCards[i + 3];
-                if (card2.RankCode == card.RankCode)
+                fourthCard = sortedCards[i + 3];
+                if (fourthCard.RankCode == card.RankCode)
                 {
-                    findfourOfKind.Add(card);
-                    findfourOfKind.Add(card2);
-                    findfourOfKind.Add(sortedCards[i + 2]);
-                    findfourOfKind.Add(sortedCards[i + 1]);
-                    return findfourOfKind;
+                    fourOfKind.Add(card);
+                    fourOfKind.Add(fourthCard);
+                    fourOfKind.Add(sortedCards[i + 2]);
+                    fourOfKind.Add(sortedCards[i + 1]);
+                    return fourOfKind;
                 }
             }
-            return findfourOfKind;
+            return fourOfKind;
         }
 
         /// <summary>
@@ -587,26 +587,26 @@ namespace Sam
             int pairRank = 1;
             SAMCard card = sortedCards[0];
             int rank = card.RankCode;
-            List<SAMCard> temp = new List<SAMCard> { card };
+            List<SAMCard> pair = new List<SAMCard> { card };
             for (int i = 1; i < length; i++)
             {
                 card = sortedCards[i];
                 if (card.RankCode == rank) // bang nhau thi tang pairRank
                 {
                     pairRank++;
-                    temp.Add(card);
+                    pair.Add(card);
                     if (pairRank == 2) // la doi thi tang so doi len
                     {
                         count++;
                         pairRank = 0;
-                        pairCardList.AddRange(new List<SAMCard>(temp));
-                        temp.Clear();
+                        pairCardList.AddRange(new List<SAMCard>(pair));
+                        pair.Clear();
                     }
                 }
                 else // khong bang nhau thi dung de check doi
                 {
-                    temp.Clear();
-                    temp.Add(card);
+                    pair.Clear();
+                    pair.Add(card);
                     pairRank = 1;
                     rank = card.RankCode;
                 }
@@ -624,7 +624,7 @@ namespace Sam
         {
             List<SAMCard> cards = new List<SAMCard>();
             int length = sortedCards.Count;
-            int[] rankArray = new int[13];
+            int[] rankArray = new int[SAMCardRank.NO_OF_RANKS];
             for (int i = 0; i < sortedCards.Count; i++)
             {
                 rankArray[sortedCards[i].RankCode]++;
