@@ -205,11 +205,9 @@ public class MainMenu{
 	/// </summary>
 	public static BannerView getBannerView()
 	{
-		string bannerID = SPConstant.BANNER_NHO;
-		bannerID = SPConstant.BANNER_NHO;
 		if (bannerView == null)
 		{
-			bannerView = new BannerView(bannerID, AdSize.SmartBanner, (SPConstant.isAdsTop)? AdPosition.Top: AdPosition.Bottom);			
+			bannerView = new BannerView(SPConstant.BANNER_NHO, AdSize.SmartBanner, (SPConstant.isAdsTop)? AdPosition.Top: AdPosition.Bottom);			
 		}
 		
 		return bannerView;
@@ -279,12 +277,9 @@ public class MainMenu{
 			return null;
 		}
 		
-		string bannerID = SPConstant.BANNER_TO;
-		bannerID = SPConstant.BANNER_TO;
-		
 		if (interstitial == null) 
 		{
-			interstitial = new InterstitialAd(bannerID);
+			interstitial = new InterstitialAd(SPConstant.BANNER_TO);
 		}
 		return interstitial;
 	}
