@@ -277,12 +277,12 @@ public class BPSocial : MonoBehaviour
 	/// with offset 10 gives indices 10, 11, 0, 1, 2, and offset becomes 15.
 	/// </summary>
 	private void CallAppRequest () {
-		int num = Mathf.Min(friends.Count, 5);
-		string[] friendToInvite = new string[num];
-		for (int i = 0; i < num; i++) {
+		int inviteCount = Mathf.Min(friends.Count, 5);
+		string[] friendToInvite = new string[inviteCount];
+		for (int i = 0; i < inviteCount; i++) {
 			friendToInvite [i] = (string)friends[(i + offset) % friends.Count];
 		}
-		offset += num;
+		offset += inviteCount;
 		FB.AppRequest(
 			inviteFriend_message,
 			friendToInvite,
