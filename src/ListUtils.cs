@@ -15,9 +15,9 @@ public class ListUtils
 		{
 			return false;
 		}
-		foreach (OfflineCard card2 in list)
+		foreach (OfflineCard listed in list)
 		{
-			if ((card2.getRank() == card.getRank()) && (card2.getSuit() == card.getSuit()))
+			if ((listed.getRank() == card.getRank()) && (listed.getSuit() == card.getSuit()))
 			{
 				return true;
 			}
