@@ -43,9 +43,9 @@ public class BestCards
         List<OfflineCard> targetCards = new List<OfflineCard>();
         List<OfflineSimpleCard> cardsList = cardListAll[random.Next(count)];
         OfflineCard card;
-        foreach (OfflineSimpleCard sC in cardsList)
+        foreach (OfflineSimpleCard simpleCard in cardsList)
         {
-            card = deck.deal(sC.getRank(), sC.getSuit());
+            card = deck.deal(simpleCard.getRank(), simpleCard.getSuit());
             if (card == null)
                 continue;
             
