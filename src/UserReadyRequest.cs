@@ -16,7 +16,7 @@ public class UserReadyRequest : BaseRequest
 
 	protected override IRequest Request {
 		get {
-			return new ExtensionRequest ("c-ready", new SFSObject());
+			return new ExtensionRequest (RequestCmdTags.USER_READY, new SFSObject());
 		}
 	}
 		
