@@ -34,9 +34,9 @@ public class JoinRoomErrorResponse : BaseResponse
 	}	
 
 	public static void RunMessage (BaseEvent baseEvent, BaseScene gameScene) {			
-		BaseResponse basePostResponse = new JoinRoomErrorResponse ();
-		basePostResponse.SetParams (baseEvent, gameScene);
-		basePostResponse.Run (true);
+		BaseResponse response = new JoinRoomErrorResponse ();
+		response.SetParams (baseEvent, gameScene);
+		response.Run (true);
 	}
 
 	
