@@ -56,15 +56,15 @@ public class UIViewport : MonoBehaviour
             // camera off.
             if (topLeft.gameObject.activeInHierarchy)
             {
-                Vector3 v1 = sourceCamera.WorldToScreenPoint(topLeft.position);
-                Vector3 v2 = sourceCamera.WorldToScreenPoint(bottomRight.position);
+                Vector3 topLeftOnScreen = sourceCamera.WorldToScreenPoint(topLeft.position);
+                Vector3 bottomRightOnScreen = sourceCamera.WorldToScreenPoint(bottomRight.position);
 
                 // Screen y grows upward, so x comes from the top-left and y from the bottom-right.
                 // Each is divided by the screen size to give a 0–1 viewport rect. Example: on a
                 // 1000x500 screen, top-left at (100,400) and bottom-right at (600,100) give rect
                 // (0.1, 0.2, 0.5, 0.6).
-                Rect rect = new Rect(v1.x / Screen.width, v2.y / Screen.height,
-                    (v2.x - v1.x) / Screen.width, (v1.y - v2.y) / Screen.height);
+                Rect rect = new Rect(topLeftOnScreen.x / Screen.width, bottomRightOnScreen.y / Screen.height,
+                    (bottomRightOnScreen.x - topLeftOnScreen.x) / Screen.width, (topLeftOnScreen.y - bottomRightOnScreen.y) / Screen.height);
 
                 // The orthographic size scales with the fraction of screen height used. With
                 // fullSize 1 and height 0.6, the size is 0.6.
