@@ -164,21 +164,21 @@ public class VPConfigUtils : MonoBehaviour {
 								string key_min_chip = "MIN_ROOM_CHIP_" + LIST_GAMES_ID[i];
 								if(dataObject.ContainsKey(key_min_chip)) {
 										string[] chips = dataObject.GetUtfString(key_min_chip).Split(',');	
-										int[] chip = new int[chips.Length];
+										int[] chipValues = new int[chips.Length];
 										for(int j = 0; j < chips.Length; j++) {
-												chip[j] = int.Parse(chips[j]);
+												chipValues[j] = int.Parse(chips[j]);
 										}
-										dictionaryMinChips.Add(LIST_GAMES_ID[i],chip);
+										dictionaryMinChips.Add(LIST_GAMES_ID[i],chipValues);
 								}
 								
 								string key_thinking_time = "GROUP_THINKING_TIME_" + LIST_GAMES_ID[i];
 								if(dataObject.ContainsKey(key_thinking_time)) {
 										string[] thinkingTime = dataObject.GetUtfString(key_thinking_time).Split(',');	
-										int[] time = new int[thinkingTime.Length];
+										int[] timeValues = new int[thinkingTime.Length];
 										for(int j = 0; j < thinkingTime.Length; j++) {
-												time[j] = int.Parse(thinkingTime[j]);
+												timeValues[j] = int.Parse(thinkingTime[j]);
 										}
-										dictionaryThinkingTimes.Add(LIST_GAMES_ID[i],time);
+										dictionaryThinkingTimes.Add(LIST_GAMES_ID[i],timeValues);
 								}
 						}
 
