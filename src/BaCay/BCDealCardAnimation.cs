@@ -29,8 +29,8 @@ namespace BaCay {
 				bcCardController.ResetDeckCards ();
 			}
 			int dealerPosition = BCUserUtils.GetLocalPosition (BCRoomUtils.GetDealer ());
-			// The 7 is passed as the seat count for ordering the user list around the dealer.
-			List<User> userList = CasinoRoomUtils.GetSortUserList (dealerPosition, 7);
+			// The seat count is passed for ordering the user list around the dealer.
+			List<User> userList = CasinoRoomUtils.GetSortUserList (dealerPosition, BCConstant.TOTAL_POSITION);
 			foreach(User user in userList)
 			{
 				int cardCount 			= BCUserUtils.GetCardCount (user);
@@ -49,7 +49,7 @@ namespace BaCay {
 						bcCardController.AddToCardContainerGrid (localPosition, card);
 						MusicManager.instance.PlaySound(CasinoAudioClipName.soundDealCard);
 						// A 0.1 second gap between cards paces the dealing.
-						yield return new WaitForSeconds (0.1f);						
+						yield return new WaitForSeconds (BCConstant.DEAL_CARD_TIME);						
 					}
 				}
 				if(!this._isForceComplete)

@@ -36,7 +36,7 @@ namespace BaCay{
 			if(!_isForceComplete)
 			{
 				bcCardController.HighLight();
-				yield return new WaitForSeconds(1.0f);
+				yield return new WaitForSeconds(BCConstant.HIGH_LIGHT_CARD);
 			}
 			float flyTextTime = 0.0f;
 			if(_bcEndGameResponse.positionList.Count > 0)

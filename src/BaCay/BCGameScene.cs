@@ -89,9 +89,7 @@ namespace BaCay
         {
             get
             {
-                // Matches the 7 used by BCUserUtils.GetLocalPosition and
-                // BCConstant.TOTAL_POSITION; change them together.
-                return 7;
+                return BCConstant.TOTAL_POSITION;
             }
         }
 

@@ -16,7 +16,7 @@ namespace BaCay
         public static int GetLocalPosition(User user)
         {
             // Seats are mapped across 7 positions, matching TotalSeat.
-            return GetLocalPosition(user, 7);
+            return GetLocalPosition(user, BCConstant.TOTAL_POSITION);
         }
 
         public static int GetCardCount(User user)
