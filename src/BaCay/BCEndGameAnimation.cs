@@ -39,17 +39,17 @@ namespace BaCay{
 				yield return new WaitForSeconds(BCConstant.HIGH_LIGHT_CARD);
 			}
 			float flyTextTime = 0.0f;
-			if(_bcEndGameResponse.positionList.Count > 0)
+			if(_bcEndGameResponse.results.Count > 0)
 			{
 				MusicManager.instance.PlaySound(CasinoAudioClipName.soundMoveWinnerChip);
-				for(int i = 0; i < _bcEndGameResponse.positionList.Count; i++)
+				for(int i = 0; i < _bcEndGameResponse.results.Count; i++)
 				{
 					// Only winners with a nonzero amount get chips flown to their avatar.
-					if(_bcEndGameResponse.positionList[i].Chip == 0 || !_bcEndGameResponse.positionList[i].ISWin)
+					if(_bcEndGameResponse.results[i].Chip == 0 || !_bcEndGameResponse.results[i].ISWin)
 					{
 						continue;
 					}
-					int avatarIndex = _bcEndGameResponse.positionList[i].Pos;
+					int avatarIndex = _bcEndGameResponse.results[i].Pos;
 					Vector3 returnPoint = bcAvatarController.GetAvatarPosition(avatarIndex);
 					bcChipController.ReturnWinChip(returnPoint);
 				}
@@ -59,24 +59,24 @@ namespace BaCay{
 					yield return new WaitForSeconds(2.0f);	
 				}
 
-				for(int i = 0; i < _bcEndGameResponse.positionList.Count; i++)
+				for(int i = 0; i < _bcEndGameResponse.results.Count; i++)
 				{
-					BCResult avatarIndex = (BCResult)_bcEndGameResponse.positionList[i];
+					BCResult result = _bcEndGameResponse.results[i];
 					string message = string.Empty;
 					// A chip result of zero is shown as a tie; otherwise the text is the sign
 					// followed by the absolute amount with "$" removed.
-					if(_bcEndGameResponse.positionList[i].Chip == 0){
+					if(_bcEndGameResponse.results[i].Chip == 0){
 						message = BCLanguage.BC_TIE;
 					}
 					else{
-						message = (avatarIndex.ISWin ? "+" :"-")+Joker2XUtils.FormatChip(System.Math.Abs(_bcEndGameResponse.positionList[i].Chip)).Replace("$",string.Empty);	
+						message = (result.ISWin ? "+" :"-")+Joker2XUtils.FormatChip(System.Math.Abs(_bcEndGameResponse.results[i].Chip)).Replace("$",string.Empty);	
 					}
 					if(!_isForceComplete)
 					{
-						flyTextTime = avatarIndex.ISWin ?  bcAvatarController.FlyText(avatarIndex.Pos, message) : bcAvatarController.FlyTextGrey(avatarIndex.Pos, message);
+						flyTextTime = result.ISWin ?  bcAvatarController.FlyText(result.Pos, message) : bcAvatarController.FlyTextGrey(result.Pos, message);
 					}
 					// Player info refreshes even on forced completion so balances stay correct.
-					bcAvatarController.UpdateUserInfo(avatarIndex.Pos);
+					bcAvatarController.UpdateUserInfo(result.Pos);
 				}
 			}
 			

@@ -40,30 +40,30 @@ namespace BaCay
 
     public class BCEndGameResponse : BCBaseResponse
     {
-        public List<BCResult> positionList;
+        public List<BCResult> results;
         public int endGameType = 0;
 
         public override void UpdateBusiness()
         {
             SFSObject dt = (SFSObject)evt.Params["params"];
             ISFSArray data = dt.GetSFSArray("data");
-            positionList = new List<BCResult>();
+            results = new List<BCResult>();
             // Users the client no longer knows or without a seat are skipped, so the list can be
             // shorter than the data.
             if (data.Size() > 0)
             {
-                foreach (ISFSObject user in data)
+                foreach (ISFSObject entry in data)
                 {
-                    int sfsId = user.GetInt("sfsId");
-                    bool win = user.GetBool("win");
-                    int chip = user.GetInt("chip");
-                    User pUser = SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
-                    if (pUser != null)
+                    int sfsId = entry.GetInt("sfsId");
+                    bool win = entry.GetBool("win");
+                    int chip = entry.GetInt("chip");
+                    User user = SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
+                    if (user != null)
                     {
-                        int posId = BCUserUtils.GetLocalPosition(pUser);
-                        if (posId > -1)
+                        int localPosition = BCUserUtils.GetLocalPosition(user);
+                        if (localPosition > -1)
                         {
-                            positionList.Add(new BCResult(posId, win, chip));
+                            results.Add(new BCResult(localPosition, win, chip));
                         }
                     }
                 }
