@@ -13,8 +13,8 @@ namespace BaCay
 
         public override void UpdateBusiness()
         {
-            SFSObject dt = (SFSObject)evt.Params["params"];
-            this.smartFoxUserID = dt.GetInt("sfsId");
+            SFSObject parameters = (SFSObject)evt.Params["params"];
+            this.smartFoxUserID = parameters.GetInt("sfsId");
 
             // Can be null if the user left; the seat lookup in UpdateGUI then depends on handling
             // null.

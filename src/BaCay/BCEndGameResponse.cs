@@ -45,8 +45,8 @@ namespace BaCay
 
         public override void UpdateBusiness()
         {
-            SFSObject dt = (SFSObject)evt.Params["params"];
-            ISFSArray data = dt.GetSFSArray("data");
+            SFSObject parameters = (SFSObject)evt.Params["params"];
+            ISFSArray data = parameters.GetSFSArray("data");
             results = new List<BCResult>();
             // Users the client no longer knows or without a seat are skipped, so the list can be
             // shorter than the data.

@@ -129,9 +129,9 @@ namespace BaCay
         {
             // Every extension response is expected to carry "params" and "cmd"; a missing "params"
             // would throw at the dump below.
-            SFSObject dt = (SFSObject)evt.Params["params"];
+            SFSObject parameters = (SFSObject)evt.Params["params"];
             string cmd = (string)evt.Params["cmd"];
-            Debug.Log("cmd: " + cmd + " OnExtensionResponse" + dt.GetDump());
+            Debug.Log("cmd: " + cmd + " OnExtensionResponse" + parameters.GetDump());
             switch (cmd)
             {
                 // Game-specific commands are handled here; anything else falls through to the

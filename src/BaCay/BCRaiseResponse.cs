@@ -18,13 +18,13 @@ namespace BaCay
         
         public override void UpdateBusiness()
         {
-            SFSObject dt = (SFSObject)evt.Params["params"];
-            int sfsId = dt.GetInt("sfsId");
+            SFSObject parameters = (SFSObject)evt.Params["params"];
+            int sfsId = parameters.GetInt("sfsId");
 
-            _message = dt.GetUtfString("data");
+            _message = parameters.GetUtfString("data");
             _user = SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
-            _maxRaise = dt.GetInt("r-maxRaise");
-            chip = dt.GetInt("chip");
+            _maxRaise = parameters.GetInt("r-maxRaise");
+            chip = parameters.GetInt("chip");
             
 
             // Stays -1 when the raiser is unknown, so no tooltip is shown.

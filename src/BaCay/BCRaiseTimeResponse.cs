@@ -12,8 +12,8 @@ namespace BaCay
 
         public override void UpdateBusiness()
         {
-            SFSObject dt = (SFSObject)evt.Params["params"];
-            _maxRaise = dt.GetInt("r-maxRaise");
+            SFSObject parameters = (SFSObject)evt.Params["params"];
+            _maxRaise = parameters.GetInt("r-maxRaise");
         }
 
         public override void UpdateGUI()

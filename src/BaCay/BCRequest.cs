@@ -32,9 +32,9 @@ namespace BaCay
         {
             get
             {
-                ISFSObject dt = new SFSObject();
-                dt.PutInt("task", (int) BCActionType.DOWN_CARD);
-                return new ExtensionRequest(BCRequestCmdTags.ROOM_COMMAND, dt);
+                ISFSObject parameters = new SFSObject();
+                parameters.PutInt("task", (int) BCActionType.DOWN_CARD);
+                return new ExtensionRequest(BCRequestCmdTags.ROOM_COMMAND, parameters);
             }
         }
 
@@ -68,10 +68,10 @@ namespace BaCay
         {
             get
             {
-                ISFSObject dt = new SFSObject();
-                dt.PutInt("task", (int) BCActionType.RAISE);
-                dt.PutInt("data", raiseChip);
-                return new ExtensionRequest(BCRequestCmdTags.ROOM_COMMAND, dt);
+                ISFSObject parameters = new SFSObject();
+                parameters.PutInt("task", (int) BCActionType.RAISE);
+                parameters.PutInt("data", raiseChip);
+                return new ExtensionRequest(BCRequestCmdTags.ROOM_COMMAND, parameters);
             }
         }
 
