@@ -39,8 +39,7 @@ namespace BaCay{
 			}
 			else
 			{
-				BCCard temp = card.GetComponent<BCCard>();
-				temp.FlipBack();
+				card.GetComponent<BCCard>().FlipBack();
 			}
 			return card;
 		}
@@ -93,9 +92,9 @@ namespace BaCay{
 		}
 		
 		public void ResetDeckCards(){
-			List<BCCard> lstHoldCard = ((UIBCGrid)deckContainerScript).GetCardList();
+			List<BCCard> deckCards = ((UIBCGrid)deckContainerScript).GetCardList();
 			int depth = 1;
-			foreach(BCCard card in lstHoldCard)
+			foreach(BCCard card in deckCards)
 			{
 				card.FlipBack();
 				card.SetDepth(depth++);
@@ -108,9 +107,9 @@ namespace BaCay{
 		}
 		
 		public void MoveHoldCardToDeck(){
-			foreach(UIBCGrid moveHoldCard in cardContainerScripts)
+			foreach(UIBCGrid cardContainer in cardContainerScripts)
 			{
-				moveHoldCard.MoveToOtherGrid(deckContainerScript);
+				cardContainer.MoveToOtherGrid(deckContainerScript);
 			}
 		}
 		
@@ -125,11 +124,11 @@ namespace BaCay{
 			string myListCard = BCUserUtils.GetListCard(SmartFoxConnection.Connection.MySelf);
 			if(!string.IsNullOrEmpty(myListCard))
 			{
-				string[] myArray = myListCard.Split('-');
-				for(int i = 0; i<myArray.Length; i++)
+				string[] myCards = myListCard.Split('-');
+				for(int i = 0; i<myCards.Length; i++)
 				{
 					BCCard backCard = GetBackCardFromDeck ().GetComponent<BCCard> ();
-					backCard.SetCard (myArray[i]);
+					backCard.SetCard (myCards[i]);
 					backCard.SetDepth(i);
 					// Seat 0 is the local player, whose cards are parented directly rather than
 					// added to the grid.
@@ -150,18 +149,18 @@ namespace BaCay{
 						localPosition = BCUserUtils.GetLocalPosition(userList[i]);
 						string listCard = BCUserUtils.GetListCard(userList[i]);
 						
-						string[] cardString = new string[0];
+						string[] cards = new string[0];
 						if(!string.IsNullOrEmpty(listCard))
 						{
-							cardString = listCard.Split('-');
+							cards = listCard.Split('-');
 						}
-						for(int j = 0; j<cardString.Length; j++)
+						for(int j = 0; j<cards.Length; j++)
 						{
 							// Users with no local seat (-1) are skipped.
 							if(localPosition > -1)
 							{
 								BCCard backCard = GetBackCardFromDeck ().GetComponent<BCCard> ();
-								backCard.SetCard (cardString[j]);
+								backCard.SetCard (cards[j]);
 								cardContainerScripts[localPosition].AddToGrid(backCard);
 								// Cards are face up only while waiting or at showdown; during play
 								// other players' cards stay hidden.

@@ -37,14 +37,13 @@ namespace BaCay {
 				int localPosition 		= BCUserUtils.GetLocalPosition (user);
 				// The card list is a dash-separated string and must hold at least cardCount
 				// entries.
-				string[] deckArray 		= BCUserUtils.GetListCard (user).Split ('-');
+				string[] cards 		= BCUserUtils.GetListCard (user).Split ('-');
 				for(int i = 0; i<cardCount; i++)
 				{
 					if(!this._isForceComplete)
 					{
-						GameObject backCard 	= bcCardController.GetBackCardFromDeck ();
-						BCCard card = backCard.GetComponent<BCCard>();
-						card.SetCard (deckArray[i]);
+						BCCard card = bcCardController.GetBackCardFromDeck ().GetComponent<BCCard>();
+						card.SetCard (cards[i]);
 						card.SetDepth(i);
 						bcCardController.AddToCardContainerGrid (localPosition, card);
 						MusicManager.instance.PlaySound(CasinoAudioClipName.soundDealCard);

@@ -193,9 +193,7 @@ namespace BaCay
             get
             {
                 int betChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-                string tableMessage = Language.BET + ": " + betChip.FormatChip() + " " + Language.CHIP;
-
-                return tableMessage;
+                return Language.BET + ": " + betChip.FormatChip() + " " + Language.CHIP;
             }
 
         }
@@ -217,8 +215,7 @@ namespace BaCay
                 lbGameName.text = Language.GetGameName(Context.currentGameId);
                 lbMaxBet.text = BCLanguage.BC_MAX + ": " + BCRoomUtils.GetMaxBetChip().FormatChip() + " " + Language.CHIP;
                 _betChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-                string tableMessageTemp = Language.BET + ": " + _betChip.FormatChip() + " " + Language.CHIP;
-                SetTableInfo(tableMessageTemp);
+                SetTableInfo(Language.BET + ": " + _betChip.FormatChip() + " " + Language.CHIP);
 
             }
 

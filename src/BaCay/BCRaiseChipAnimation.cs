@@ -36,8 +36,8 @@ namespace BaCay{
 			// Chips are generated only in the normal path; a forced run just shows the slot.
 			if(!_isForceComplete)
 			{
-				var rCurrent = bcAvatarController.GetTransform(((BCRaiseResponse)baseResponse).localPosition).position;
-				List<Transform> lstNewChip = bcChipController.GetContainer(localPosition).GenerateChipAt(rCurrent, chip);
+				var avatarPosition = bcAvatarController.GetTransform(localPosition).position;
+				List<Transform> lstNewChip = bcChipController.GetContainer(localPosition).GenerateChipAt(avatarPosition, chip);
 				bcChipController.GetContainer(localPosition).AddChip(lstNewChip, chip);
 			}
 		}

@@ -43,22 +43,21 @@ namespace BaCay
                 bcAvatarController.ShowTooltip(localPosition, _message);
             }
 
-            int[] sliderValue = new int[5];
+            int[] quickValues = new int[5];
 
             int roomBetChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
             // First four quick bets are multiples of the room bet, the fifth the max raise: bet
             // 100 and max 1500 give 100, 200, 300, 400, 1500.
-            for (int i = 0; i < sliderValue.Length - 1; i++)
+            for (int i = 0; i < quickValues.Length - 1; i++)
             {
 
-                sliderValue[i] = roomBetChip * (i + 1);
+                quickValues[i] = roomBetChip * (i + 1);
             }
-            sliderValue[4] = _maxRaise;
+            quickValues[4] = _maxRaise;
 
-            bcGameScene.raiseUISlider.SetMinMaxValue(0, _maxRaise, sliderValue, bcGameScene, "OnQuickRaiseButton");
-            float temp = bcGameScene.raiseUISlider.value;
+            bcGameScene.raiseUISlider.SetMinMaxValue(0, _maxRaise, quickValues, bcGameScene, "OnQuickRaiseButton");
             // A slider value above the new max is reset to 0 rather than clamped.
-            if (_maxRaise < temp)
+            if (_maxRaise < bcGameScene.raiseUISlider.value)
             {
                 bcGameScene.raiseUISlider.value = 0;
                 bcGameScene.raiseUISlider.labelValue.text = 0 + string.Empty;

@@ -35,9 +35,7 @@ namespace BaCay{
 					bcChipController.RepaintChip(localPosition, false);
 					if(!_isForceComplete)
 					{
-						Transform chipPosition = bcAvatarController.GetTransform(localPosition);
-						Vector3 targetPosition = chipPosition.position;
-						bcChipController.GetContainer(localPosition).DoAnimationMoveChip(targetPosition);
+						bcChipController.GetContainer(localPosition).DoAnimationMoveChip(bcAvatarController.GetTransform(localPosition).position);
 					}
 				}
 				

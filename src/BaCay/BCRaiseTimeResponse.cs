@@ -22,14 +22,14 @@ namespace BaCay
             casinoAnimationDictionary.ForceCompleteAnimation();
 
             // As for a raise: four multiples of the room bet, then the max raise.
-            int[] sliderValue = new int[5];
+            int[] quickValues = new int[5];
             int roomBetChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-            for (int i = 0; i < sliderValue.Length - 1; i++)
+            for (int i = 0; i < quickValues.Length - 1; i++)
             {
-                sliderValue[i] = roomBetChip * (i + 1);
+                quickValues[i] = roomBetChip * (i + 1);
             }
-            sliderValue[4] = _maxRaise;
-            bcGameScene.raiseUISlider.SetMinMaxValue(0, _maxRaise, sliderValue, bcGameScene, "OnQuickRaiseButton");
+            quickValues[4] = _maxRaise;
+            bcGameScene.raiseUISlider.SetMinMaxValue(0, _maxRaise, quickValues, bcGameScene, "OnQuickRaiseButton");
             bcGameScene.EnableRaiseFunctionAction(_maxRaise > 0 && BCUserUtils.isPlaying());
 
             bcAvatarController.RepaintDealer();

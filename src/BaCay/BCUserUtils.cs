@@ -23,10 +23,10 @@ namespace BaCay
         {
             if (user.ContainsVariable("listCard"))
             {
-                string strings = user.GetVariable("listCard").GetStringValue();
+                string listCard = user.GetVariable("listCard").GetStringValue();
                 // An empty string counts as zero cards, since Split would otherwise return one
                 // empty entry.
-                return strings.Equals(String.Empty) ? 0 : strings.Split('-').Length;
+                return listCard.Equals(String.Empty) ? 0 : listCard.Split('-').Length;
             }
             else
                 return 0;
