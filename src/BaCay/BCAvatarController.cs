@@ -56,13 +56,11 @@ namespace BaCay{
 			BCGameScene bcGameScene = (BCGameScene)GameScene;
 			for(int i = 0; i<avatarContainerScipts.Length; i++)
 			{
-				BCAvatarContainer bcAvatarContainerScripts = (BCAvatarContainer)avatarContainerScipts[i];
-				bcAvatarContainerScripts.ShowDealerSprite (false);
+				((BCAvatarContainer)avatarContainerScipts[i]).ShowDealerSprite (false);
 			}
 			int localDealerPosition = BCUserUtils.GetLocalPosition (BCRoomUtils.GetDealer());
 			if(localDealerPosition != -1) {
-				BCAvatarContainer bcAvatarContainerScripts = (BCAvatarContainer)avatarContainerScipts[localDealerPosition];
-				bcAvatarContainerScripts.ShowDealerSprite(true);
+				((BCAvatarContainer)avatarContainerScipts[localDealerPosition]).ShowDealerSprite(true);
 				bcGameScene.ChipController.SetActive(localDealerPosition, false);
 			}
 		}

@@ -193,8 +193,7 @@ namespace BaCay{
 		public		override	void				RemoveCardOnLeaveRoom			(int position)
 		{
 			MoveHoldCardToDeck(position);
-			BCChipController bcChip = (BCChipController)((BCGameScene)GameScene).ChipController;
-			bcChip.GetContainer(position).SetEmpty();			
+			((BCGameScene)GameScene).ChipController.GetContainer(position).SetEmpty();			
 		}
 		
 		public void RemoveHighLightCards(){			

@@ -278,7 +278,7 @@ namespace BaCay
             ((BCCardController)CardController).MoveHoldCardToDeck();
             ((BCCardController)CardController).MoveHistoryCardToDeck();
             ((BCCardController)CardController).ResetDeckCards();
-            ((BCCardController)CardController).GetCardContainer(0).hasChildBoxCollider = false;
+            CardController.GetCardContainer(0).hasChildBoxCollider = false;
             ((BCChipController)ChipController).ResetPot();
             ((BCChipController)ChipController).RepaintAllUserBetChip();
             ((BCCardController)CardController).MoveHoldCardToDeck();
