@@ -29,27 +29,26 @@ namespace BaCay {
 				bcCardController.ResetDeckCards ();
 			}
 			int dealerPosition = BCUserUtils.GetLocalPosition (BCRoomUtils.GetDealer ());
-			// The 7 is passed as the seat count for ordering the user list around the dealer.
-			List<User> userList = CasinoRoomUtils.GetSortUserList (dealerPosition, 7);
+			// The seat count is passed for ordering the user list around the dealer.
+			List<User> userList = CasinoRoomUtils.GetSortUserList (dealerPosition, BCConstant.TOTAL_POSITION);
 			foreach(User user in userList)
 			{
 				int cardCount 			= BCUserUtils.GetCardCount (user);
 				int localPosition 		= BCUserUtils.GetLocalPosition (user);
 				// The card list is a dash-separated string and must hold at least cardCount
 				// entries.
-				string[] deckArray 		= BCUserUtils.GetListCard (user).Split ('-');
+				string[] cards 		= BCUserUtils.GetListCard (user).Split ('-');
 				for(int i = 0; i<cardCount; i++)
 				{
 					if(!this._isForceComplete)
 					{
-						GameObject backCard 	= bcCardController.GetBackCardFromDeck ();
-						BCCard card = backCard.GetComponent<BCCard>();
-						card.SetCard (deckArray[i]);
+						BCCard card = bcCardController.GetBackCardFromDeck ().GetComponent<BCCard>();
+						card.SetCard (cards[i]);
 						card.SetDepth(i);
 						bcCardController.AddToCardContainerGrid (localPosition, card);
 						MusicManager.instance.PlaySound(CasinoAudioClipName.soundDealCard);
 						// A 0.1 second gap between cards paces the dealing.
-						yield return new WaitForSeconds (0.1f);						
+						yield return new WaitForSeconds (BCConstant.DEAL_CARD_TIME);						
 					}
 				}
 				if(!this._isForceComplete)

@@ -89,9 +89,7 @@ namespace BaCay
         {
             get
             {
-                // Matches the 7 used by BCUserUtils.GetLocalPosition and
-                // BCConstant.TOTAL_POSITION; change them together.
-                return 7;
+                return BCConstant.TOTAL_POSITION;
             }
         }
 
@@ -131,9 +129,9 @@ namespace BaCay
         {
             // Every extension response is expected to carry "params" and "cmd"; a missing "params"
             // would throw at the dump below.
-            SFSObject dt = (SFSObject)evt.Params["params"];
+            SFSObject parameters = (SFSObject)evt.Params["params"];
             string cmd = (string)evt.Params["cmd"];
-            Debug.Log("cmd: " + cmd + " OnExtensionResponse" + dt.GetDump());
+            Debug.Log("cmd: " + cmd + " OnExtensionResponse" + parameters.GetDump());
             switch (cmd)
             {
                 // Game-specific commands are handled here; anything else falls through to the
@@ -195,9 +193,7 @@ namespace BaCay
             get
             {
                 int betChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-                string tableMessage = Language.BET + ": " + betChip.FormatChip() + " " + Language.CHIP;
-
-                return tableMessage;
+                return Language.BET + ": " + betChip.FormatChip() + " " + Language.CHIP;
             }
 
         }
@@ -219,8 +215,7 @@ namespace BaCay
                 lbGameName.text = Language.GetGameName(Context.currentGameId);
                 lbMaxBet.text = BCLanguage.BC_MAX + ": " + BCRoomUtils.GetMaxBetChip().FormatChip() + " " + Language.CHIP;
                 _betChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-                string tableMessageTemp = Language.BET + ": " + _betChip.FormatChip() + " " + Language.CHIP;
-                SetTableInfo(tableMessageTemp);
+                SetTableInfo(Language.BET + ": " + _betChip.FormatChip() + " " + Language.CHIP);
 
             }
 
@@ -283,7 +278,7 @@ namespace BaCay
             ((BCCardController)CardController).MoveHoldCardToDeck();
             ((BCCardController)CardController).MoveHistoryCardToDeck();
             ((BCCardController)CardController).ResetDeckCards();
-            ((BCCardController)CardController).GetCardContainer(0).hasChildBoxCollider = false;
+            CardController.GetCardContainer(0).hasChildBoxCollider = false;
             ((BCChipController)ChipController).ResetPot();
             ((BCChipController)ChipController).RepaintAllUserBetChip();
             ((BCCardController)CardController).MoveHoldCardToDeck();

@@ -16,17 +16,17 @@ namespace BaCay
         public static int GetLocalPosition(User user)
         {
             // Seats are mapped across 7 positions, matching TotalSeat.
-            return GetLocalPosition(user, 7);
+            return GetLocalPosition(user, BCConstant.TOTAL_POSITION);
         }
 
         public static int GetCardCount(User user)
         {
             if (user.ContainsVariable("listCard"))
             {
-                string strings = user.GetVariable("listCard").GetStringValue();
+                string listCard = user.GetVariable("listCard").GetStringValue();
                 // An empty string counts as zero cards, since Split would otherwise return one
                 // empty entry.
-                return strings.Equals(String.Empty) ? 0 : strings.Split('-').Length;
+                return listCard.Equals(String.Empty) ? 0 : listCard.Split('-').Length;
             }
             else
                 return 0;
