@@ -8,35 +8,35 @@ namespace Poker
     {
         public PokerGameScene pokerGameScene{
             get{
-                return ((PokerBaseResponse)(object)this.baseResponse).pokerGameScene;
+                return ((PokerBaseResponse)this.baseResponse).pokerGameScene;
             }
         }
         public PokerParticleController pokerParticleController
         {
             get
             {
-                return ((PokerBaseResponse)(object)this.baseResponse).pokerParticleController;
+                return ((PokerBaseResponse)this.baseResponse).pokerParticleController;
             }
         }
         public PokerCardController pokerCardController
         {
             get
             {
-                return ((PokerBaseResponse)(object)this.baseResponse).pokerCardController;
+                return ((PokerBaseResponse)this.baseResponse).pokerCardController;
             }
         }
         public PokerAvatarController pokerAvatarController
         {
             get
             {
-                return ((PokerBaseResponse)(object)this.baseResponse).pokerAvatarController;
+                return ((PokerBaseResponse)this.baseResponse).pokerAvatarController;
             }
         }
         public PokerChipController pokerChipController
         {
             get
             {
-                return ((PokerBaseResponse)(object)this.baseResponse).pokerChipController;
+                return ((PokerBaseResponse)this.baseResponse).pokerChipController;
             }
         }
     }

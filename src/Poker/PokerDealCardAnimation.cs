@@ -31,7 +31,7 @@ namespace Poker
         {
             get
             {
-                return (PokerDealCardResponse)(object)this.baseResponse;
+                return (PokerDealCardResponse)this.baseResponse;
             }
         }
 

@@ -26,7 +26,7 @@ namespace Poker
         {
             get
             {
-                return (PokerDealCommunityCardsResponse)(object)this.baseResponse;
+                return (PokerDealCommunityCardsResponse)this.baseResponse;
             }
         }
 
