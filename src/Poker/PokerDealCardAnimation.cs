@@ -45,7 +45,7 @@ namespace Poker
             }
         }
 
-        IEnumerator DealCard(List<int> positionList, String[] card)
+        IEnumerator DealCard(List<int> positionList, String[] holdCards)
         {
             // Deals two cards per seat, seat by seat, 0.1 s apart. Four seats give eight cards
             // over about 0.8 s.
@@ -60,9 +60,9 @@ namespace Poker
                     if(_isForceComplete == false){
                         PokerCard pokerCard = pokerCardController.GetBackCardFromPrefab().GetComponent<PokerCard>();
                         //Only Me!
-                        if (location == 0 && card.Length >= 2)
+                        if (location == 0 && holdCards.Length >= 2)
                         {
-                            pokerCard.SetCard(card[j]);
+                            pokerCard.SetCard(holdCards[j]);
                         }
                         pokerCardController.AddToCardContainerGrid(location, pokerCard);
                         pokerCardController.RepositionCardContainer(location);
@@ -76,7 +76,7 @@ namespace Poker
             }
 
             float timeFlipCard = 0;
-            if (card.Length >= 2 && pokerCardController.GetCardContainer(0).GetCardCount() > 0)
+            if (holdCards.Length >= 2 && pokerCardController.GetCardContainer(0).GetCardCount() > 0)
             {
                 foreach (PokerCard pokercard in pokerCardController.GetCardContainer(0).GetCardList())
                 {
