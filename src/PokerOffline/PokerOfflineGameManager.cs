@@ -73,7 +73,7 @@ namespace PokerOffline
 			// container 0.
 			mePlayer = new PKO_Player("You",_myMoney,0,-1);
 			botList.Add(mePlayer);
-			DisableFunctionButton(false);
+			EnableFunctionButton(false);
 			for(int i = 1 ; i < 5; i++)
 			{
 				PKO_BotAI _player = new PKO_BotAI();
@@ -159,9 +159,9 @@ namespace PokerOffline
 		/// True enables the buttons at full alpha with collider and UIButton on. False disables
 		/// them and dims them to half alpha.
 		/// </summary>
-		void DisableFunctionButton(bool _isShow)
+		void EnableFunctionButton(bool _isEnabled)
 		{
-			if(_isShow)
+			if(_isEnabled)
 			{
 				foreach(Transform _t in functionButtonArr)
 				{
