@@ -232,13 +232,13 @@ namespace PokerOffline
 			
 		}
 		
-		int GetActivedPlayer()
+		int GetActivedPlayerCount()
 		{
 			return activedPlayer.Count;
 		}
 		bool DoBetting()
 		{
-			numberPlayerToAction = GetActivedPlayer();
+			numberPlayerToAction = GetActivedPlayerCount();
 			while(numberPlayerToAction > 0)
 			{
 				switch(currentPlayer.Action)
@@ -249,7 +249,7 @@ namespace PokerOffline
 				}
 			}
 			
-			numberPlayerToAction = GetActivedPlayer();
+			numberPlayerToAction = GetActivedPlayerCount();
 			return false;
 		}
 		
