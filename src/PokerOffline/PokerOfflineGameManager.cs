@@ -113,7 +113,6 @@ namespace PokerOffline
 			for(int i = _dealerPos; i < activedPlayer.Count; i++ )
 			{
 				int _cardCount = 2;
-				string[] _deckArray = {};		
 				for(int j = 0 ; j < _cardCount ; j++)
 				{
 					Card _card = new Card(cardController.getCards()[_countCard].toString());
@@ -135,7 +134,6 @@ namespace PokerOffline
 			for(int i = 0; i < _dealerPos; i++ )
 			{
 				int _cardCount = 2;
-				string[] _deckArray = {};	
 				for(int j = 0 ; j < _cardCount ; j++)
 				{
 					Card _card = new Card(cardController.getCards()[_countCard].toString());
