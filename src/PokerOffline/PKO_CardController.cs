@@ -48,7 +48,7 @@ namespace PokerOffline
 
 		public GameObject GetBackCardFromDeck()
 		{
-			GameObject card = (GameObject)Instantiate(cardPrefab);
+			GameObject card = Instantiate(cardPrefab);
 			card.SetActive(true);
 			return card;
 		}
