@@ -11,7 +11,7 @@ namespace Poker
 
         /// <summary>
         /// The flop, turn and river: params "listCard" (the new cards, e.g. "Ah-Kd-2c") and "round"
-        /// (1 flop, 2 turn, 3 river). No file of the client names this command; the name is ours.
+        /// (1 flop, 2 turn, 3 river).
         /// </summary>
         public const string DEAL_COMMUNITY_CARDS = "s-dealCommunityCards";
 
