@@ -15,12 +15,12 @@ namespace Poker
 
 		public override bool SetCard(string rankSuit)
 		{
-			char[] arr = rankSuit.ToCharArray();
+			char[] chars = rankSuit.ToCharArray();
 			// Other lengths leave rank and suit unchanged and return false.
-			if (arr.Length == 2)
+			if (chars.Length == 2)
 			{
-				Rank = arr[0];
-				Suit = arr[1];
+				Rank = chars[0];
+				Suit = chars[1];
 				return true;
 			}
 			return false;
