@@ -73,7 +73,7 @@ namespace PokerOffline
 			// container 0.
 			mePlayer = new PKO_Player("You",_myMoney,0,-1);
 			botList.Add(mePlayer);
-			DisableFunctionButton(false);
+			EnableFunctionButton(false);
 			for(int i = 1 ; i < 5; i++)
 			{
 				PKO_BotAI _player = new PKO_BotAI();
@@ -113,7 +113,6 @@ namespace PokerOffline
 			for(int i = _dealerPos; i < activedPlayer.Count; i++ )
 			{
 				int _cardCount = 2;
-				string[] _deckArray = {};		
 				for(int j = 0 ; j < _cardCount ; j++)
 				{
 					Card _card = new Card(cardController.getCards()[_countCard].toString());
@@ -135,7 +134,6 @@ namespace PokerOffline
 			for(int i = 0; i < _dealerPos; i++ )
 			{
 				int _cardCount = 2;
-				string[] _deckArray = {};	
 				for(int j = 0 ; j < _cardCount ; j++)
 				{
 					Card _card = new Card(cardController.getCards()[_countCard].toString());
@@ -159,9 +157,9 @@ namespace PokerOffline
 		/// True enables the buttons at full alpha with collider and UIButton on. False disables
 		/// them and dims them to half alpha.
 		/// </summary>
-		void DisableFunctionButton(bool _isShow)
+		void EnableFunctionButton(bool _isEnabled)
 		{
-			if(_isShow)
+			if(_isEnabled)
 			{
 				foreach(Transform _t in functionButtonArr)
 				{
@@ -232,13 +230,13 @@ namespace PokerOffline
 			
 		}
 		
-		int GetActivedPlayer()
+		int GetActivedPlayerCount()
 		{
 			return activedPlayer.Count;
 		}
 		bool DoBetting()
 		{
-			numberPlayerToAction = GetActivedPlayer();
+			numberPlayerToAction = GetActivedPlayerCount();
 			while(numberPlayerToAction > 0)
 			{
 				switch(currentPlayer.Action)
@@ -249,7 +247,7 @@ namespace PokerOffline
 				}
 			}
 			
-			numberPlayerToAction = GetActivedPlayer();
+			numberPlayerToAction = GetActivedPlayerCount();
 			return false;
 		}
 		
