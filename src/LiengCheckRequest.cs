@@ -16,7 +16,7 @@ public class LiengCheckRequest : BaseRequest{
 		get {
 			ISFSObject data = new SFSObject ();
 			// Task 1 is check. Fold sends 2 and raise sends 0 on the same command.
-			data.PutInt ("task", 1);
+			data.PutInt ("task", LiengUserTask.CHECK);
 			return new ExtensionRequest (LiengRequestCmdTags.ROOM_COMMAND, data);
 		}
 	}

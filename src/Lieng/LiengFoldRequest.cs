@@ -14,7 +14,7 @@ namespace Lieng {
 			get {
 				ISFSObject data = new SFSObject ();
 				// Task 2 marks a fold on the shared room command.
-				data.PutInt ("task", 2);
+				data.PutInt ("task", LiengUserTask.FOLD);
 				return new ExtensionRequest (LiengRequestCmdTags.ROOM_COMMAND, data);
 			}
 		}

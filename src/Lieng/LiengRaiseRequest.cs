@@ -19,7 +19,7 @@ namespace Lieng {
 			get {
 				ISFSObject data = new SFSObject ();
 				// Task 0 is raise, and the amount goes under "data".
-				data.PutInt ("task", 0);
+				data.PutInt ("task", LiengUserTask.RAISE);
 				data.PutInt ("data", raiseChip);
 				return new ExtensionRequest (LiengRequestCmdTags.ROOM_COMMAND, data);
 			}
