@@ -48,10 +48,6 @@ namespace Lieng {
 			public static int FOLD = 9;
 		}
 
-		/// <summary>
-		/// Same seat count as the literal 7 in LiengUserUtils.GetLocalPosition, so keep the two
-		/// equal.
-		/// </summary>
 		public const int TOTAL_POSITION = 7;
 	}
 

@@ -86,7 +86,7 @@ namespace Lieng
 
 		public override int TotalSeat
 		{
-			get { return 7; }
+			get { return LiengConstant.TOTAL_POSITION; }
 		}
 
 		protected override void OnResume()

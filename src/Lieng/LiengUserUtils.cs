@@ -7,11 +7,11 @@ namespace Lieng {
 		public const string INVALID_LIST_CARD = "";
 
 		/// <summary>
-		/// Maps a user to one of 7 local seats. Keep 7 equal to LiengConstant.TOTAL_POSITION.
+		/// Maps a user to one of the LiengConstant.TOTAL_POSITION local seats.
 		/// </summary>
 		public static int GetLocalPosition(User user)
 		{
-			return CasinoUserUtils.GetLocalPosition (user, 7);
+			return CasinoUserUtils.GetLocalPosition (user, LiengConstant.TOTAL_POSITION);
 		}
 
 		/// <summary>
