@@ -205,8 +205,7 @@ namespace Lieng
 			get
 			{
 				int betChip = Context.GetBetRoomChipByGroup(Context.currentGroupIndex);
-				string betStr = Language.GetGameName(Context.currentGameId) + "\n" + Language.BET + ": " + betChip + " "  + Language.CHIP;
-				return betStr;
+				return Language.GetGameName(Context.currentGameId) + "\n" + Language.BET + ": " + betChip + " "  + Language.CHIP;
 			}
 		}
 		
@@ -240,7 +239,7 @@ namespace Lieng
 				if (!raiseUISlider.isActiveAndEnabled)
 				{
 					raiseUISlider.gameObject.SetActive(true);
-					((BoxCollider)raiseUISlider.transform.GetComponentInParent<BoxCollider>()).enabled = true;
+					raiseUISlider.transform.GetComponentInParent<BoxCollider>().enabled = true;
 				}
 				else
 				{
@@ -256,7 +255,7 @@ namespace Lieng
 					}
 					raiseUISlider.value = 0f;
 					raiseUISlider.gameObject.SetActive(false);
-					((BoxCollider)raiseUISlider.transform.GetComponentInParent<BoxCollider>()).enabled = false;
+					raiseUISlider.transform.GetComponentInParent<BoxCollider>().enabled = false;
 					EnableFunctionButton(false);
 				}
 			}
@@ -301,7 +300,7 @@ namespace Lieng
 			base.ClearAfterGameEnding();
 			((LiengCardController)CardController).DestroyAllCard();
 			((LiengCardController)CardController).ResetDeckCards();
-			((LiengCardController)CardController).GetCardContainer(0).hasChildBoxCollider = false;
+			CardController.GetCardContainer(0).hasChildBoxCollider = false;
 			((LiengChipController)ChipController).ResetPot();
 			LiengUserUtils.SetCard(string.Empty);
 			HideChipSpawn();
@@ -337,7 +336,7 @@ namespace Lieng
 			{
 				// Disabling also closes the slider and its collider.
 				raiseUISlider.gameObject.SetActive(false);
-				((BoxCollider)raiseUISlider.transform.GetComponentInParent<BoxCollider>()).enabled = false;
+				raiseUISlider.transform.GetComponentInParent<BoxCollider>().enabled = false;
 				
 				checkButton.GetComponent<UIButton>().enabled = false; //Check Button
 				checkButton.GetComponent<UISprite>().alpha = 0.2f;
@@ -360,9 +359,9 @@ namespace Lieng
 				// The prefix makes client entries stand out in the server log.
 				log = "==========================" + log;
 				
-				SFSObject _obj = new SFSObject();
-				_obj.PutUtfString("log", log);
-				LogToServerRequest.SendMessage(_obj);
+				SFSObject logObject = new SFSObject();
+				logObject.PutUtfString("log", log);
+				LogToServerRequest.SendMessage(logObject);
 			}
 		}
 	}
