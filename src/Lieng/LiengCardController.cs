@@ -190,11 +190,11 @@ namespace Lieng
         {
             List<LiengCard> listCard = ((UILiengGrid)deckContainerScript).GetCardList();
             // Depths start at 1 and follow the grid's child order.
-            int count = 1;
-            foreach (LiengCard _card in listCard)
+            int depth = 1;
+            foreach (LiengCard card in listCard)
             {
-                _card.FlipBack();
-                _card.SetDepth(count++);
+                card.FlipBack();
+                card.SetDepth(depth++);
             }
             deckContainerScript.Reposition();
         }
@@ -209,12 +209,9 @@ namespace Lieng
         {
 			Debug.Log("MoveHoldCardToDeck");
 			
-            UILiengGrid liengGrid;
-
             for (int i = 0; i < cardContainerScripts.Length; i++)
             {
-                liengGrid = (UILiengGrid)cardContainerScripts[i];
-                liengGrid.MoveToOtherGrid(deckContainerScript);
+                cardContainerScripts[i].MoveToOtherGrid(deckContainerScript);
             }
         }
 
@@ -248,16 +245,16 @@ namespace Lieng
         
         public void RepaintOtherHoldCard()
         {
-            List<User> list = LiengRoomUtils.GetUserList();
-            if (list != null)
+            List<User> users = LiengRoomUtils.GetUserList();
+            if (users != null)
             {
 				int localPosition = 0;
 				int maxCards = 0;
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < users.Count; i++)
                 {
-					if(!list[i].IsItMe)
+					if(!users[i].IsItMe)
 					{
-						localPosition = LiengUserUtils.GetLocalPosition(list[i]);
+						localPosition = LiengUserUtils.GetLocalPosition(users[i]);
 						// Other players always get three face-down cards; unseated users (-1) get
 						// none.
 						for(int j = 0; j < 3; j++)
