@@ -11,7 +11,7 @@ namespace Lieng
 	/// </summary>
 	public class LiengAvatarController: CasinoAvatarController
 	{
-		private GameScene _bcGameScene;
+		private GameScene _liengGameScene;
 		
 		public LiengAvatarController()
 		{
@@ -24,11 +24,11 @@ namespace Lieng
 			{
 				// Looked up once on the same GameObject and cached; it stays null if no
 				// LiengGameScene is attached.
-				if(_bcGameScene == null)
+				if(_liengGameScene == null)
 				{
-					_bcGameScene = GetComponent<LiengGameScene>();
+					_liengGameScene = GetComponent<LiengGameScene>();
 				}
-				return _bcGameScene;
+				return _liengGameScene;
 			}
 		}
 		
@@ -63,7 +63,6 @@ namespace Lieng
 						true, 
 						delegate (object thinkingParam)
 						{
-							LiengGameScene gameScene = (LiengGameScene)GameScene;
 						}, 
 						actor);
 				}
