@@ -34,10 +34,10 @@ namespace Lieng {
 		/// </summary>
 		public override bool SetCard(string rankSuit)
 		{
-			char[] a = rankSuit.ToCharArray ();
-			if (a.Length == 2) {
-				Rank = a [0];
-				Suit = a [1];
+			char[] chars = rankSuit.ToCharArray ();
+			if (chars.Length == 2) {
+				Rank = chars [0];
+				Suit = chars [1];
 				return true;
 			}
 			return false;

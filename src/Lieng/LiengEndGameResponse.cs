@@ -33,13 +33,13 @@ namespace Lieng {
 		{
 
 			ISFSObject dataObject = (SFSObject)evt.Params ["params"];
-			ISFSArray users = dataObject.GetSFSArray("data");
+			ISFSArray rows = dataObject.GetSFSArray("data");
 
-			if (users.Size () > 0) {
-				foreach(ISFSObject user in users) {
-					int sfsUserId = user.GetInt ("sfsId");
-					int chips = user.GetInt ("chip");
-					int isWin = user.GetInt ("isWin");
+			if (rows.Size () > 0) {
+				foreach(ISFSObject row in rows) {
+					int sfsUserId = row.GetInt ("sfsId");
+					int chips = row.GetInt ("chip");
+					int isWin = row.GetInt ("isWin");
 					User sfsUser = SmartFoxConnection.Connection.UserManager.GetUserById (sfsUserId);
 					// Rows for users the client no longer knows are skipped, so the loser lists
 					// can be shorter than the row count.
@@ -47,19 +47,19 @@ namespace Lieng {
 						// isWin of 0 marks the winner and any other value a loser. A second row
 						// with 0 replaces the first winner.
 						if (isWin == 0) {
-							winChip = user.GetInt ("winChip");
+							winChip = row.GetInt ("winChip");
 							positionOfWinner = LiengUserUtils.GetLocalPosition (sfsUser);
-							winRankCard = user.GetUtfString ("cardRank");
-							cardOfWiner = user.GetUtfString ("userCard");
+							winRankCard = row.GetUtfString ("cardRank");
+							cardOfWiner = row.GetUtfString ("userCard");
 							idOfWinner = sfsUserId;
 						} else {
 							// Losers also send their amount under "winChip".
-							int loseChip = user.GetInt ("winChip");
+							int loseChip = row.GetInt ("winChip");
 							int loserPosition = LiengUserUtils.GetLocalPosition (sfsUser);
-							int _returnedChip = user.GetInt ("returnedChip");
+							int _returnedChip = row.GetInt ("returnedChip");
 
-							string rankCard = user.GetUtfString ("cardRank");
-							string userCard = user.GetUtfString ("userCard");
+							string rankCard = row.GetUtfString ("cardRank");
+							string userCard = row.GetUtfString ("userCard");
 
 							cardOflose.Add (userCard);
 							loseChipList.Add (loseChip);

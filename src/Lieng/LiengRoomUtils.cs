@@ -24,15 +24,15 @@ namespace Lieng {
 		/// </summary>
 		public static List<int> GetPlayerLocalPosition()
 		{
-			List<int> singleList = new List<int>();
+			List<int> positions = new List<int>();
 
 			foreach(User user in RoomUtils.JoinedRoom.UserList) {
 				if (user.IsPlayer) {
-					singleList.Add (LiengUserUtils.GetLocalPosition (user));
+					positions.Add (LiengUserUtils.GetLocalPosition (user));
 				}
 			}
 
-			return singleList;
+			return positions;
 		}
 
 		public static int GetDealerId()

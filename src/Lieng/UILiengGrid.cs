@@ -27,13 +27,13 @@ namespace Lieng
         {
             // Only cards whose rank-suit string is in the dash-separated list are returned;
             // repeated names add nothing.
-            List<string> tempCards = new List<string>(selectedCard.Split('-'));
+            List<string> cardNames = new List<string>(selectedCard.Split('-'));
             List<LiengCard> cards = new List<LiengCard>();
             foreach (Transform child in GetChildList())
             {
                 LiengCard card = child.GetComponent<LiengCard>();
                 
-                if (tempCards.Contains(card.GetRankSuit()))
+                if (cardNames.Contains(card.GetRankSuit()))
                 {
                     cards.Add(card);
                 }
@@ -45,17 +45,17 @@ namespace Lieng
         {
             // Faces are assigned in child order. Children beyond the list are left out, and list
             // entries beyond the children are ignored.
-            List<string> tempCards = new List<string>(selectedCard.Split('-'));
+            List<string> cardNames = new List<string>(selectedCard.Split('-'));
             List<LiengCard> cards = new List<LiengCard>();
             foreach (Transform child in GetChildList())
             {
                 LiengCard card = child.GetComponent<LiengCard>();
 
-                if (tempCards.Count > 0)
+                if (cardNames.Count > 0)
                 {
                     cards.Add(card);
-                    card.SetCard(tempCards[0]);
-                    tempCards.RemoveAt(0);
+                    card.SetCard(cardNames[0]);
+                    cardNames.RemoveAt(0);
                 }
             }
             return cards;
