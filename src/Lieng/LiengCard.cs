@@ -64,7 +64,7 @@ namespace Lieng {
 		/// </summary>
 		public void CalculateCardSmooth(float zEulerRotate)
 		{
-			sprite.transform.DOLocalRotate(new Vector3(0,0,zEulerRotate),0.3f).SetEase(Ease.OutBack).SetId(CasinoConstant.DOTTWEEN_ANI_CARD_ID);;
+			sprite.transform.DOLocalRotate(new Vector3(0,0,zEulerRotate),0.3f).SetEase(Ease.OutBack).SetId(CasinoConstant.DOTTWEEN_ANI_CARD_ID);
 		}
 
 		public void CalculateCardNormal(float zEulerRotate)

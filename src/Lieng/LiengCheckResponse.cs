@@ -68,7 +68,7 @@ namespace Lieng {
 			// Runs on every check, whoever acts next. The slider minimum is the amount still owed.
 			liengGameScene.raiseUISlider.SetMinMaxValueStyleLieng (previousUserBetChip - betChip, maxRaise, quickChipList, liengGameScene, "OnQuickRaiseButton");
 			liengGameScene.raiseUISlider.value = 0;
-			liengGameScene.raiseUISlider.labelValue.text = 0 + string.Empty;
+			liengGameScene.raiseUISlider.labelValue.text = "0";
 			liengGameScene.allinLabel.text = Language.ALL_IN;
 		}
 			

@@ -59,9 +59,7 @@ namespace Lieng
 		public void RepaintPot()
 		{
 			// The pot amount is taken from room state, not from the chips on screen.
-			int totalPotchip = LiengRoomUtils.GetPotchip();
-
-			potChipContainerScipts.ChipValue = totalPotchip;
+			potChipContainerScipts.ChipValue = LiengRoomUtils.GetPotchip();
 			potChipContainerScipts.RepaintChipValue(false);
 		}
 

@@ -57,9 +57,8 @@ namespace Lieng
             } 
 
             int thingkingTime = Context.GetGroupThinkingTimeByGroup(Context.currentGroupIndex);
-            int position_thinking = 0;
 
-            this.liengAvatarController.StartThinking(LiengUserUtils.GetLocalPosition(currentUser), position_thinking, thingkingTime, true, null, null);
+            this.liengAvatarController.StartThinking(LiengUserUtils.GetLocalPosition(currentUser), 0, thingkingTime, true, null, null);
 
             // Quick values are built as in the raise-time response: four room-bet multiples, then
             // the limit.
