@@ -8,7 +8,7 @@ namespace Host
 {
     public static class Program
     {
-        // Each table's scene builder, added by the issue that brings the table in.
+        // Each table's scene builder, by the name the start command takes.
         public static readonly Dictionary<string, Action> Tables = new Dictionary<string, Action>
         {
             { "offline-tienlen", () => OfflineTienLenTable.Build() },
