@@ -7,7 +7,7 @@ public class OfflineHandEvaluator
 	{
 	}
 
-	public static bool checkValid(List<OfflineCard> sortedCards,OfflineEvalueResult e){
+	public static bool checkValid(List<OfflineCard> sortedCards,OfflineEvalueResult pot){
 		if (sortedCards==null || sortedCards.Count < 1)
 		{
 			return false;
@@ -16,65 +16,65 @@ public class OfflineHandEvaluator
 		// card; callers see the reordered list.
 		sortedCards.Sort(new OfflineCardCompare());
 		
-		OfflineEvalueResult e2 = OfflineHandEvaluator.getEvalueCard(sortedCards);
-		if (e2 == null)
+		OfflineEvalueResult play = OfflineHandEvaluator.getEvalueCard(sortedCards);
+		if (play == null)
 		{
 			return false;
 		}
 		// With no previous play to beat, any recognised combination is a legal lead.
-		if (e == null)
+		if (pot == null)
 		{
 			return true;
 		}
-		int valueType = e2.getHandValueType();
-		int valueType2 = e.getHandValueType();
+		int playType = play.getHandValueType();
+		int potType = pot.getHandValueType();
 		int length = sortedCards.Count;
-		int num3 = e.getSimpleCards().Length;
+		int potLength = pot.getSimpleCards().Length;
 		// Plays are compared by their highest card only, because both lists are sorted ascending.
-		OfflineCard card = sortedCards[length - 1];
-		OfflineSimpleCard card2 = e.getSimpleCards()[num3 - 1];
+		OfflineCard playTop = sortedCards[length - 1];
+		OfflineSimpleCard potTop = pot.getSimpleCards()[potLength - 1];
 		// Same combination type and same card count: the higher top card wins, with suit breaking
 		// a rank tie.
-		if ((valueType == valueType2) && (length == num3))
+		if ((playType == potType) && (length == potLength))
 		{
-			if ((card.getRank() > card2.getRank()) || ((card.getRank() == card2.getRank()) && (card.getSuit() > card2.getSuit())))
+			if ((playTop.getRank() > potTop.getRank()) || ((playTop.getRank() == potTop.getRank()) && (playTop.getSuit() > potTop.getSuit())))
 			{
 				return true;
 			}
 		}
-		if (((valueType2 == 0) && (valueType == 0)) && ((card.getRank() == card2.getRank()) && (card.getSuit() > card2.getSuit())))
+		if (((potType == OfflineHandValueType.HIGH_CARD) && (playType == OfflineHandValueType.HIGH_CARD)) && ((playTop.getRank() == potTop.getRank()) && (playTop.getSuit() > potTop.getSuit())))
 		{
 			return true;
 		}
 		// Rank 12 is the highest rank; a single of that rank can be beaten by a four-of-a-kind (3)
 		// or by any run of pairs (5).
-		if ((valueType2 == 0) && (card2.getRank() == 12))
+		if ((potType == OfflineHandValueType.HIGH_CARD) && (potTop.getRank() == OfflineBaseCard.DEUCE))
 		{
-			if ((valueType == 5) || (valueType == 3))
+			if ((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) || (playType == OfflineHandValueType.FOUR_OF_A_KIND))
 			{
 				return true;
 			}
 		}
 		// A pair of rank 12 needs a four-of-a-kind or a run of pairs with 8 cards, meaning four
 		// consecutive pairs.
-		if ((valueType2 == 1) && (card2.getRank() == 12))
+		if ((potType == OfflineHandValueType.ONE_PAIR) && (potTop.getRank() == OfflineBaseCard.DEUCE))
 		{
-			if (((valueType == 5) && (length == 8)) || (valueType == 3))
+			if (((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (length == 8)) || (playType == OfflineHandValueType.FOUR_OF_A_KIND))
 			{
 				return true;
 			}
 		}
 		// A run of three pairs (6 cards) is beaten by a four-of-a-kind or by four consecutive
 		// pairs.
-		if ((valueType2 == 5) && (num3 == 6))
+		if ((potType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (potLength == 6))
 		{
-			if ((valueType == 3) || ((valueType == 5) && (length == 8)))
+			if ((playType == OfflineHandValueType.FOUR_OF_A_KIND) || ((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (length == 8)))
 			{
 				return true;
 			}
 		}
 		// Four consecutive pairs (8 cards) also beat a four-of-a-kind.
-		if (((valueType2 == 3) && (valueType == 5)) && (length == 8))
+		if (((potType == OfflineHandValueType.FOUR_OF_A_KIND) && (playType == OfflineHandValueType.STRAIGHT_TWO_PAIR)) && (length == 8))
 		{
 			return true;
 		}
@@ -83,23 +83,22 @@ public class OfflineHandEvaluator
 
 	
 	/// <summary>
-	/// e is the play being beaten and e2 is the beating play. The conditions mirror the special
+	/// pot is the play being beaten and play is the beating play. The conditions mirror the special
 	/// cases in checkValid and must be kept in step with them.
 	/// </summary>
-	public static void playerKillOrFault(OfflineEvalueResult e,OfflineEvalueResult e2,OfflinePlayer actor,OfflinePlayer oldPlayer){
-		if ((e == null) || (e2 == null))
+	public static void playerKillOrFault(OfflineEvalueResult pot,OfflineEvalueResult play,OfflinePlayer actor,OfflinePlayer oldPlayer){
+		if ((pot == null) || (play == null))
 		{
 			return;
 		}
-		int valueType = e2.getHandValueType();
-		int valueType2 = e.getHandValueType();//cai bi dan
-		int length = e2.getSimpleCards().Length;
-		OfflineSimpleCard card = e2.getSimpleCards()[length - 1];
-		int num3 = e.getSimpleCards().Length;
-		OfflineSimpleCard card2 = e.getSimpleCards()[num3 - 1];
-		if ((valueType2 == 0) && (card2.getRank() == 12))
+		int playType = play.getHandValueType();
+		int potType = pot.getHandValueType();//cai bi dan
+		int length = play.getSimpleCards().Length;
+		int potLength = pot.getSimpleCards().Length;
+		OfflineSimpleCard potTop = pot.getSimpleCards()[potLength - 1];
+		if ((potType == OfflineHandValueType.HIGH_CARD) && (potTop.getRank() == OfflineBaseCard.DEUCE))
 		{
-			if ((valueType == 5) || (valueType == 3))
+			if ((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) || (playType == OfflineHandValueType.FOUR_OF_A_KIND))
 			{
 				// No reward or penalty is given when the beaten player has no cards left in hand.
 				if(oldPlayer.getCardList().Count > 0){
@@ -108,9 +107,9 @@ public class OfflineHandEvaluator
 				}
 			}
 		}
-		if ((valueType2 == 1) && (card2.getRank() == 12))
+		if ((potType == OfflineHandValueType.ONE_PAIR) && (potTop.getRank() == OfflineBaseCard.DEUCE))
 		{
-			if (((valueType == 5) && (length == 8)) || (valueType == 3))
+			if (((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (length == 8)) || (playType == OfflineHandValueType.FOUR_OF_A_KIND))
 			{
 				if(oldPlayer.getCardList().Count > 0){
 					actor.KillPairDeuce();
@@ -118,9 +117,9 @@ public class OfflineHandEvaluator
 				}
 			}
 		}
-		if ((valueType2 == 5) && (num3 == 6))
+		if ((potType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (potLength == 6))
 		{
-			if ((valueType == 3) || ((valueType == 5) && (length == 8)))
+			if ((playType == OfflineHandValueType.FOUR_OF_A_KIND) || ((playType == OfflineHandValueType.STRAIGHT_TWO_PAIR) && (length == 8)))
 			{
 				if(oldPlayer.getCardList().Count > 0){
 					actor.KillStraightPair();
@@ -128,7 +127,7 @@ public class OfflineHandEvaluator
 				}
 			}
 		}
-		if (((valueType2 == 3) && (valueType == 5)) && (length == 8))
+		if (((potType == OfflineHandValueType.FOUR_OF_A_KIND) && (playType == OfflineHandValueType.STRAIGHT_TWO_PAIR)) && (length == 8))
 		{
 			if(oldPlayer.getCardList().Count > 0){
 				actor.KillFourDeuce();
@@ -153,62 +152,62 @@ public class OfflineHandEvaluator
 		int length = sortedCards.Count;
 		if (length == 1)
 		{
-			return new OfflineEvalueResult(0, sortedCards);
+			return new OfflineEvalueResult(OfflineHandValueType.HIGH_CARD, sortedCards);
 		}
 		else if (length == 2)
 		{
-			OfflineCard card = sortedCards[0];
-			OfflineCard card2 = sortedCards[1];
-			if (card.getRank() == card2.getRank())
+			OfflineCard first = sortedCards[0];
+			OfflineCard second = sortedCards[1];
+			if (first.getRank() == second.getRank())
 			{
-				return new OfflineEvalueResult(1, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.ONE_PAIR, sortedCards);
 			}
 		}
 		else if (length == 3)
 		{
-			OfflineCard card3 = sortedCards[0];
-			OfflineCard card4 = sortedCards[2];
+			OfflineCard first = sortedCards[0];
+			OfflineCard last = sortedCards[2];
 			// Because the list is sorted, equal first and last ranks mean every card shares that
 			// rank.
-			if (card3.getRank() == card4.getRank())
+			if (first.getRank() == last.getRank())
 			{
-				return new OfflineEvalueResult(2, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.THREE_OF_A_KIND, sortedCards);
 			}
-			List<OfflineCard> list = findStraight(sortedCards);
+			List<OfflineCard> straight = findStraight(sortedCards);
 			
-			if ((list != null) && (list.Count == length))
+			if ((straight != null) && (straight.Count == length))
 			{
-				return new OfflineEvalueResult(4, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.STRAIGHT, sortedCards);
 			}
 		}
 		else if (length == 4)
 		{
-			OfflineCard card5 = sortedCards[0];
-			OfflineCard card6 = sortedCards[3];
-			if (card5.getRank() == card6.getRank())
+			OfflineCard first = sortedCards[0];
+			OfflineCard last = sortedCards[3];
+			if (first.getRank() == last.getRank())
 			{
-				return new OfflineEvalueResult(3, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.FOUR_OF_A_KIND, sortedCards);
 			}
-			List<OfflineCard> list2 = findStraight(sortedCards);
-			if ((list2 != null) && (list2.Count == length))
+			List<OfflineCard> straight = findStraight(sortedCards);
+			if ((straight != null) && (straight.Count == length))
 			{
-				return new OfflineEvalueResult(4, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.STRAIGHT, sortedCards);
 			}
 		}
 		else
 		{
-			List<OfflineCard> list3 = findStraight(sortedCards);
-			if ((list3 != null) && (list3.Count == length))
+			List<OfflineCard> run = findStraight(sortedCards);
+			if ((run != null) && (run.Count == length))
 			{
 				// A 12-card straight is graded as type 6 rather than 4.
-				return new OfflineEvalueResult(((length == 12)) ? 6 : 4, sortedCards);
+				return new OfflineEvalueResult(length == 12 ? OfflineHandValueType.ROYAL_FLUSH : OfflineHandValueType.STRAIGHT, sortedCards);
 			}
 			// Lists of 5 cards are checked against the run-of-pairs shape; only an exact match (6,
 			// 8, ... cards) passes the Count == length test.
-			list3 = findStraightTwoPair(sortedCards);
-			if ((list3 != null) && (list3.Count == length))
+			run = findStraightTwoPair(sortedCards);
+			if ((run != null) && (run.Count == length))
 			{
-				return new OfflineEvalueResult(5, sortedCards);
+				return new OfflineEvalueResult(OfflineHandValueType.STRAIGHT_TWO_PAIR, sortedCards);
 			}
 		}
 		return null;
@@ -220,40 +219,40 @@ public class OfflineHandEvaluator
 	/// </summary>
 	private static List<OfflineCard> findStraight(List<OfflineCard> sortedCards)
 	{
-		int num = sortedCards.Count;
+		int cardCount = sortedCards.Count;
 		
-		if (num < 3)
+		if (cardCount < 3)
 		{
 			return null;
 		}
 		
-		List<OfflineCard> list = new List<OfflineCard>();
-		for (int i = 0; i < num; i++)
+		List<OfflineCard> run = new List<OfflineCard>();
+		for (int i = 0; i < cardCount; i++)
 		{
 			
 			
-			list.Add(sortedCards[i]);
+			run.Add(sortedCards[i]);
 			int rank = sortedCards[i].getRank();
-			for (int j = i + 1; j < num; j++)
+			for (int j = i + 1; j < cardCount; j++)
 			{
 				
 				
-				OfflineCard newRandomCard = sortedCards[j];
+				OfflineCard card = sortedCards[j];
 				// Rank 12 can never extend a straight.
-				if ((newRandomCard.getRank() != 12) && (newRandomCard.getRank() == (rank + 1)))
+				if ((card.getRank() != OfflineBaseCard.DEUCE) && (card.getRank() == (rank + 1)))
 				{
 					
-					list.Add(newRandomCard);
-					rank = newRandomCard.getRank();
+					run.Add(card);
+					rank = card.getRank();
 				}
 			}
-			if (list.Count >= 3)
+			if (run.Count >= 3)
 			{
-				return list;
+				return run;
 			}
 			else
 			{
-				list.Clear();
+				run.Clear();
 			}
 		}
 		return null;
@@ -276,34 +275,34 @@ public class OfflineHandEvaluator
 			if(i<indexStop)continue;
 			
 			numPair = 0;
-			int remainC = 0;
+			int rankCount = 0;
 			currentRankInStaight = sortedCards[i].getRank();
 			for (int j = i; j < sortedCards.Count; j++)
 			{
 				indexStop = j;
-				OfflineCard newRandomCard = sortedCards[j];
-				if (currentRankInStaight == newRandomCard.getRank())
+				OfflineCard card = sortedCards[j];
+				if (currentRankInStaight == card.getRank())
 				{
-					remainC++;
-					if (remainC == 2)
+					rankCount++;
+					if (rankCount == 2)
 					{
 						numPair++;
 					}
 				}
 				else
 				{
-					if (remainC < 2)
+					if (rankCount < 2)
 					{
 						break;
 						
 					}
 					 else
 					{
-						remainC = 0;
-						if (newRandomCard.getRank() != 12 && (newRandomCard.getRank() - currentRankInStaight == 1))
+						rankCount = 0;
+						if (card.getRank() != OfflineBaseCard.DEUCE && (card.getRank() - currentRankInStaight == 1))
 						{
-							remainC++;
-							currentRankInStaight = newRandomCard.getRank();
+							rankCount++;
+							currentRankInStaight = card.getRank();
 						}
 						else
 						{
@@ -319,36 +318,36 @@ public class OfflineHandEvaluator
 			if (numPair > 2)
 			{
 				List<OfflineCard> found = new List<OfflineCard>();
-				remainC = 0;
-				int remainCInStraight = 0;
+				rankCount = 0;
+				int takenCount = 0;
 				currentRankInStaight = sortedCards[i].getRank();
 				for (int j = i; j < sortedCards.Count; j++)
 				{
-					OfflineCard newRandomCard = sortedCards[j];
-					if (currentRankInStaight == newRandomCard.getRank())
+					OfflineCard card = sortedCards[j];
+					if (currentRankInStaight == card.getRank())
 					{
-						remainC++;
-						if (remainC < 3)
+						rankCount++;
+						if (rankCount < 3)
 						{
-							found.Add(newRandomCard);
-							remainCInStraight++;
+							found.Add(card);
+							takenCount++;
 						}
 					}
 					else
 					{
-						if (remainC < 2)
+						if (rankCount < 2)
 						{
 							break;
 						}
 						else
 						{
-							remainC = 0;
-							if (newRandomCard.getRank() != 12 && newRandomCard.getRank() - currentRankInStaight == 1 && remainCInStraight < 2 * numPair)
+							rankCount = 0;
+							if (card.getRank() != OfflineBaseCard.DEUCE && card.getRank() - currentRankInStaight == 1 && takenCount < 2 * numPair)
 							{
-								remainC++;
-								currentRankInStaight = newRandomCard.getRank();
-								found.Add(newRandomCard);
-								remainCInStraight++;
+								rankCount++;
+								currentRankInStaight = card.getRank();
+								found.Add(card);
+								takenCount++;
 							}
 							else
 							{
@@ -389,7 +388,7 @@ public class OfflineHandEvaluator
 		}
 		found = findFourOfKind (sortedCards);
 		if (found.Count == 4) {
-			if(found[0].getRank() == 12 || found[0].getRank() == 0){
+			if(found[0].getRank() == OfflineBaseCard.DEUCE || found[0].getRank() == OfflineBaseCard.THREE){
 				Debug.Log ("check win: Tứ quý 3 va tu quy 2");
 				return found;
 			}
@@ -408,7 +407,7 @@ public class OfflineHandEvaluator
 		for (int i = 0; i < length-3; i++) {
 			first = sortedCards [i];
 			fourth = sortedCards [i + 3];
-			if (fourth.getRank () == first.getRank () && (first.getRank () == 0 || first.getRank () == 12)) {
+			if (fourth.getRank () == first.getRank () && (first.getRank () == OfflineBaseCard.THREE || first.getRank () == OfflineBaseCard.DEUCE)) {
 				found.Add (first);
 				found.Add (fourth);
 				found.Add (sortedCards[i + 2]);
