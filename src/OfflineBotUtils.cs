@@ -23,7 +23,7 @@ public class OfflineBotUtils
 		{
 			offlineCard = sortedCards[i];
 			// Rank 12 never takes part in a pair run; any other rank change starts a new pair.
-			if (offlineCard.getRank() == nextRank && offlineCard.getRank() != 12)
+			if (offlineCard.getRank() == nextRank && offlineCard.getRank() != OfflineBaseCard.DEUCE)
 			{
 				run.Add(offlineCard);
 			}
@@ -43,7 +43,7 @@ public class OfflineBotUtils
 				for (int j = i + 1; j < cardCount; j++)
 				{
 					offlineCard = sortedCards[j];
-					if (offlineCard.getRank() == nextRank && offlineCard.getRank() != 12)
+					if (offlineCard.getRank() == nextRank && offlineCard.getRank() != OfflineBaseCard.DEUCE)
 					{
 						pair.Add(offlineCard);
 						if (pair.Count == 2)
@@ -106,7 +106,7 @@ public class OfflineBotUtils
 					OfflineCard offlineCard = sortedCards[j];
 					// A run must be consecutive in sortedCards, so a repeated rank ends it, as
 					// does rank 12. For 4,5,5,6 no run starts at 4.
-					if (offlineCard.getRank() == 12 || offlineCard.getRank() != rank + 1)
+					if (offlineCard.getRank() == OfflineBaseCard.DEUCE || offlineCard.getRank() != rank + 1)
 					{
 						run.Clear();
 						break;
@@ -151,7 +151,7 @@ public class OfflineBotUtils
 			for (int j = i + 1; j < cardCount; j++)
 			{
 				OfflineCard offlineCard = sortedCards[j];
-				if (offlineCard.getRank() == 12 || offlineCard.getRank() != rank + 1)
+				if (offlineCard.getRank() == OfflineBaseCard.DEUCE || offlineCard.getRank() != rank + 1)
 				{
 					break;
 				}
@@ -203,7 +203,7 @@ public class OfflineBotUtils
 			offlineCard = sortedCards[i];
 			// With more than five cards and aggression below 150, rank-12 cards are held back and
 			// break any group.
-			if (cardCount > 5 && offlineCard.getRank() == 12 && aggression < 150)
+			if (cardCount > 5 && offlineCard.getRank() == OfflineBaseCard.DEUCE && aggression < 150)
 			{
 				group.Clear();
 				currentRank = offlineCard.getRank();
@@ -217,7 +217,7 @@ public class OfflineBotUtils
 				{
 					// A pair of the target's own rank is accepted only if one of its cards has suit
 					// 3.
-					if (totalOfKind == 2 && group[0].getSuit() != 3 && group[1].getSuit() != 3 && currentRank == rankTarget)
+					if (totalOfKind == 2 && group[0].getSuit() != OfflineBaseCard.HEARTS && group[1].getSuit() != OfflineBaseCard.HEARTS && currentRank == rankTarget)
 					{
 						continue;
 					}
@@ -237,7 +237,7 @@ public class OfflineBotUtils
 	{
 		foreach (OfflineCard item in list)
 		{
-			if (item.getRank() == 0 && item.getSuit() == 0)
+			if (item.getRank() == OfflineBaseCard.THREE && item.getSuit() == OfflineBaseCard.SPADES)
 			{
 				return item;
 			}
@@ -294,13 +294,13 @@ public class OfflineBotUtils
 	/// card scores 1 if black, 2 otherwise, and any four of a kind not of rank 12 adds 3 once. One
 	/// black and one red rank-12 card plus four 7s score 6.
 	/// </summary>
-	public static int checkBunderShit(List<OfflineCard> sortedCardsLoser)
+	public static int countPenalty(List<OfflineCard> sortedCardsLoser)
 	{
 		sortedCardsLoser.Sort(new OfflineCardCompare());
 		int score = 0;
 		foreach (OfflineCard item in sortedCardsLoser)
 		{
-			if (item.getRank() == 12)
+			if (item.getRank() == OfflineBaseCard.DEUCE)
 			{
 				if (isBlack(item))
 				{
@@ -338,7 +338,7 @@ public class OfflineBotUtils
 		for (int i = 1; i < cardCount; i++)
 		{
 			offlineCard = sortedCards[i];
-			if (offlineCard.getRank() == currentRank && currentRank >= rankTarget && offlineCard.getRank() != 12)
+			if (offlineCard.getRank() == currentRank && currentRank >= rankTarget && offlineCard.getRank() != OfflineBaseCard.DEUCE)
 			{
 				group.Add(offlineCard);
 				if (group.Count == totalOfKind)
@@ -358,7 +358,7 @@ public class OfflineBotUtils
 
 	public static bool isBlack(OfflineCard card)
 	{
-		if (card.getSuit() == 0 || card.getSuit() == 1)
+		if (card.getSuit() == OfflineBaseCard.SPADES || card.getSuit() == OfflineBaseCard.CLUBS)
 		{
 			return true;
 		}

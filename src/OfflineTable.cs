@@ -485,11 +485,11 @@ public class OfflineTable : OfflineBaseTable
             OfflinePlayer bfEndUser = listWinner[listWinner.Count - 1];
             if (endUser.getCardList().Count > 0)
             {
-                int totalBunderShit = OfflineBotUtils.checkBunderShit(endUser.getCardList());
-                if (totalBunderShit > 0)
+                int penalty = OfflineBotUtils.countPenalty(endUser.getCardList());
+                if (penalty > 0)
                 {
-                    StartCoroutine(endUser.fault(totalBunderShit));
-                    StartCoroutine(bfEndUser.bonusScore(totalBunderShit));
+                    StartCoroutine(endUser.fault(penalty));
+                    StartCoroutine(bfEndUser.bonusScore(penalty));
                 }
 
                 yield return new WaitForSeconds(MainMenu.timeGameOver());
