@@ -22,7 +22,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 			aggression = 151;
 		}
 		// A lone rank-12 card on the table also raises aggression to the top level.
-		if (evalueResult != null && evalueResult.getHandValueType () == 0 && evalueResult.getSimpleCards () [0].getRank () == 12) {
+		if (evalueResult != null && evalueResult.getHandValueType () == OfflineHandValueType.HIGH_CARD && evalueResult.getSimpleCards () [0].getRank () == OfflineBaseCard.DEUCE) {
 			aggression = 151;
 		}
 		if (evalueResult == null) {
@@ -41,9 +41,9 @@ public class OfflineBotExecutes : OfflineBotUtils
 			if (useFakeCard && handCount >= 4 && oldPlayer.getCardList ().Count <= 2) {
 				int handType = evalueResult.getHandValueType ();
 				int rank = evalueResult.getSimpleCards () [0].getRank ();
-				if (handType == 0 && rank == 12
-				    || handType == 1 && rank == 12
-				    || handType == 5) {
+				if (handType == OfflineHandValueType.HIGH_CARD && rank == OfflineBaseCard.DEUCE
+				    || handType == OfflineHandValueType.ONE_PAIR && rank == OfflineBaseCard.DEUCE
+				    || handType == OfflineHandValueType.STRAIGHT_TWO_PAIR) {
 					Debug.Log ("Bat buoc tim tu quy");
 					List<OfflineCard> postBotCard = FakeBotExecutes.randomHighCard (new List<OfflineCard>(sortedCards), true, actor);
 					if (postBotCard.Count > 0)
@@ -61,7 +61,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 			// Reports whether every card left in hand is rank 12.
 			bool onlyTwo = true;
 			foreach (OfflineCard crd in sortedCards) {
-				if (crd.getRank () != 12) {
+				if (crd.getRank () != OfflineBaseCard.DEUCE) {
 					onlyTwo = false;
 					break;
 				}
@@ -73,16 +73,16 @@ public class OfflineBotExecutes : OfflineBotUtils
 						return sortedCards;
 					}
 					int hand = evalueResult.getHandValueType ();
-					if (hand == 0) {
+					if (hand == OfflineHandValueType.HIGH_CARD) {
 						return highCardExecute (sortedCards, evalueResult.getSimpleCards (), aggression, oldPlayer, actor);
 					}
-					if (hand == 1) {
+					if (hand == OfflineHandValueType.ONE_PAIR) {
 						return onePairExecute (sortedCards, evalueResult.getSimpleCards(), aggression, oldPlayer, actor);
 					}
-					if (hand == 2) {
+					if (hand == OfflineHandValueType.THREE_OF_A_KIND) {
 						return oneThreeOfKindExecute (sortedCards, evalueResult.getSimpleCards(), aggression);
 					}
-					if (hand == 3) {
+					if (hand == OfflineHandValueType.FOUR_OF_A_KIND) {
 						return fourOfKindExecute (sortedCards, evalueResult.getSimpleCards(), aggression, oldPlayer, actor);
 					}
 				}
@@ -106,22 +106,22 @@ public class OfflineBotExecutes : OfflineBotUtils
 		}
 		int hand = evalueResult.getHandValueType ();
 		OfflineSimpleCard [] simleCards = evalueResult.getSimpleCards ();
-		if (hand == 0) {
+		if (hand == OfflineHandValueType.HIGH_CARD) {
 			return highCardExecute (sortedCards, simleCards, aggression, oldPlayer, actor);
 		}
-		if (hand == 1) {
+		if (hand == OfflineHandValueType.ONE_PAIR) {
 			return onePairExecute (sortedCards, simleCards, aggression, oldPlayer, actor);
 		}
-		if (hand == 2) {
+		if (hand == OfflineHandValueType.THREE_OF_A_KIND) {
 			return oneThreeOfKindExecute (sortedCards, simleCards, aggression);
 		}
-		if (hand == 3) {
+		if (hand == OfflineHandValueType.FOUR_OF_A_KIND) {
 			return fourOfKindExecute (sortedCards, simleCards, aggression, oldPlayer, actor);
 		}
-		if (hand == 4) {
+		if (hand == OfflineHandValueType.STRAIGHT) {
 			return findStraight (sortedCards, simleCards, aggression);
 		}
-		if (hand == 5) {
+		if (hand == OfflineHandValueType.STRAIGHT_TWO_PAIR) {
 			return straighTwoPairExecute (sortedCards, simleCards, aggression, actor, oldPlayer);	
 		}
 		return new List<OfflineCard> ();
@@ -171,9 +171,9 @@ public class OfflineBotExecutes : OfflineBotUtils
 		if (straightLists.Count > 0) {
 			//check if we have too low straight to play, if so, break this loop
 			if (sortedCards.Count > 10) {
-				foreach (List<OfflineCard> tmpStr in straightLists) {
-					if (tmpStr.Count > 0 && tmpStr [0].getRank () < 6) {
-						return tmpStr;
+				foreach (List<OfflineCard> straight in straightLists) {
+					if (straight.Count > 0 && straight [0].getRank () < 6) {
+						return straight;
 					}
 				}
 				Debug.Log ("-------------------sanh cao hon 10");
@@ -237,7 +237,6 @@ public class OfflineBotExecutes : OfflineBotUtils
 	/// </summary>
 	public static List<OfflineCard> straighTwoPairExecute (List<OfflineCard> sortedCards, OfflineSimpleCard [] simpleCards, int aggression, OfflinePlayer actor, OfflinePlayer oldPlayer)
 	{
-		int handCount = sortedCards.Count;
 		int simleSize = simpleCards.Length;
 		OfflineSimpleCard lastCard = simpleCards [simleSize - 1];
 		List<OfflineCard> straightList = findStraightTwoPair (sortedCards, lastCard.getRank (), lastCard.getSuit (), 4, aggression);
@@ -277,7 +276,6 @@ public class OfflineBotExecutes : OfflineBotUtils
 	}
 	public static List<OfflineCard> fourOfKindExecute (List<OfflineCard> sortedCards, OfflineSimpleCard [] simpleCards, int aggression, OfflinePlayer oldPlayer, OfflinePlayer actor)
 	{
-		int handCount = sortedCards.Count;
 		OfflineSimpleCard lastCard = simpleCards [simpleCards.Length - 1];
 		// A four of a kind on the table is first answered by a run of 4 pairs, then by a higher
 		// four of a kind.
@@ -298,9 +296,8 @@ public class OfflineBotExecutes : OfflineBotUtils
 	}
 	public static List<OfflineCard> onePairExecute (List<OfflineCard> sortedCards, OfflineSimpleCard [] simpleCards, int aggression, OfflinePlayer oldPlayer, OfflinePlayer actor)
 	{
-		int handCount = sortedCards.Count;
 		// Only a rank-12 pair can be answered with four pairs in a row or a four of a kind.
-		if (simpleCards [0].getRank () == 12) {
+		if (simpleCards [0].getRank () == OfflineBaseCard.DEUCE) {
 			OfflineSimpleCard lastCard = simpleCards [simpleCards.Length - 1];
 			List<OfflineCard> straghTwoPair = findStraightTwoPair (sortedCards, lastCard.getRank (), lastCard.getSuit (), 4, aggression);
 			if (straghTwoPair.Count == 8) {
@@ -331,7 +328,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 	{
 		List<OfflineCard> possibleList = getOnOfKind (sortedCards, rank, suit, total, aggression);
 		// Above aggression 100, or against rank 12, any beating set is played.
-		if (aggression > 100 || rank == 12) {
+		if (aggression > 100 || rank == OfflineBaseCard.DEUCE) {
 			if (possibleList.Count > 0) {
 				return possibleList;
 			}
@@ -344,7 +341,7 @@ public class OfflineBotExecutes : OfflineBotUtils
 			if (OfflineHandEvaluator.getEvalueCard (sortedCards) != null) {
 				return possibleList;
 			}
-			if (possibleList[0].getRank () == 12) {
+			if (possibleList[0].getRank () == OfflineBaseCard.DEUCE) {
 				possibleList.Clear ();
 				return possibleList;
 				
@@ -365,29 +362,29 @@ public class OfflineBotExecutes : OfflineBotUtils
 	public static List<OfflineCard> highCardExecute (List<OfflineCard> sortedCards, OfflineSimpleCard [] simpleCards, int aggression, OfflinePlayer oldPlayer, OfflinePlayer actor)
 	{
 		int handCount = sortedCards.Count;
-		bool deuceDurieMe = simpleCards [0].getRank () == 12;
-		bool fullAllin = aggression >= 150 && deuceDurieMe == true;
+		bool deuceOnTable = simpleCards [0].getRank () == OfflineBaseCard.DEUCE;
+		bool fullAllin = aggression >= 150 && deuceOnTable == true;
 		if (fullAllin == true) {
 			getHighCard (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
 		}
 		//check for deuce
 		OfflineCard deuceCard = null;
-		List<OfflineCard> cardPair = new List<OfflineCard> ();
+		List<OfflineCard> otherCards = new List<OfflineCard> ();
 		// If several rank-12 cards are held, the last one in sorted order is kept.
 		foreach (OfflineCard crd in sortedCards) {
-			if (crd.getRank () == 12) {
+			if (crd.getRank () == OfflineBaseCard.DEUCE) {
 				deuceCard = crd;
 			} else {
-				cardPair.Add (crd);
+				otherCards.Add (crd);
 			}
 		}
 		if (deuceCard != null) {
-			OfflineEvalueResult evalResult = OfflineHandEvaluator.getEvalueCard (cardPair);
-			if (handCount == 2 || (evalResult != null && evalResult.getHandValueType () >= 1)) {
+			OfflineEvalueResult evalResult = OfflineHandEvaluator.getEvalueCard (otherCards);
+			if (handCount == 2 || (evalResult != null && evalResult.getHandValueType () >= OfflineHandValueType.ONE_PAIR)) {
 				if (deuceCard.getRank () > simpleCards [0].getRank () || (deuceCard.getRank () == simpleCards [0].getRank () && deuceCard.getSuit () > simpleCards [0].getSuit ())) {
-					cardPair.Clear ();
-					cardPair.Add (deuceCard);
-					return cardPair;
+					otherCards.Clear ();
+					otherCards.Add (deuceCard);
+					return otherCards;
 				}
 			}
 		}
@@ -396,8 +393,8 @@ public class OfflineBotExecutes : OfflineBotUtils
 		//make a clone for future
 		List<OfflineCard> clone = new List<OfflineCard> (sortedCards);
 		List<OfflineCard> fourOfKind =  getOnOfKind (sortedCards, -1, -1, 4, aggression);
-		List<OfflineCard> fourOfStraightTawoPair = findStraightTwoPair (sortedCards, -1, -1, 3, aggression);
-		if (deuceDurieMe) {
+		List<OfflineCard> threePairs = findStraightTwoPair (sortedCards, -1, -1, 3, aggression);
+		if (deuceOnTable) {
 			if (fourOfKind.Count > 0) {
 				if (oldPlayer.getCardList().Count > 0) {
 					actor.KillDeuce ();
@@ -405,37 +402,37 @@ public class OfflineBotExecutes : OfflineBotUtils
 				}
 				return fourOfKind;
 			}
-			if (fourOfStraightTawoPair.Count > 0) {
+			if (threePairs.Count > 0) {
 				if (oldPlayer.getCardList().Count > 0) {
 					actor.KillDeuce ();
 					oldPlayer.FailKillDeuce();
 				}
-				return fourOfStraightTawoPair;
+				return threePairs;
 			}
 		}
 		//remove all four, continue
-		if (!hasCardRank (fourOfKind, 12)) {
+		if (!hasCardRank (fourOfKind, OfflineBaseCard.DEUCE)) {
 			foreach (OfflineCard crd in fourOfKind) {
 				sortedCards.Remove (crd);
 			}
 		}
 		//deuce not found, check for a big large
-		List<OfflineCard> tmpList = getHighCard (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
-		if (aggression > 100 || deuceDurieMe) {
-			if (tmpList.Count == 0) {
+		List<OfflineCard> higherCards = getHighCard (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
+		if (aggression > 100 || deuceOnTable) {
+			if (higherCards.Count == 0) {
 				return getHighCard (clone, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
 			}
-			return tmpList;
+			return higherCards;
 		}
 
 
-		if (tmpList.Count < 1)
-			return tmpList;
+		if (higherCards.Count < 1)
+			return higherCards;
 		// Held as the answer in case removing straights and pair runs leaves nothing that beats
 		// the table.
-		OfflineCard tmpCard = tmpList [0];
+		OfflineCard firstHigherCard = higherCards [0];
 
-		foreach (OfflineCard crd in fourOfStraightTawoPair) {
+		foreach (OfflineCard crd in threePairs) {
 			sortedCards.Remove (crd);
 		}
 		//final, attemp to find straight in cards
@@ -447,11 +444,11 @@ public class OfflineBotExecutes : OfflineBotUtils
 				}
 			}
 		}
-		tmpList = getHighCard (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
-		if (tmpList.Count == 0) {
-			tmpList.Add (tmpCard);
+		higherCards = getHighCard (sortedCards, simpleCards [0].getRank (), simpleCards [0].getSuit (), aggression);
+		if (higherCards.Count == 0) {
+			higherCards.Add (firstHigherCard);
 		} 
-		return tmpList;
+		return higherCards;
 
 	}
 }
