@@ -22,38 +22,38 @@ public class OfflineSuggestionCard
 		OfflineSimpleCard card = evalueResult.getSimpleCards () [evalueResult.getSimpleCards ().Length - 1];
 		int rank = card.getRank (); 
 		int suit = card.getSuit ();
-		if (handValueType == 0) {
+		if (handValueType == OfflineHandValueType.HIGH_CARD) {
 			// Only a single of rank 12 is answered with bombs. Other singles get no suggestion
 			// here.
-			if (rank == 12) {
+			if (rank == OfflineBaseCard.DEUCE) {
 				list = findStraightTwoPair (sortedCards, cardSelected, -1, -1, 3);
 				
 				if (list.Count == 0) {
 					list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, -1, -1, 4);
 				}
 			}
-		} else if (handValueType == 1) {
+		} else if (handValueType == OfflineHandValueType.ONE_PAIR) {
 			list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, rank, suit, 2);
 			
 			
-			if (list.Count == 0 && rank == 12) {
+			if (list.Count == 0 && rank == OfflineBaseCard.DEUCE) {
 				list = findStraightTwoPair (sortedCards, cardSelected, -1, -1, 4);
 				if (list.Count == 0) {
 					list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, -1, -1, 4);
 				}
 			}
-		} else if (handValueType == 2) {
+		} else if (handValueType == OfflineHandValueType.THREE_OF_A_KIND) {
 			list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, rank, suit, 3);
-		} else if (handValueType == 3) {
+		} else if (handValueType == OfflineHandValueType.FOUR_OF_A_KIND) {
 			list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, rank, suit, 4);
 			if (list.Count == 0) {
 				list = findStraightTwoPair (sortedCards, cardSelected, -1, -1, 4);
 			}
-		} else if (handValueType == 4) {
+		} else if (handValueType == OfflineHandValueType.STRAIGHT) {
 			list = OfflineSuggestionCard.findStraight (sortedCards, cardSelected, evalueResult.getSimpleCards ());
 			
 			
-		} else if (handValueType == 5) {
+		} else if (handValueType == OfflineHandValueType.STRAIGHT_TWO_PAIR) {
 			list = OfflineSuggestionCard.findStraightTwoPair (sortedCards, cardSelected, rank, suit, evalueResult.getSimpleCards().Length / 2);
 			if (list.Count == 0 && evalueResult.getSimpleCards().Length / 2 == 3) {
 				list = OfflineSuggestionCard.getOnOfKind (sortedCards, cardSelected, -1, -1, 4);
@@ -65,21 +65,21 @@ public class OfflineSuggestionCard
 	public static List<OfflineCard> findStraightTwoPair(List<OfflineCard> sortedCards,OfflineCard cardSelected,int rankTarget,int suitTarget,int totalPair)
 	{
 		List<OfflineCard> list = new List<OfflineCard> ();
-		int num = sortedCards.Count;
-		if (num < 6) {
+		int cardCount = sortedCards.Count;
+		if (cardCount < 6) {
 			return list;
 		}
 		// Target card count: two cards for each pair.
-		int num2 = totalPair * 2;
+		int targetCount = totalPair * 2;
 		OfflineCard card = sortedCards[0];
 		int rank = card.getRank ();
 		list.Add (card);
 		
-		for (int i = 1; i < num; i++) {
+		for (int i = 1; i < cardCount; i++) {
 			card = sortedCards[i];
 			
 			// Rank 12 cannot start a run of pairs.
-			if(card.getRank()==rank && card.getRank() != 12){
+			if(card.getRank()==rank && card.getRank() != OfflineBaseCard.DEUCE){
 				list.Add(card);
 			}else{
 				list.Clear();
@@ -89,21 +89,21 @@ public class OfflineSuggestionCard
 			}
 			if(list.Count == 2){
 				rank++;
-				List<OfflineCard> list2 = new List<OfflineCard>();
-				for(int j=i+1;j<num;j++){
+				List<OfflineCard> pair = new List<OfflineCard>();
+				for(int j=i+1;j<cardCount;j++){
 					card = sortedCards[j];
 					
-					if(card.getRank()!=rank || card.getRank() == 12){
+					if(card.getRank()!=rank || card.getRank() == OfflineBaseCard.DEUCE){
 						continue;
 					}
-					list2.Add(card);
-					if(list2.Count==2){
+					pair.Add(card);
+					if(pair.Count==2){
 						
 						rank++;
-						list.AddRange(list2);
-						list2.Clear();
+						list.AddRange(pair);
+						pair.Clear();
 					}
-					if(list.Count == num2){
+					if(list.Count == targetCount){
 						// A run qualifies only when its top card beats the target's top card.
 						// Passing -1 for the targets accepts any run.
 						if (card.getRank() > rankTarget || (card.getRank() == rankTarget && card.getSuit() > suitTarget))
@@ -133,11 +133,10 @@ public class OfflineSuggestionCard
 	protected static List<OfflineCard> findStraight(List<OfflineCard> sortedCards,OfflineCard cardSelected,OfflineSimpleCard[] simpleCards)
 	{
 		int totalCard = simpleCards.Length;
-		int rank1 = simpleCards [0].getRank ();
-		int suit1 = simpleCards [0].getSuit ();
+		int minRank = simpleCards [0].getRank ();
 		
-		int rank2 = simpleCards [totalCard - 1].getRank ();
-		int suit2 = simpleCards [totalCard - 1].getSuit ();
+		int topRank = simpleCards [totalCard - 1].getRank ();
+		int topSuit = simpleCards [totalCard - 1].getSuit ();
 		
 		int length = sortedCards.Count;
 		if (length < totalCard) {
@@ -145,14 +144,14 @@ public class OfflineSuggestionCard
 			return new List<OfflineCard> ();
 		}
 		int rankCurent;
-		OfflineCard newRandomCard;
+		OfflineCard card;
 		List<OfflineCard> list = new List<OfflineCard> ();
 		for (int i = 0; i < length; i++) {
 			
 			
 			list.Add (sortedCards [i]);
 			rankCurent = sortedCards [i].getRank ();
-			if (rankCurent < rank1) {
+			if (rankCurent < minRank) {
 				list.Clear ();
 				continue;
 			}
@@ -160,12 +159,12 @@ public class OfflineSuggestionCard
 				if (list.Count > totalCard) {
 					break;
 				}
-				newRandomCard = sortedCards [j];
+				card = sortedCards [j];
 				
-				if ((newRandomCard.getRank () != 12) && (newRandomCard.getRank () == (rankCurent + 1))) {
-					list.Add (newRandomCard);
-					rankCurent = newRandomCard.getRank ();
-				} else if (newRandomCard.getRank () == rankCurent) {
+				if ((card.getRank () != OfflineBaseCard.DEUCE) && (card.getRank () == (rankCurent + 1))) {
+					list.Add (card);
+					rankCurent = card.getRank ();
+				} else if (card.getRank () == rankCurent) {
 					// A repeated rank is skipped; the first card of each rank stays in the run.
 					continue;
 				} else {
@@ -174,7 +173,7 @@ public class OfflineSuggestionCard
 					break;
 				}
 				if (list.Count == totalCard) {
-					if (newRandomCard.getRank () > rank2 || (newRandomCard.getRank () == rank2 && newRandomCard.getSuit () > suit2)) {
+					if (card.getRank () > topRank || (card.getRank () == topRank && card.getSuit () > topSuit)) {
 						if (list.Contains (cardSelected)) {
 							return list;
 						} else {
@@ -234,7 +233,7 @@ public class OfflineSuggestionCard
 	public static OfflineCard getThreeSpade(List<OfflineCard> list){
 		foreach (OfflineCard c in list) {
 			// Rank 0 with suit 0 is taken as the opening card; returns null if it is absent.
-			if(c.getRank() == 0 && c.getSuit() == 0){
+			if(c.getRank() == OfflineBaseCard.THREE && c.getSuit() == OfflineBaseCard.SPADES){
 				return c;
 			}
 		}
