@@ -131,7 +131,7 @@ public class OfflineBaseTable : MonoBehaviour {
 	{
 		// With four seats each player gets 13 cards; 52 split by the seat count leaves any
 		// remainder in the deck.
-		int baseNoOfCards = 52 / activePlayer.Length;
+		int baseNoOfCards = OfflineDeck.NO_OF_CARDS / activePlayer.Length;
 			// Fixed-card mode is turned off when no fixed hand lists hold any cards.
 			if(SPConstant.cardList1.Count == 0 && SPConstant.cardList2.Count == 0 && SPConstant.cardList3.Count == 0 && SPConstant.cardList4.Count == 0)
 				SPConstant.useFixCards = false;
@@ -218,15 +218,15 @@ public class OfflineBaseTable : MonoBehaviour {
 	/// Counts players still in the round who have not passed.
 	/// </summary>
 	public int getNumHasTurn(){
-		int num = 0;
+		int count = 0;
 		for(int i = 0; i < hasTurnPlayers.Count; i ++)
 		{
 			if(!hasTurnPlayers[i].IsPassTurn)
 			{
-				++ num;
+				++ count;
 			}
 		}
-		return num;
+		return count;
 	}
 	
 	/// <summary>

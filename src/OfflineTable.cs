@@ -194,18 +194,18 @@ public class OfflineTable : OfflineBaseTable
         {
             OfflineSimpleCard[] simpleCards = evalueResult.getSimpleCards();
 
-            bool found2 = false;
+            bool foundHighCard = false;
             foreach (OfflineSimpleCard card in simpleCards)
             {
-                if (card.getRank() == 12)
+                if (card.getRank() == OfflineBaseCard.DEUCE)
                 {
                     return actor.genarateCardList(evalueResult, hasFocusPlayer);
                 }
-                else if (card.getRank() >= 10)
+                else if (card.getRank() >= OfflineBaseCard.KING)
                 {
-                    if (!found2)
+                    if (!foundHighCard)
                     {
-                        found2 = true;
+                        foundHighCard = true;
                         if (Random.value < 0.5f)
                         {
                             return actor.genarateCardList(evalueResult, hasFocusPlayer);
@@ -214,7 +214,7 @@ public class OfflineTable : OfflineBaseTable
                 }
             }
 
-            if (found2)
+            if (foundHighCard)
             {
                 Debug.Log("bo bai de thong dong bot voi nhau");
                 return new List<OfflineCard>();
@@ -317,7 +317,7 @@ public class OfflineTable : OfflineBaseTable
             listWinner.Add(actor);
             // Finishing earlier scores more: with four seats the first finisher gets 3, the second
             // 2 and the third 1.
-            int winScore = 4 - listWinner.Count;
+            int winScore = MAX_SCORE - listWinner.Count;
             // Fireworks and the finish button appear only when a human finishes while at least two
             // others are still playing.
             if (hasTurnPlayers.Count > 1 && !actor.isBot)
@@ -400,9 +400,9 @@ public class OfflineTable : OfflineBaseTable
             bool canCut = false;
             if (evalueResult != null)
             {
-                if ((evalueResult.getHandValueType() == 0 && evalueResult.getSimpleCards()[0].getRank() == 12) ||
-                    (evalueResult.getHandValueType() == 1 && evalueResult.getSimpleCards()[0].getRank() == 12) ||
-                    evalueResult.getHandValueType() == 5)
+                if ((evalueResult.getHandValueType() == OfflineHandValueType.HIGH_CARD && evalueResult.getSimpleCards()[0].getRank() == OfflineBaseCard.DEUCE) ||
+                    (evalueResult.getHandValueType() == OfflineHandValueType.ONE_PAIR && evalueResult.getSimpleCards()[0].getRank() == OfflineBaseCard.DEUCE) ||
+                    evalueResult.getHandValueType() == OfflineHandValueType.STRAIGHT_TWO_PAIR)
                 {
                     //sort nhanh
                     List<OfflineCard> userCardList = actor.getCardListDeep();
@@ -481,15 +481,15 @@ public class OfflineTable : OfflineBaseTable
 
         if (listWinner.Count > 0 && hasTurnPlayers.Count == 1)
         {
-            OfflinePlayer endUser = hasTurnPlayers[0];
-            OfflinePlayer bfEndUser = listWinner[listWinner.Count - 1];
-            if (endUser.getCardList().Count > 0)
+            OfflinePlayer loser = hasTurnPlayers[0];
+            OfflinePlayer lastWinner = listWinner[listWinner.Count - 1];
+            if (loser.getCardList().Count > 0)
             {
-                int penalty = OfflineBotUtils.countPenalty(endUser.getCardList());
+                int penalty = OfflineBotUtils.countPenalty(loser.getCardList());
                 if (penalty > 0)
                 {
-                    StartCoroutine(endUser.fault(penalty));
-                    StartCoroutine(bfEndUser.bonusScore(penalty));
+                    StartCoroutine(loser.fault(penalty));
+                    StartCoroutine(lastWinner.bonusScore(penalty));
                 }
 
                 yield return new WaitForSeconds(MainMenu.timeGameOver());
@@ -614,8 +614,7 @@ public class OfflineTable : OfflineBaseTable
             {
                 foreach (OfflinePlayer p in hasTurnPlayers)
                 {
-                    var cardCount = p.getCardList().Count;
-                    if (cardCount < i + 1)
+                    if (p.getCardList().Count < i + 1)
                     {
                         continue;
                     }
@@ -680,10 +679,10 @@ public class OfflineTable : OfflineBaseTable
             }
         }
 
-        List<Transform> list = potUIGrid.GetChildList();
-        for (int i = 0; i < list.Count; i++)
+        List<Transform> potList = potUIGrid.GetChildList();
+        for (int i = 0; i < potList.Count; i++)
         {
-            Transform t = list[i];
+            Transform t = potList[i];
             t.gameObject.SetActive(false);
         }
 
@@ -826,16 +825,16 @@ public class OfflineTable : OfflineBaseTable
 
         if (playButton != null)
         {
-            playButton.isEnabled = OfflineHandEvaluator.checkValid(cardToPlayList, evalueResult) ? true : false;
+            playButton.isEnabled = OfflineHandEvaluator.checkValid(cardToPlayList, evalueResult);
         }
     }
 
     public void removeCardToPlay(OfflineCard card)
     {
-        bool isSucess = cardToPlayList.Remove(card);
+        cardToPlayList.Remove(card);
         if (playButton != null)
         {
-            playButton.isEnabled = OfflineHandEvaluator.checkValid(cardToPlayList, evalueResult) ? true : false;
+            playButton.isEnabled = OfflineHandEvaluator.checkValid(cardToPlayList, evalueResult);
         }
     }
 
