@@ -46,30 +46,30 @@ public class FakeBotExecutes
 		int totalCard = sortedCards.Count;
 		// Both finders below walk the pool in rank order, so it must be sorted first.
 		cardList.Sort (new OfflineCardCompare ());	
-		List<OfflineCard> fakeCardSort = null;
+		List<OfflineCard> fakeCards = null;
 		// When forced, the search is always for four of a kind, whatever the hand size.
 		if (forceFourOfKind) {
-			fakeCardSort = getCardFake (new List<OfflineCard> (cardList), 4, false);
+			fakeCards = getCardFake (new List<OfflineCard> (cardList), 4, false);
 		} else if (totalCard <= 2) {
-			fakeCardSort = getCardFake (new List<OfflineCard> (cardList), totalCard, false);
+			fakeCards = getCardFake (new List<OfflineCard> (cardList), totalCard, false);
 		} else if (totalCard <= 4) {
 			// For 3 or 4 cards, the search picks the triple or quad route or the straight route at
 			// random. If the first route finds nothing, it tries the other.
 			bool isStraight = UnityEngine.Random.value > 0.5f;
-			fakeCardSort = getCardFake (new List<OfflineCard> (cardList), totalCard, isStraight);
-			if (fakeCardSort == null || fakeCardSort.Count < 1) {
-				fakeCardSort = getCardFake (new List<OfflineCard> (cardList), totalCard, !isStraight);
+			fakeCards = getCardFake (new List<OfflineCard> (cardList), totalCard, isStraight);
+			if (fakeCards == null || fakeCards.Count < 1) {
+				fakeCards = getCardFake (new List<OfflineCard> (cardList), totalCard, !isStraight);
 			}
 		} else {
 			// Five or more cards can only form a straight.
-			fakeCardSort = getCardFake (new List<OfflineCard> (cardList),totalCard,true);
+			fakeCards = getCardFake (new List<OfflineCard> (cardList),totalCard,true);
 		}
 		// A partial match is rejected. The actor's hand size must not change.
-		if (fakeCardSort != null && fakeCardSort.Count == totalCard) {
+		if (fakeCards != null && fakeCards.Count == totalCard) {
 			UnityEngine.Debug.Log ("----------- updated cards for " + actor.name + "   size: " + actor.getCardList().Count + " | cardList: " + cardList.Count + "--------------");
-			foreach (OfflineCard cdRm in fakeCardSort) {
+			foreach (OfflineCard card in fakeCards) {
 				// Takes the chosen cards out of the pool so the same card cannot go to two hands.
-				cardList.Remove (cdRm);
+				cardList.Remove (card);
 			}
 			IDictionary<string,List<OfflineCard>> fakeSwitch = new Dictionary<string,List<OfflineCard>>();
 			// The leftover pool is dealt to the other bots in order, in contiguous slices of each
@@ -85,21 +85,21 @@ public class FakeBotExecutes
 						continue;
 					}
 
-					List<OfflineCard> tmpList = new List<OfflineCard> (cardList.GetRange (start, total));
+					List<OfflineCard> newHand = new List<OfflineCard> (cardList.GetRange (start, total));
 					start += total;
-					UnityEngine.Debug.Log ("----------- updated cards for " + fake.name + " |total: " + total + " | size: " + tmpList[0].toString() + "--------------");
+					UnityEngine.Debug.Log ("----------- updated cards for " + fake.name + " |total: " + total + " | size: " + newHand[0].toString() + "--------------");
 					//if dark horse is a sanh at, stop right here
-					List<OfflineCard> outPut = OfflineHandEvaluator.checkForWinST(tmpList);
-					if (outPut != null && outPut.Count > 0) {
+					List<OfflineCard> winCards = OfflineHandEvaluator.checkForWinST(newHand);
+					if (winCards != null && winCards.Count > 0) {
 						// Returns before any switchFakeCards call, so every hand stays as it was.
 						return new List<OfflineCard> ();
 					}
-					fakeSwitch.Add (fake.name, tmpList);
+					fakeSwitch.Add (fake.name, newHand);
 				}
 			}
 			// Hands are swapped only after every slice has passed the check, so a failed check
 			// leaves nothing half done.
-			actor.switchFakeCards (fakeCardSort);
+			actor.switchFakeCards (fakeCards);
 
 			foreach (OfflinePlayer fake in playerList) {
 				if (fakeSwitch.ContainsKey (fake.name)) {
@@ -113,7 +113,7 @@ public class FakeBotExecutes
 				}
 			}
 			UnityEngine.Debug.Log ("----------- Hacked --------------");
-			return fakeCardSort;
+			return fakeCards;
 		}
 		UnityEngine.Debug.Log ("----------- not Hack --------------");
 		return new List<OfflineCard>();
@@ -129,22 +129,22 @@ public class FakeBotExecutes
 		if (totalCards < totalOfKind)
 			return returnList;
 		// The first card starts the rank run.
-		OfflineCard tmpCard = sortedCards[0];
-		int currentRank = tmpCard.getRank ();
-		returnList.Add (tmpCard);
+		OfflineCard card = sortedCards[0];
+		int currentRank = card.getRank ();
+		returnList.Add (card);
 		for (int i = 1; i < totalCards; i++) {
-			tmpCard = sortedCards [i];
+			card = sortedCards [i];
 			// Rank 12 never joins a run.
-			if (tmpCard.getRank () == currentRank && tmpCard.getRank () != 12) {
-				returnList.Add (tmpCard);
+			if (card.getRank () == currentRank && card.getRank () != OfflineBaseCard.DEUCE) {
+				returnList.Add (card);
 				if (returnList.Count == totalOfKind) {
 					return returnList;
 				}
 			} else {
 				//not equal, clear all
 				returnList.Clear ();
-				returnList.Add (tmpCard);
-				currentRank = tmpCard.getRank ();
+				returnList.Add (card);
+				currentRank = card.getRank ();
 			}
 		}
 		return null;
@@ -153,33 +153,33 @@ public class FakeBotExecutes
 	/// Builds a chain of consecutive ranks starting from each card, skipping rank 12 as a follower.
 	/// Returns null for fewer than 3 cards or when no chain is found.
 	/// </summary>
-	protected static List<OfflineCard> findStraight (List<OfflineCard> sortedCards, int totalOfKind)
+	protected static List<OfflineCard> findStraight (List<OfflineCard> sortedCards, int length)
 	{
 		int totalCards = sortedCards.Count;
 		if (totalCards < 3)
 			return null;
-		int temRank;
+		int lastRank;
 		OfflineCard nextCard;
-		List<OfflineCard> retList = new List<OfflineCard> ();
+		List<OfflineCard> run = new List<OfflineCard> ();
 		for (int i = 0; i < totalCards; i++) 
 		{
-				retList.Add (sortedCards [i]);
-				temRank = sortedCards [i].getRank ();
+				run.Add (sortedCards [i]);
+				lastRank = sortedCards [i].getRank ();
 				for (int j = i + 1; j < totalCards; j++) {
 					nextCard = sortedCards [j];
 					// Duplicate ranks are passed over, because only the rank just above the last
 					// one extends the chain.
-					if (nextCard.getRank () != 12 && nextCard.getRank () == temRank + 1) {
-						retList.Add (nextCard);
-						temRank = nextCard.getRank ();
+					if (nextCard.getRank () != OfflineBaseCard.DEUCE && nextCard.getRank () == lastRank + 1) {
+						run.Add (nextCard);
+						lastRank = nextCard.getRank ();
 					}
-					if (retList.Count == totalOfKind)
-						return retList;
+					if (run.Count == length)
+						return run;
 				}
-				if (retList.Count >= totalOfKind) {
-					return retList;
+				if (run.Count >= length) {
+					return run;
 				}
-				retList.Clear ();
+				run.Clear ();
 			
 		}
 		return null;
