@@ -52,18 +52,17 @@ public class CacheUtils
 	public static void Delete()
 	{
 		PlayerPrefs.DeleteKey(EVALUE);
-		PlayerPrefs.DeleteKey("p1-info");
-		PlayerPrefs.DeleteKey("p1-actor-name");
+		PlayerPrefs.DeleteKey(PLAYER);
+		PlayerPrefs.DeleteKey(ACTOR_NAME);
 	}
 
-	public static void deleteScore(OfflinePlayer[] list)
+	public static void deleteScore(OfflinePlayer[] players)
 	{
-		if (list == null || list.Length < 1)
+		if (players == null || players.Length < 1)
 		{
 			return;
 		}
 		Debug.Log("Delete cache");
-		OfflinePlayer[] players = list;
 		foreach (OfflinePlayer offlinePlayer in players)
 		{
 			if (!string.IsNullOrEmpty(offlinePlayer.name))
@@ -73,13 +72,12 @@ public class CacheUtils
 		}
 	}
 
-	public static void saveScore(OfflinePlayer[] list)
+	public static void saveScore(OfflinePlayer[] players)
 	{
-		if (list == null || list.Length < 1)
+		if (players == null || players.Length < 1)
 		{
 			return;
 		}
-		OfflinePlayer[] players = list;
 		foreach (OfflinePlayer offlinePlayer in players)
 		{
 			if (!string.IsNullOrEmpty(offlinePlayer.name))
@@ -132,17 +130,17 @@ public class CacheUtils
 			{
 				PlayerPrefs.SetString(EVALUE, evalue.toCacheString());
 			}
-			PlayerPrefs.DeleteKey("p1-focus-name");
+			PlayerPrefs.DeleteKey(PLAYER_FOCUS_NAME);
 			if (hasFocusPlayer != null)
 			{
-				PlayerPrefs.SetString("p1-focus-name", hasFocusPlayer.getNickName());
+				PlayerPrefs.SetString(PLAYER_FOCUS_NAME, hasFocusPlayer.getNickName());
 			}
 			PlayerPrefs.SetString(WINNERS, string.Join(",", listWinner.ConvertAll(p => p.name).ToArray()));
-			PlayerPrefs.SetInt("p1-pos", actorPositon);
-			PlayerPrefs.SetString("p1-actor-name", actor.getNickName());
+			PlayerPrefs.SetInt(POSITION, actorPositon);
+			PlayerPrefs.SetString(ACTOR_NAME, actor.getNickName());
 			// Drops the trailing '@'. If no turn player is among actives the string is empty, this
 			// throws, and p1-info is not written.
-			PlayerPrefs.SetString("p1-info", playerInfo.Substring(0, playerInfo.Length - 1));
+			PlayerPrefs.SetString(PLAYER, playerInfo.Substring(0, playerInfo.Length - 1));
 		}
 		catch (Exception exception)
 		{
@@ -152,12 +150,12 @@ public class CacheUtils
 
 	public static string getActorName()
 	{
-		return PlayerPrefs.GetString("p1-actor-name");
+		return PlayerPrefs.GetString(ACTOR_NAME);
 	}
 
 	public static string getHasFocusPlayerName()
 	{
-		return PlayerPrefs.GetString("p1-focus-name");
+		return PlayerPrefs.GetString(PLAYER_FOCUS_NAME);
 	}
 
 	/// <summary>
@@ -170,12 +168,12 @@ public class CacheUtils
 
 	public static int getActorPosition()
 	{
-		return PlayerPrefs.GetInt("p1-pos", 0);
+		return PlayerPrefs.GetInt(POSITION, 0);
 	}
 
 	public static OfflineEvalueResult getEvalueResult()
 	{
-		string cached = PlayerPrefs.GetString("p1-evalue");
+		string cached = PlayerPrefs.GetString(EVALUE);
 		if (string.IsNullOrEmpty(cached))
 		{
 			Debug.Log("------ EvalueResult from cache is null------ ");
@@ -209,12 +207,12 @@ public class CacheUtils
 		return header + "," + cards;
 	}
 
-	public static List<OfflinePlayer> getPlayer(OfflinePlayer[] activePlayer, OfflineDeck desk)
+	public static List<OfflinePlayer> getPlayer(OfflinePlayer[] activePlayer, OfflineDeck deck)
 	{
 		List<OfflinePlayer> list = new List<OfflinePlayer>();
 		try
 		{
-			string cached = PlayerPrefs.GetString("p1-info");
+			string cached = PlayerPrefs.GetString(PLAYER);
 			if (string.IsNullOrEmpty(cached))
 			{
 				return list;
@@ -222,7 +220,7 @@ public class CacheUtils
 			Debug.Log("Cache: " + cached);
 			string[] entries = cached.Split('@');
 			// Resets the deck so each cached card can be dealt back out of it.
-			desk.reset();
+			deck.reset();
 			foreach (string entry in entries)
 			{
 				string[] fields = entry.Trim().Split(',');
@@ -237,7 +235,7 @@ public class CacheUtils
 				Debug.Log("deal from cache - " + nickName + " | player.score: " + offlinePlayer.score);
 				foreach (string symbol in cardSymbols)
 				{
-					offlinePlayer.AddCard(desk.deal(OfflineBaseCard.GetRankBySymbol(symbol[0].ToString()), OfflineBaseCard.GetSuitBySymbol(symbol[1].ToString())));
+					offlinePlayer.AddCard(deck.deal(OfflineBaseCard.GetRankBySymbol(symbol[0].ToString()), OfflineBaseCard.GetSuitBySymbol(symbol[1].ToString())));
 				}
 				offlinePlayer.lockCards(true);
 				list.Add(offlinePlayer);
