@@ -113,7 +113,7 @@ public class OfflineBaseCard : MonoBehaviour {
 	public int hashCode() {
 		// Orders first by rank, then by suit, e.g. a three of hearts is 0*4+3 = 3 and a four of
 		// spades is 1*4+0 = 4.
-		return 	rank * 4 + suit;
+		return 	rank * NO_OF_SUITS + suit;
 	}
 
 	/**
@@ -122,11 +122,11 @@ public class OfflineBaseCard : MonoBehaviour {
 	 * equal, and -1 if this card is lower
 	 */
 	public int compareTo(OfflineCard card) {
-		int rs = this.hashCode();
-		int r2 = card.hashCode();
-		if (rs < r2) {
+		int hash = this.hashCode();
+		int otherHash = card.hashCode();
+		if (hash < otherHash) {
 			return -1;
-		} else if (rs > r2) {
+		} else if (hash > otherHash) {
 			return 1;
 		} else {
 			return 0;
@@ -135,8 +135,7 @@ public class OfflineBaseCard : MonoBehaviour {
 	}
 	
 	public string toStringNumber(){
-		string str = rank + "-" + suit;
-		return str;
+		return rank + "-" + suit;
 	}
 	
 	
@@ -145,19 +144,19 @@ public class OfflineBaseCard : MonoBehaviour {
 	/// </summary>
 	public void convertJackpot (string str)
 	{
-		string[] r = str.Split ('-');
-			int rs = this.rank;
-		int s = this.suit;
+		string[] parts = str.Split ('-');
+			int newRank = this.rank;
+		int newSuit = this.suit;
 		try {
-						rs = int.Parse (r [0]);
-						s = int.Parse (r [1]);
+						newRank = int.Parse (parts [0]);
+						newSuit = int.Parse (parts [1]);
 				} catch (System.Exception e) {
 			Debug.Log(e.Message);
 						return;
 				}
 
-		this.rank = rs;
-		this.suit = s;
+		this.rank = newRank;
+		this.suit = newSuit;
 
 	}
 	

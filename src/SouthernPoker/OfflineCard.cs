@@ -36,8 +36,8 @@ public class OfflineCard : OfflineBaseCard {
 		this.reset ();
 	}
 	
-	public void setSelected(bool isslect){
-		this.selected = isslect;
+	public void setSelected(bool isSelected){
+		this.selected = isSelected;
 	}
 	
 	public bool getSelected(){
@@ -140,9 +140,9 @@ public class OfflineCard : OfflineBaseCard {
 		this.back.depth = depth;
 	}
 	
-	public void setZ(float ab){
-		this.front.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, ab));
-		this.back.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, ab));
+	public void setZ(float angle){
+		this.front.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
+		this.back.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
 	}
 	
 	/// <summary>

@@ -115,7 +115,7 @@ namespace SouthernPoker
 				throw new InvalidOperationException("No cards left in deck");
 			}
 			
-			OfflineCard card = null;;
+			OfflineCard card = null;
 			int index = -1;
 			// Only undealt cards are searched; the found card is swapped to the front so dealing
 			// stays sequential.
