@@ -47,8 +47,7 @@ public class OfflineEvalueResult
 			cards = cards + offlineSimpleCard.toCacheString() + "-";
 		}
 		// Requires at least one card, since an empty list makes Substring throw.
-		string result = header + cards.Substring(0, cards.Length - 1);
-		return result;
+		return header + cards.Substring(0, cards.Length - 1);
 	}
 
 	public int getHandValueType()
