@@ -23,7 +23,7 @@ namespace Casino {
         /// <summary>
         /// Last seconds value shown, so the label's scale pulse plays only when the number changes.
         /// </summary>
-        int old = 0;
+        int _shownSeconds = 0;
         public void StartRaise(float thoughtTime, float maxTime, Context.OnDeletegateObject onThinkingTimeout = null, object thinkingParam = null) {
             numbers.GetComponent<TweenScale>().from = Vector3.one;
             gameObject.SetActive(true);
@@ -102,17 +102,17 @@ namespace Casino {
 
         void SetFillNumber(float timeleft) {
             UILabel label = numbers.GetComponent<UILabel>();
-            TweenScale script = numbers.GetComponent<TweenScale>();
+            TweenScale tweenScale = numbers.GetComponent<TweenScale>();
             // Shows whole seconds as two digits, e.g. 7.9 left shows "07"; values of 100 or more
             // give a wider first part.
-            int number1 = (int)timeleft / 10;
-            int number2 = (int)timeleft % 10;
-            label.text = number1 + "" + number2;
-            int change = number1 * 10 + number2;
-            if(old != change) {
-                script.ResetToBeginning();
-                script.PlayForward();
-                old = change;
+            int tens = (int)timeleft / 10;
+            int units = (int)timeleft % 10;
+            label.text = tens + "" + units;
+            int seconds = tens * 10 + units;
+            if(_shownSeconds != seconds) {
+                tweenScale.ResetToBeginning();
+                tweenScale.PlayForward();
+                _shownSeconds = seconds;
             }
         }
 
@@ -122,21 +122,21 @@ namespace Casino {
                 // Built lazily once; colour keyed by remaining fraction, red at empty and green at
                 // full, alpha fixed at 0.6.
                 if(_gradient == null) {
-                    GradientColorKey[] gck = new GradientColorKey[3];
-                    GradientAlphaKey[] gak = new GradientAlphaKey[2];
+                    GradientColorKey[] colorKeys = new GradientColorKey[3];
+                    GradientAlphaKey[] alphaKeys = new GradientAlphaKey[2];
                     _gradient = new Gradient();
 
-                    gck[0].color = Color.red;
-                    gck[0].time = 0f;
-                    gck[1].color = Color.yellow;
-                    gck[1].time = 0.5f;
-                    gck[2].color = Color.green;
-                    gck[2].time = 1f;
-                    gak[0].alpha = 0.6f;
-                    gak[0].time = 0f;
-                    gak[1].alpha = 0.6f;
-                    gak[1].time = 1f;
-                    _gradient.SetKeys(gck, gak);
+                    colorKeys[0].color = Color.red;
+                    colorKeys[0].time = 0f;
+                    colorKeys[1].color = Color.yellow;
+                    colorKeys[1].time = 0.5f;
+                    colorKeys[2].color = Color.green;
+                    colorKeys[2].time = 1f;
+                    alphaKeys[0].alpha = 0.6f;
+                    alphaKeys[0].time = 0f;
+                    alphaKeys[1].alpha = 0.6f;
+                    alphaKeys[1].time = 1f;
+                    _gradient.SetKeys(colorKeys, alphaKeys);
                 }
                 return _gradient;
             }
