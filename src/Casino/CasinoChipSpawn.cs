@@ -20,8 +20,7 @@ namespace Casino
         {
             for (int i = 0; i < pooledAmount; i++)
             {
-                GameObject obj = GenerateObject();
-                pooledObjects.Add(obj);
+                pooledObjects.Add(GenerateObject());
             }
         }
 
@@ -33,8 +32,7 @@ namespace Casino
             {
                 if (pooledObjects[i] == null)
                 {
-                    GameObject obj = GenerateObject();
-                    pooledObjects[i] = obj;
+                    pooledObjects[i] = GenerateObject();
                     return pooledObjects[i];
                 }
                 else if (!pooledObjects[i].activeInHierarchy)
@@ -76,21 +74,20 @@ namespace Casino
 
         public void ReturnPooledObject(GameObject chipObject)
         {
-            GameObject obj = chipObject;
-            obj.transform.parent = gameObject.transform;
-            obj.transform.localScale = Vector3.one;
-            obj.transform.localPosition = Vector3.zero;
-            obj.SetActive(false);
+            chipObject.transform.parent = gameObject.transform;
+            chipObject.transform.localScale = Vector3.one;
+            chipObject.transform.localPosition = Vector3.zero;
+            chipObject.SetActive(false);
             // Objects created outside the pool are adopted into it.
-            if (!pooledObjects.Contains(obj))
+            if (!pooledObjects.Contains(chipObject))
             {
-                pooledObjects.Add(obj);
+                pooledObjects.Add(chipObject);
             }
         }
 
         private GameObject GenerateObject()
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = gameObject.transform;
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = Vector3.zero;
