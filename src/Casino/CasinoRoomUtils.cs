@@ -19,7 +19,7 @@ namespace Casino
         {
             if (JoinedRoom != null && JoinedRoom.ContainsVariable(CasinoRoomVariables.ACTOR_ID))
             {
-                return ((UserVariable)JoinedRoom.GetVariable(CasinoRoomVariables.ACTOR_ID)).GetIntValue();
+                return JoinedRoom.GetVariable(CasinoRoomVariables.ACTOR_ID).GetIntValue();
             }
             return INVALID_ACTORID;
         }
@@ -43,7 +43,7 @@ namespace Casino
         {
             if (JoinedRoom.ContainsVariable(CasinoRoomVariables.DECK_COUNT))
             {
-                return ((UserVariable)JoinedRoom.GetVariable(CasinoRoomVariables.DECK_COUNT)).GetIntValue();
+                return JoinedRoom.GetVariable(CasinoRoomVariables.DECK_COUNT).GetIntValue();
             }
 
             return INVALID_DECK_COUNT;
@@ -54,7 +54,7 @@ namespace Casino
             if (JoinedRoom.ContainsVariable(CasinoRoomVariables.END_THINGKING_TIME))
             {
                 // The end time arrives as a double and is rounded to a whole number.
-                return Convert.ToInt64(((UserVariable)JoinedRoom.GetVariable(CasinoRoomVariables.END_THINGKING_TIME)).GetDoubleValue());
+                return Convert.ToInt64(JoinedRoom.GetVariable(CasinoRoomVariables.END_THINGKING_TIME).GetDoubleValue());
             }
 
             return INVALID_END_THINKING;
@@ -69,12 +69,9 @@ namespace Casino
                 return INVALID_REMAIN_THINKING;
             }
 
-            long currentTime = DateUtils.CurrentTime;
             // The difference is divided by 1000 and truncated: end 65500 and now 60000 give 5. A
             // deadline that has already passed gives 0 or a negative value.
-            int remainTime = (int)(endThingking - currentTime) / 1000;
-
-            return remainTime;
+            return (int)(endThingking - DateUtils.CurrentTime) / 1000;
         }
 
         /// <summary>
