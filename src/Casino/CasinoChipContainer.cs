@@ -58,8 +58,7 @@ namespace Casino
 
         public void SetChipSprite(int localIndex)
         {
-            List<Transform> list = chipGrid.GetChildList();
-            foreach (Transform chip in list)
+            foreach (Transform chip in chipGrid.GetChildList())
             {
                 chip.GetComponent<UISprite>().spriteName = "chip_" + localIndex;
             }
@@ -74,22 +73,22 @@ namespace Casino
 
         /// <summary>
         /// Chips fly to the grid 0.1 seconds apart, and each is reparented when its tween ends. The
-        /// value is added only when the last chip lands, so an empty list adds nothing.
+        /// value is added only when the last chip lands, or at once when there is no chip.
         /// </summary>
-        public float AddChip(List<Transform> list, int plusValue = 0)
+        public float AddChip(List<Transform> chips, int plusValue = 0)
         {
             Sequence sequence = DOTween.Sequence();
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < chips.Count; i++)
             {
                 float delay = 0.1f * i;
-                Transform t = list[i];
-                Tweener tweener = t.DOMove(chipGrid.transform.position, UIChipGrid.moveTime).SetDelay(delay);
-                if (i == list.Count - 1)
+                Transform chip = chips[i];
+                Tweener tweener = chip.DOMove(chipGrid.transform.position, UIChipGrid.moveTime).SetDelay(delay);
+                if (i == chips.Count - 1)
                 {
                     tweener.OnComplete(delegate ()
                     {
-                        t.SetParent(chipGrid.transform);
+                        chip.SetParent(chipGrid.transform);
                         chipGrid.Reposition();
                         ChipValue += plusValue;
 
@@ -99,18 +98,18 @@ namespace Casino
                 {
                     tweener.OnComplete(delegate ()
                     {
-                        t.SetParent(chipGrid.transform);
+                        chip.SetParent(chipGrid.transform);
 
                     });
                 }
             }
             // With no chip to move, the value is credited at once.
-            if (list.Count == 0)
+            if (chips.Count == 0)
             {
                 ChipValue += plusValue;
             }
             // Only the stagger is returned, not moveTime: 4 chips give 0.4.
-            return list.Count * 0.1f;
+            return chips.Count * 0.1f;
         }
 
         public void RepaintChipValue(bool isRandomColor = false)
@@ -161,7 +160,7 @@ namespace Casino
 
         public List<Transform> GenerateChipAt(Vector3 position, int value)
         {
-            List<Transform> list = new List<Transform>();
+            List<Transform> chips = new List<Transform>();
             int divisor = 1;
             int localIndex = 0;
             while (value >= 10 * divisor)
@@ -185,15 +184,14 @@ namespace Casino
                 chipObject.SetActive(true);
                 chipObject.transform.position = position;
                 chipObject.GetComponent<UISprite>().spriteName = "chip_" + (localIndex % 6 + 1);
-                list.Add(chipObject.transform);
+                chips.Add(chipObject.transform);
             }
-            return list;
+            return chips;
         }
 
         public void DoAnimationMoveChip(Vector3 position)
         {
-            List<Transform> list = chipGrid.GetChildList();
-            foreach (Transform chipTransfrom in list)
+            foreach (Transform chipTransfrom in chipGrid.GetChildList())
             {
                 // Killing running tweens first keeps an old move from fighting the new AddChip
                 // tween.
@@ -206,8 +204,7 @@ namespace Casino
 
         public void RemoveAllChip(bool isResetValue = false)
         {
-            List<Transform> list = chipGrid.GetChildList();
-            foreach (Transform child in list)
+            foreach (Transform child in chipGrid.GetChildList())
             {
                 // Without a pool the chips are destroyed instead of returned.
                 if (chipSpawn == null)
@@ -242,7 +239,7 @@ namespace Casino
                 // closes in and never overshoots. A gap of 2500 steps by 1000, then 100, then 10,
                 // then 1.
                 int divisor = 1;
-                for (int different = Mathf.Abs(ChipValue - showValue); different > 10 * divisor; divisor *= 10)
+                for (int gap = Mathf.Abs(ChipValue - showValue); gap > 10 * divisor; divisor *= 10)
                     ;
                 if (showValue < ChipValue)
                 {
