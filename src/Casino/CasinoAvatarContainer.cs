@@ -136,12 +136,11 @@ namespace Casino
         /// <summary>
         /// Seconds since any avatar's action button was last clicked.
         /// </summary>
-        private static double _lastClickTime
+        private static double SecondsSinceLastClick
         {
             get
             {
-                DateTime curTime = DateTime.Now;
-                return (curTime - _lastClickAction).TotalSeconds;
+                return (DateTime.Now - _lastClickAction).TotalSeconds;
             }
         }
 
@@ -150,7 +149,7 @@ namespace Casino
         /// </summary>
         private void UpdateActionButton()
         {
-            if (actionButton.GetComponent<UIButton>().isEnabled == false && _lastClickTime >= 10)
+            if (actionButton.GetComponent<UIButton>().isEnabled == false && SecondsSinceLastClick >= 10)
             {
                 actionButton.GetComponent<UIButton>().isEnabled = true;
             }
@@ -165,7 +164,7 @@ namespace Casino
 
             // A click inside the cooldown does not invoke the callback, but it still disables the
             // button and restarts the 10-second window.
-            if (_lastClickTime >= 10)
+            if (SecondsSinceLastClick >= 10)
             {
                 _onActionClick.Invoke(_actionParam);
             }
