@@ -18,8 +18,8 @@ namespace Casino
         {
             // Expects a "params" object holding "sfsId". The user is null when that id is not
             // known locally.
-            SFSObject sFSObject = (SFSObject)evt.Params["params"];
-            int sfsId = sFSObject.GetInt("sfsId");
+            SFSObject sfsObject = (SFSObject)evt.Params["params"];
+            int sfsId = sfsObject.GetInt("sfsId");
             _user = SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
 
         }

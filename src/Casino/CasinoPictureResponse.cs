@@ -17,10 +17,10 @@ namespace Casino
 
         public override void UpdateBusiness()
         {
-            SFSObject sFSObject = (SFSObject)evt.Params["params"];
-            int sfsId = sFSObject.GetInt("sfsId");
+            SFSObject sfsObject = (SFSObject)evt.Params["params"];
+            int sfsId = sfsObject.GetInt("sfsId");
             // "data" carries the rank key, which ShowImageRank localizes into a sprite name.
-            message = sFSObject.GetUtfString("data");
+            message = sfsObject.GetUtfString("data");
             _user = SmartFoxConnection.Connection.UserManager.GetUserById(sfsId);
 
             Debug.Log("<color=green>Picture Response:</color>" + message);

@@ -33,13 +33,13 @@ namespace Casino
             else
             {
                 // The seat is read before the repaint, and cards are only removed when the leaver
-                // still maps to a local seat (p > -1).
-                int p = CasinoUserUtils.GetLocalPosition(user, casinoGameScene.TotalSeat);
+                // still maps to a local seat.
+                int localPosition = CasinoUserUtils.GetLocalPosition(user, casinoGameScene.TotalSeat);
 
                 casinoAvatarController.RepaintAvatar();
-                if (p > -1)
+                if (localPosition > -1)
                 {
-                    casinoCardController.RemoveCardOnLeaveRoom(p);
+                    casinoCardController.RemoveCardOnLeaveRoom(localPosition);
                 }
                 else
                 {

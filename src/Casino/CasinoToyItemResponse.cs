@@ -44,14 +44,14 @@ namespace Casino
                 Debug.LogError("Don't have this item");
             }
             
-            User u = SmartFoxConnection.Connection.UserManager.GetUserById(senderId);
-            this._senderPositon = CasinoUserUtils.GetLocalPosition(u, casinoGameScene.TotalSeat);
+            User sender = SmartFoxConnection.Connection.UserManager.GetUserById(senderId);
+            this._senderPositon = CasinoUserUtils.GetLocalPosition(sender, casinoGameScene.TotalSeat);
             // A negative recipient id means no recipient. A recipient who is unknown or unseated
             // also ends up as -1, and UpdateGUI treats that the same way.
             if (reciverId > -1)
             {
-                User u2 = SmartFoxConnection.Connection.UserManager.GetUserById(reciverId);
-                this._reciverPositon = CasinoUserUtils.GetLocalPosition(u2, casinoGameScene.TotalSeat);
+                User recipient = SmartFoxConnection.Connection.UserManager.GetUserById(reciverId);
+                this._reciverPositon = CasinoUserUtils.GetLocalPosition(recipient, casinoGameScene.TotalSeat);
             }
             else
             {

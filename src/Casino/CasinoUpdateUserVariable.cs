@@ -29,11 +29,11 @@ namespace Casino
             ArrayList changedVars = (ArrayList)evt.Params["changedVars"];
 
             // Users without a seat map to -1 and are ignored.
-            int p = CasinoUserUtils.GetLocalPosition(user, casinoGameScene.TotalSeat);
+            int localPosition = CasinoUserUtils.GetLocalPosition(user, casinoGameScene.TotalSeat);
 
-            if (p > -1)
+            if (localPosition > -1)
             {
-                casinoAvatarController.UpdateUserInfo(p, evt);
+                casinoAvatarController.UpdateUserInfo(localPosition, evt);
             }
         }
 
