@@ -32,19 +32,19 @@ namespace Casino
                 return null;
             }
 
-            int[] arr = new int[len];
+            int[] raises = new int[len];
             // Integer step, so the last entry is forced to maxRaise: 100..410 with len 4 gives a
             // step of 103 and 100, 203, 306, 410.
-            int distance = Convert.ToInt32((maxRaise - minRaise) / (len - 1));
+            int distance = (maxRaise - minRaise) / (len - 1);
             for (int i = 0; i < len; i++)
             {
-                arr[i] = minRaise + i * distance;
+                raises[i] = minRaise + i * distance;
             }
 
-            arr[0] = minRaise;
-            arr[len - 1] = maxRaise;
+            raises[0] = minRaise;
+            raises[len - 1] = maxRaise;
 
-            return arr;
+            return raises;
         }
 
         /// <summary>
