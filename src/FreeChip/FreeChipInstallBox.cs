@@ -12,8 +12,6 @@ namespace FreeChip
 		public GameObject scrollView;
 		private ScrollViewCommon _scrollView;
 		public List<GameObject> freeChipItem;
-		
-		static Dictionary<string, int> dy;
 
 		/// <summary>
 		/// Bound to both tab buttons. The clicked button's name picks type 0 (games) or 1 (apps);
@@ -40,7 +38,7 @@ namespace FreeChip
 			}
 		}
 
-		public void ShowFreeChipInstall(SFSArray arr)
+		public void ShowFreeChipInstall(SFSArray rows)
 		{
 			// Each call rebuilds the list, clearing the previous rows first.
 			freeChipItem = new List<GameObject>();
@@ -49,9 +47,9 @@ namespace FreeChip
 
 			GameObject freeChipInstallItemObj;
 			SFSObject item;
-			for(int i = 0; i < arr.Size(); i++)
+			for(int i = 0; i < rows.Size(); i++)
 			{
-				item = (SFSObject)arr.GetSFSObject(i);
+				item = (SFSObject)rows.GetSFSObject(i);
 				int userStatus = item.GetInt("u-status");
 				// Only rows with u-status 0 or 1 are listed.
 				if (userStatus>1) {

@@ -19,7 +19,7 @@ namespace FreeChip
 		private string _package;
 		private int _type;
 
-		public void AddInfo(int orderNumber, Sfs2X.Entities.Data.SFSObject obj)
+		public void AddInfo(int orderNumber, Sfs2X.Entities.Data.SFSObject row)
 		{
 			_orderNumber = orderNumber;
 			string number = orderNumber.ToString();
@@ -30,31 +30,31 @@ namespace FreeChip
 
 			orderNumberLabel.GetComponent<UILabel>().text = number;
 
-			Joker2XUtils.LoadImage(iconTexture, obj.GetUtfString("icon"), false);
+			Joker2XUtils.LoadImage(iconTexture, row.GetUtfString("icon"), false);
 
-			string noti = obj.GetUtfString("displayname");
+			string displayName = row.GetUtfString("displayname");
 			// A longer name keeps 26 characters plus "...", so at most 29 show.
-			if(noti.Length > 26)
+			if(displayName.Length > 26)
 			{
-				noti = noti.Substring(0, 26) + "...";
+				displayName = displayName.Substring(0, 26) + "...";
 			}
-			nameLabel.GetComponent<UILabel>().text = noti;
+			nameLabel.GetComponent<UILabel>().text = displayName;
 
-			string description = obj.GetUtfString("description");
+			string description = row.GetUtfString("description");
 			// Same cut at 80 characters, showing at most 83.
 			if(description.Length > 80)
 			{
 				description = description.Substring(0, 80) + "...";
 			}
 			descriptionLabel.GetComponent<UILabel>().text = description;
-			int chip = obj.GetInt("chip");
+			int chip = row.GetInt("chip");
 			chipLabel.GetComponent<UILabel>().text = Joker2XUtils.FormatChip(chip);
 			
-			_link = obj.GetUtfString("link");
-			id = obj.GetInt("id");
-			_status = obj.GetInt("u-status");
-			_package = obj.GetUtfString("data");
-			_type = obj.GetInt("type");
+			_link = row.GetUtfString("link");
+			id = row.GetInt("id");
+			_status = row.GetInt("u-status");
+			_package = row.GetUtfString("data");
+			_type = row.GetInt("type");
 
 			// The install state is read once, when the row is filled. OpenLink reads it again on
 			// each tap.
