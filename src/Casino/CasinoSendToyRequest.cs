@@ -32,7 +32,7 @@ namespace Casino
                 parameters.PutInt("task", (int)SendGiftType.SEND_GIFT);
                 parameters.PutInt("i-id", _gameItemId);
                 parameters.PutInt("sfsId", _receiverId);
-                return new ExtensionRequest("b-item", parameters);
+                return new ExtensionRequest(CommonCmdTags.ITEM, parameters);
             }
         }
 

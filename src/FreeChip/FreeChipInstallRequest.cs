@@ -23,7 +23,7 @@ namespace FreeChip
 		protected override Sfs2X.Requests.IRequest Request {
 			get {
 				// All three free-chip requests share this extension and differ only by cmd.
-				return new ExtensionRequest("b-zone-request", _req);
+				return new ExtensionRequest(CommonCmdTags.ZONE_REQUEST, _req);
 			}
 		}
 		
@@ -58,7 +58,7 @@ namespace FreeChip
 		
 		protected override IRequest Request {
 			get {
-				return new ExtensionRequest("b-zone-request", _req);
+				return new ExtensionRequest(CommonCmdTags.ZONE_REQUEST, _req);
 			}
 		}
 		
@@ -93,7 +93,7 @@ namespace FreeChip
 		
 		protected override IRequest Request {
 			get {
-				return new ExtensionRequest("b-zone-request", _req);
+				return new ExtensionRequest(CommonCmdTags.ZONE_REQUEST, _req);
 			}
 		}
 		
