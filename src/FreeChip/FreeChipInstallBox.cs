@@ -23,14 +23,14 @@ namespace FreeChip
 			switch(UIButton.current.name)
 			{
 			case FREE_CHIP_GAME:
-				req.PutInt("type", 0);
+				req.PutInt("type", FreeChipInstallParams.GAME);
 				req.PutInt("p-page", 0);
 				// Always asks for the first page, at most 30 rows.
 				req.PutInt("p-length", 30);
 				FreeChipInstallRequest.SendMessage(req);
 				break;
 			case FREE_CHIP_APPLICATION:
-				req.PutInt("type", 1);
+				req.PutInt("type", FreeChipInstallParams.APPLICATION);
 				req.PutInt("p-page", 0);
 				req.PutInt("p-length", 30);
 				FreeChipInstallRequest.SendMessage(req);
