@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Sfs2X.Entities;
-using Sfs2X.Entities.Variables;
 namespace Casino
 {
     /// <summary>

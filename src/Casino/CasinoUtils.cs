@@ -1,5 +1,3 @@
-using System;
-
 namespace Casino
 {
     public class CasinoUtils
