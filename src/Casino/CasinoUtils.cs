@@ -8,15 +8,15 @@ namespace Casino
         /// </summary>
         public static float RandomAxis()
         {
-            float random = UnityEngine.Random.Range(0, 70);
-            int r = UnityEngine.Random.Range(0, 2);
-            if (r == 0)
+            float distance = UnityEngine.Random.Range(0, 70);
+            int side = UnityEngine.Random.Range(0, 2);
+            if (side == 0)
             {
-                return random;
+                return distance;
             }
             else
             {
-                return -random;
+                return -distance;
             }
         }
 
