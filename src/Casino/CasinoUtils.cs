@@ -1,5 +1,3 @@
-using System;
-
 namespace Casino
 {
     public class CasinoUtils
@@ -10,15 +8,15 @@ namespace Casino
         /// </summary>
         public static float RandomAxis()
         {
-            float random = UnityEngine.Random.Range(0, 70);
-            int r = UnityEngine.Random.Range(0, 2);
-            if (r == 0)
+            float distance = UnityEngine.Random.Range(0, 70);
+            int side = UnityEngine.Random.Range(0, 2);
+            if (side == 0)
             {
-                return random;
+                return distance;
             }
             else
             {
-                return -random;
+                return -distance;
             }
         }
 
@@ -32,19 +30,19 @@ namespace Casino
                 return null;
             }
 
-            int[] arr = new int[len];
+            int[] raises = new int[len];
             // Integer step, so the last entry is forced to maxRaise: 100..410 with len 4 gives a
             // step of 103 and 100, 203, 306, 410.
-            int distance = Convert.ToInt32((maxRaise - minRaise) / (len - 1));
+            int distance = (maxRaise - minRaise) / (len - 1);
             for (int i = 0; i < len; i++)
             {
-                arr[i] = minRaise + i * distance;
+                raises[i] = minRaise + i * distance;
             }
 
-            arr[0] = minRaise;
-            arr[len - 1] = maxRaise;
+            raises[0] = minRaise;
+            raises[len - 1] = maxRaise;
 
-            return arr;
+            return raises;
         }
 
         /// <summary>
