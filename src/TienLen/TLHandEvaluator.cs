@@ -12,7 +12,7 @@ public class TLHandEvaluator
 	}
 	
 	//-------------------------------------------------------------------------
-    public static bool CheckValid (List<TLCard> sortedCards, TLEvalueResult e)
+    public static bool CheckValid (List<TLCard> sortedCards, TLEvalueResult lastPlay)
     {
 		if(sortedCards == null || sortedCards.Count < 1)
 		     return false;
@@ -22,17 +22,17 @@ public class TLHandEvaluator
 		if(r1 == null)
 		     return false;
 		
-		if(e == null) return true;
+		if(lastPlay == null) return true;
 			
 		int v1 = r1.getHandValueType();
-		int v2 = e.getHandValueType();
+		int v2 = lastPlay.getHandValueType();
 		int size1 = sortedCards.Count;
-		int size2 = e.GetCardList().Count;
+		int size2 = lastPlay.GetCardList().Count;
 		
 		// Hands of the same type and size are ranked by their top card. Rank is compared first and
 		// suit breaks a tie, so 7h beats 7s.
 		TLCard c1 = sortedCards[size1-1];
-		TLSimpleCard c2 = e.GetCardList()[size2-1];
+		TLSimpleCard c2 = lastPlay.GetCardList()[size2-1];
 		
 		if(v1 == v2 && size1 == size2)
 		{              
@@ -52,9 +52,8 @@ public class TLHandEvaluator
 		    }
 		}
 		
-		// Rank code 12 is the last entry of RANKS, so a single 2 can be cut by a run of pairs or
-		// by four of a kind.
-		if(v2==TLHandValueType.HIGH_CARD && c2.RankCode == 12)
+		// A single 2 can be cut by a run of pairs or by four of a kind.
+		if(v2==TLHandValueType.HIGH_CARD && c2.RankCode == TLCardRank.DEUCE)
 		{
 		    if(v1==TLHandValueType.STRAIGHT_TWO_PAIR || v1==TLHandValueType.FOUR_OF_A_KIND)
 		    {
@@ -63,7 +62,7 @@ public class TLHandEvaluator
 		}
 		
 		// A pair of 2s needs a bigger cut: four pairs (8 cards) or four of a kind.
-		if(v2==TLHandValueType.ONE_PAIR && c2.RankCode == 12)
+		if(v2==TLHandValueType.ONE_PAIR && c2.RankCode == TLCardRank.DEUCE)
 		{
 		    if((v1==TLHandValueType.STRAIGHT_TWO_PAIR && size1==8)||v1==TLHandValueType.FOUR_OF_A_KIND)
 		    {
@@ -105,7 +104,7 @@ public class TLHandEvaluator
 		
 		if(size == 1)
 		{
-		    return new TLEvalueResult(0, sortedCards);
+		    return new TLEvalueResult(TLHandValueType.HIGH_CARD, sortedCards);
 		}
 		if(size == 2)
 		{
@@ -191,7 +190,7 @@ public class TLHandEvaluator
             {
                 c2 = sortedCards[j];
                 // Duplicate ranks are skipped, so the returned run holds one card per rank.
-                if(c2.RankCode != 12 && c2.RankCode == rank+1)
+                if(c2.RankCode != TLCardRank.DEUCE && c2.RankCode == rank+1)
                 {
                     cardList.Add(c2);
                     rank = c2.RankCode;
@@ -251,7 +250,7 @@ public class TLHandEvaluator
                     }
 
                     countDup = 0;
-                    if(c2.RankCode != 12 && (c2.RankCode - rank == 1))
+                    if(c2.RankCode != TLCardRank.DEUCE && (c2.RankCode - rank == 1))
                     {
                         countDup ++;
                         rank = c2.RankCode;
@@ -294,7 +293,7 @@ public class TLHandEvaluator
                         }
 
                         countDup = 0;
-                        if(c2.RankCode != 12 && c2.RankCode - rank == 1 && totalCard < 2*totalPair)
+                        if(c2.RankCode != TLCardRank.DEUCE && c2.RankCode - rank == 1 && totalCard < 2*totalPair)
                         {
                             countDup ++;
                             rank = c2.RankCode;
@@ -338,8 +337,7 @@ public class TLHandEvaluator
         cardList = findFourOfKind(sortedCards);
         if(cardList.Count == 4)
         {
-            // Rank 0 is 3 and rank 12 is 2 in RANKS.
-            if(cardList[0].RankCode == 12 || cardList[0].RankCode == 0)
+            if(cardList[0].RankCode == TLCardRank.DEUCE || cardList[0].RankCode == TLCardRank.THREE)
             {
                 Debug.Log("check win: Tứ quý 3 va tu quy 2");
                 return cardList;
@@ -366,7 +364,7 @@ public class TLHandEvaluator
         {
             c1 = sortedCards[i];
             c2 = sortedCards[i+3];
-            if(c2.RankCode == c1.RankCode && (c1.RankCode == 0 || c1.RankCode == 12))
+            if(c2.RankCode == c1.RankCode && (c1.RankCode == TLCardRank.THREE || c1.RankCode == TLCardRank.DEUCE))
             {
                 cardList.Add(c1);
                 cardList.Add(c2);
@@ -430,14 +428,14 @@ public class TLHandEvaluator
 	    List<TLCard> cardList = new List<TLCard>();
 	    int size = sortedCards.Count;
 	
-	    int[] r = new int[13];
+	    int[] rankCounts = new int[TLCardRank.NO_OF_RANKS];
 	    for (int i = 0; i < sortedCards.Count; i++)
 	    {
-	        r[sortedCards[i].RankCode]++;
+	        rankCounts[sortedCards[i].RankCode]++;
 	    }
-	    for (int i = 0; i < r.Length; i++)
+	    for (int i = 0; i < rankCounts.Length; i++)
 	    {
-	        if (r[i] > 1)
+	        if (rankCounts[i] > 1)
 	        {
 	            for (int j = 0; j < sortedCards.Count; j++)
 	            {
