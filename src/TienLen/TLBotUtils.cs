@@ -29,13 +29,13 @@ namespace TienLen
 
             // Going by the finder used: 0 single, 1 pair, 2 triple, 3 four of a kind, 4 straight,
             // 5 run of pairs. Any other value returns empty.
-            int rank = evalueResult.getHandValueType ();
+            int handType = evalueResult.getHandValueType ();
 
             // The last card of the table hand is the one to beat.
             TLSimpleCard card = evalueResult.GetCardList () [evalueResult.GetCardList ().Count - 1];
             int rankCode = card.RankCode;
             int suitCode = card.SuitCode;
-            if (rank == 0) {
+            if (handType == TLHandValueType.HIGH_CARD) {
                 listCard = getHighCard (sortedCards, rankCode, suitCode);
                 // A single deuce is also beaten by three consecutive pairs, then by any four of a
                 // kind; -1 targets accept any rank.
@@ -45,7 +45,7 @@ namespace TienLen
                         listCard = getOnOfKind (sortedCards, -1, -1, 4);
                     }
                 }
-            } else if (rank == 1) {
+            } else if (handType == TLHandValueType.ONE_PAIR) {
                 listCard = getOnOfKind (sortedCards, rankCode, suitCode, 2);
                 // A pair of deuces is also beaten by four consecutive pairs, then by any four of a
                 // kind.
@@ -55,17 +55,17 @@ namespace TienLen
                         listCard = getOnOfKind (sortedCards, -1, -1, 4);
                     }
                 }
-            } else if (rank == 2) {
+            } else if (handType == TLHandValueType.THREE_OF_A_KIND) {
                 listCard = getOnOfKind (sortedCards, rankCode, suitCode, 3);
-            } else if (rank == 3) {
+            } else if (handType == TLHandValueType.FOUR_OF_A_KIND) {
                 listCard = getOnOfKind (sortedCards, rankCode, suitCode, 4);
                 // Four of a kind is also beaten by any four consecutive pairs.
                 if (listCard.Count == 0) {
                     listCard = findStraightTwoPair (sortedCards, -1, -1, 4);
                 }
-            } else if (rank == 4) {
+            } else if (handType == TLHandValueType.STRAIGHT) {
                 listCard = findStraight (sortedCards, evalueResult.GetCardList ());
-            } else if (rank == 5) {
+            } else if (handType == TLHandValueType.STRAIGHT_TWO_PAIR) {
                 listCard = findStraightTwoPair (sortedCards, rankCode, suitCode, evalueResult.GetCardList ().Count / 2);
             }
 
@@ -140,16 +140,15 @@ namespace TienLen
         /// </summary>
         protected static List<TLCard> findStraight(List<TLCard> sortedCards, List<TLSimpleCard> simpleCards) {
             Debug.LogError("findStraight");
-            // min holds the run length, not a rank.
-            int min = simpleCards.Count;
+            int length = simpleCards.Count;
             int minRank = simpleCards[0].RankCode;
             int minSuit = simpleCards[0].SuitCode;
 
-            int max = simpleCards[min - 1].RankCode;
-            int maxSuit = simpleCards[min - 1].SuitCode;
+            int maxRank = simpleCards[length - 1].RankCode;
+            int maxSuit = simpleCards[length - 1].SuitCode;
 
             int size = sortedCards.Count;
-            if (size < min) {
+            if (size < length) {
                 return new List<TLCard>();
             }
 
@@ -167,7 +166,7 @@ namespace TienLen
                 }
 
                 for (int j = i + 1; j < size; j++) {
-                    if (res.Count > min) {
+                    if (res.Count > length) {
                         break;
                     }
 
@@ -176,10 +175,10 @@ namespace TienLen
                     // hand), unless the run is full and it gives the top a higher suit; any other
                     // card not exactly one rank higher ends the attempt.
                     if (currentCard.RankCode == currentRank) {
-                        if (res.Count < min) {
+                        if (res.Count < length) {
                             continue;
                         }
-                        res[min - 1] = currentCard;
+                        res[length - 1] = currentCard;
                     } else if (currentCard.RankCode != TLCardRank.DEUCE && currentCard.RankCode == currentRank + 1) {
                         res.Add(currentCard);
                         currentRank = currentCard.RankCode;
@@ -188,8 +187,8 @@ namespace TienLen
                         break;
                     }
 
-                    if (res.Count == min) {
-                        if (currentCard.RankCode > max || (currentCard.RankCode == max && currentCard.SuitCode > maxSuit)) {
+                    if (res.Count == length) {
+                        if (currentCard.RankCode > maxRank || (currentCard.RankCode == maxRank && currentCard.SuitCode > maxSuit)) {
                             return res;
                         }
                     }
@@ -250,11 +249,11 @@ namespace TienLen
 
         
         /// <summary>
-        /// Rank 0 and suit 0 are THREE and SPADES in TLCardRank. Returns null when absent.
+        /// The three of spades, or null when absent.
         /// </summary>
         public static TLCard getThreeSpade(List<TLCard> list) {
             foreach (TLCard card in list) {
-                if (card.RankCode == 0 && card.SuitCode == 0) {
+                if (card.RankCode == TLCardRank.THREE && card.SuitCode == TLCardRank.SPADES) {
                     return card;
                 }
             }
