@@ -23,12 +23,12 @@ namespace TienLen
 		    sortedCards.Sort(new TLCardCompare());
 		    int typeEvalue = evalueResult.getHandValueType();
 		    List<TLSimpleCard> simpleCardList = evalueResult.GetCardList();
-		    TLSimpleCard c = simpleCardList[simpleCardList.Count-1];
-		    int rankTarget = c.RankCode;
-		    int suitTarget = c.SuitCode;
+		    TLSimpleCard topCard = simpleCardList[simpleCardList.Count-1];
+		    int rankTarget = topCard.RankCode;
+		    int suitTarget = topCard.SuitCode;
 		    // A single 2 on the table can only be cut by three pairs in a row or by four of a
 		    // kind.
-		    if(typeEvalue == TLHandValueType.HIGH_CARD && rankTarget == 12)
+		    if(typeEvalue == TLHandValueType.HIGH_CARD && rankTarget == TLCardRank.DEUCE)
 		    {
 		        cardList = findStraightTwoPair(sortedCards, cardSelected, -1, -1, 3);
 				if(cardList.Count == 0)
@@ -49,7 +49,7 @@ namespace TienLen
 		        }
 		        if(cardList.Count == 0 )
 		        {
-		             if(rankTarget == 12)
+		             if(rankTarget == TLCardRank.DEUCE)
 		             {
 		                cardList = findStraightTwoPair(sortedCards, cardSelected, -1, -1, 4);
 		                if(cardList.Count == 0)
@@ -87,10 +87,10 @@ namespace TienLen
 		    else if(typeEvalue == TLHandValueType.STRAIGHT_TWO_PAIR)
 		    {
 		        // 5 doi thong/ 6 doi thong
-		        int t2Pair = evalueResult.GetCardList().Count/2;
-		        cardList = findStraightTwoPair (sortedCards, cardSelected, rankTarget, suitTarget, t2Pair);
+		        int pairCount = evalueResult.GetCardList().Count/2;
+		        cardList = findStraightTwoPair (sortedCards, cardSelected, rankTarget, suitTarget, pairCount);
 		        // Three pairs in a row can also be beaten by four of a kind.
-		        if(cardList.Count == 0 && t2Pair == 3)
+		        if(cardList.Count == 0 && pairCount == 3)
 		        {
 		             cardList = getOnOfKind(sortedCards, cardSelected, rankTarget, suitTarget, 4);
 		        }
@@ -116,7 +116,7 @@ namespace TienLen
 	    for (int i=1; i<size; i++)
 	    {
 	        c1 = sortedCards[i];
-            if(c1.RankCode == rank && c1.RankCode != 12)
+            if(c1.RankCode == rank && c1.RankCode != TLCardRank.DEUCE)
             {
                 cardList.Add(c1);//same rank
             }else {
@@ -131,21 +131,21 @@ namespace TienLen
                 // After the first pair, each next pair must be exactly one rank higher.
                 rank = c1.RankCode + 1;
         
-                List<TLCard> tmp = new List<TLCard>();
+                List<TLCard> pair = new List<TLCard>();
                 for (int j=i+1; j<size; j++)
                 {
                     c1 = sortedCards[j];
-                    if(c1.RankCode != rank || c1.RankCode == 12)
+                    if(c1.RankCode != rank || c1.RankCode == TLCardRank.DEUCE)
                     {
                         continue;
                     }
                     // The tapped card of this rank completes the pair in place of a lower suit.
-                    tmp.Add(tmp.Count == 1 && c1.RankCode == cardSelected.RankCode && tmp[0] != cardSelected ? cardSelected : c1);//same rank
-                    if(tmp.Count == 2)
+                    pair.Add(pair.Count == 1 && c1.RankCode == cardSelected.RankCode && pair[0] != cardSelected ? cardSelected : c1);//same rank
+                    if(pair.Count == 2)
                     {
                         rank ++;
-                        cardList.AddRange(tmp);
-                        tmp.Clear();
+                        cardList.AddRange(pair);
+                        pair.Clear();
                     }
                     if(cardList.Count == totalCard)
                     {
@@ -199,7 +199,7 @@ namespace TienLen
 	                 if(cardList.Count > size) break;
 	
 	                c1 = sortedCards[j];
-	                if(c1.RankCode != 12 && c1.RankCode == rank+1)
+	                if(c1.RankCode != TLCardRank.DEUCE && c1.RankCode == rank+1)
 	                {
 	                    // The tapped card is taken for its rank in place of a lower suit.
 	                    cardList.Add(c1.RankCode == cardSelected.RankCode ? cardSelected : c1);
@@ -274,7 +274,7 @@ namespace TienLen
    public static TLCard getThreeSpade(List<TLCard> list)
    {
         foreach (TLCard card in list) {
-            if (card.RankCode == 0 && card.SuitCode == 0) {
+            if (card.RankCode == TLCardRank.THREE && card.SuitCode == TLCardRank.SPADES) {
                 return card;
             }
         }
