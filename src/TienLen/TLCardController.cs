@@ -62,8 +62,7 @@ public class TLCardController : Casino.CasinoCardController
         if (card == null) {
             card = deckContainerScript.AddBackCard(cardPrefab, OnPressCard);
         } else {
-            TLCard tmpCard = card.GetComponent<TLCard>();
-            tmpCard.FlipBack();
+            card.GetComponent<TLCard>().FlipBack();
         }
         return card;
     }
@@ -73,8 +72,7 @@ public class TLCardController : Casino.CasinoCardController
         if (card == null) {
             card = containerScript.AddBackCard(cardPrefab, OnPressCard);
         } else {
-            TLCard tmpCard = card.GetComponent<TLCard>();
-            tmpCard.FlipBack();
+            card.GetComponent<TLCard>().FlipBack();
         }
         return card;
     }
@@ -116,19 +114,19 @@ public class TLCardController : Casino.CasinoCardController
     {
         TLCard card = (TLCard)casinoCard;
         if(isPressed){
-            bool flag = card.ToggleSelect();
-            if(flag){
+            bool selected = card.ToggleSelect();
+            if(selected){
                 CardSelected.Add(card);
             }else{
                 CardSelected.Remove(card);
             }
             
             // check logic
-            bool logicFlag = false;
-            bool TURN_ON_SUGGESTION = VPConfigUtils.TURN_ON_SUGGESTION == 1;
+            bool canPlay = false;
+            bool suggestionOn = VPConfigUtils.TURN_ON_SUGGESTION == 1;
             // Suggestions only run on the first tap, with the option switched on and a play to
             // beat.
-            if(flag && TURN_ON_SUGGESTION && CardSelected.Count == 1 && EvalueResult != null){
+            if(selected && suggestionOn && CardSelected.Count == 1 && EvalueResult != null){
                 // get suggestion
                  List<TLCard> suggestionCardList = TLSuggestionCard.getCardList(GetCardList(0), card, EvalueResult);
                 if(suggestionCardList.Count > 0)
@@ -157,12 +155,12 @@ public class TLCardController : Casino.CasinoCardController
             }
             
             // Play is enabled only if the selection, suggested or not, beats the last play.
-            if(!logicFlag){
-                 logicFlag = TLHandEvaluator.CheckValid(CardSelected, _evalueResult);
+            if(!canPlay){
+                 canPlay = TLHandEvaluator.CheckValid(CardSelected, _evalueResult);
             }
             
             if(!((TLGameScene)GameScene).lockPlayFlag){
-                 ((TLGameScene)GameScene).EnablePlayPassAction(logicFlag, ((TLGameScene)GameScene).passUIButton.isEnabled);
+                 ((TLGameScene)GameScene).EnablePlayPassAction(canPlay, ((TLGameScene)GameScene).passUIButton.isEnabled);
             }
         }
     }
@@ -239,11 +237,10 @@ public class TLCardController : Casino.CasinoCardController
              string[] pickedCards = property.Split('-');
              for(int i=0; i<pickedCards.Length; i++) 
              {
-                GameObject card = GetBackCardFromDeck();
-                TLCard tmpCard = card.GetComponent<TLCard>();
-                tmpCard.SetCard(pickedCards[i]);
-                tmpCard.SetDepth(i);
-                cardContainerScripts[0].AddAsparent(tmpCard);
+                TLCard card = GetBackCardFromDeck().GetComponent<TLCard>();
+                card.SetCard(pickedCards[i]);
+                card.SetDepth(i);
+                cardContainerScripts[0].AddAsparent(card);
              }
         }
     }
@@ -256,12 +253,11 @@ public class TLCardController : Casino.CasinoCardController
         {
             for(int i=0; i<cardArray.Length; i++) 
             {
-                GameObject card = GetBackCardFromDeck();
-                TLCard tmpCard = card.GetComponent<TLCard>();
-                tmpCard.SetCard(cardArray[i]);
+                TLCard card = GetBackCardFromDeck().GetComponent<TLCard>();
+                card.SetCard(cardArray[i]);
                 // The newest play is drawn at depth 10 and up so it sits above the older pile.
-                tmpCard.SetDepth(10+i);
-                tmpCard.Move(history1CardScript);
+                card.SetDepth(10+i);
+                card.Move(history1CardScript);
             }
             history1CardScript.ForceReposition();
             EvalueResult = TLHandEvaluator.getEvalueCard(history1CardScript.GetCardList());
@@ -271,11 +267,10 @@ public class TLCardController : Casino.CasinoCardController
         {
             for(int i=0; i<cardArray.Length; i++) 
             {
-                GameObject card = GetBackCardFromDeck();
-                TLCard tmpCard = card.GetComponent<TLCard>();
-                tmpCard.SetCard(cardArray[i]);
-                tmpCard.SetDepth(i);
-                tmpCard.Move(history2CardScript);
+                TLCard card = GetBackCardFromDeck().GetComponent<TLCard>();
+                card.SetCard(cardArray[i]);
+                card.SetDepth(i);
+                card.Move(history2CardScript);
             }
             history2CardScript.ForceReposition();
         }
@@ -286,18 +281,18 @@ public class TLCardController : Casino.CasinoCardController
         List<User> userList = RoomUtils.GetUserList();
         if(userList != null)
         {
-            int tmpSlot = 0;
-            int holdCardNum = 0;
+            int seat = 0;
+            int cardCount = 0;
             for (int i=0; i<userList.Count; i++) 
             {        
                  if(!userList[i].IsItMe)
                 {
-                    tmpSlot = TLUserUtils.GetLocalPosition(userList[i]);
-                    holdCardNum = Casino.CasinoUserUtils.GetCardCount(userList[i]);
-                    for (int j=0; j<holdCardNum; j++) 
+                    seat = TLUserUtils.GetLocalPosition(userList[i]);
+                    cardCount = Casino.CasinoUserUtils.GetCardCount(userList[i]);
+                    for (int j=0; j<cardCount; j++) 
                     {        
                         // Viewers map to slot -1 and get no cards.
-                        if(tmpSlot > -1) cardContainerScripts[tmpSlot].AddToGrid(GetBackCardFromDeck());
+                        if(seat > -1) cardContainerScripts[seat].AddToGrid(GetBackCardFromDeck());
                     }
                 }
             }
