@@ -31,7 +31,7 @@ namespace TienLen
             get { return (TLDealCardResponse)baseResponse; }
         }
 
-        #region implemented abstract members of TLBaseResponse
+        #region implemented abstract members of BaseAnimation
 
         public override void Run()
         {

@@ -26,7 +26,7 @@ namespace TienLen
             get { return (Sam.SAMEndGameResponse)baseResponse; }
         }
 
-        #region implemented abstract members of TLBaseResponse
+        #region implemented abstract members of BaseAnimation
 
         public override void Run()
         {

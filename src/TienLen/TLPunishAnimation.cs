@@ -22,17 +22,17 @@ namespace TienLen
             _sequence = DOTween.Sequence();
         }
 
-        TLPunishResponse _tlPublicResponse
+        TLPunishResponse _tlPunishResponse
         {
             get { return (TLPunishResponse)baseResponse; }
         }
 
-        #region implemented abstract members of TLBaseResponse
+        #region implemented abstract members of BaseAnimation
 
         public override void Run()
         {
-            tlAvatarController.UpdateUserInfo(_tlPublicResponse.plusUserIndex);
-            tlAvatarController.UpdateUserInfo(_tlPublicResponse.subUserIndex);
+            tlAvatarController.UpdateUserInfo(_tlPunishResponse.plusUserIndex);
+            tlAvatarController.UpdateUserInfo(_tlPunishResponse.subUserIndex);
             // Holds the penalty display for 4 s before onNormalComplete.
             _sequence.InsertCallback(4, () => {
                 if (onNormalComplete != null) {

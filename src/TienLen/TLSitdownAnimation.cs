@@ -24,7 +24,7 @@ namespace TienLen
             get { return (TLSitdownResponse)baseResponse; }
         }
 
-        #region implemented abstract members of TLBaseResponse
+        #region implemented abstract members of BaseAnimation
 
         public override void Run()
         {
