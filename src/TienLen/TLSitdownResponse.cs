@@ -24,16 +24,16 @@ namespace TienLen
 			{
 
 				// Both callbacks free the SITDOW key; the second also repaints the scene.
-				BaseAnimation _animation = new TLSitdownAnimation(this, () => {
+				BaseAnimation animation = new TLSitdownAnimation(this, () => {
 					casinoAnimationDictionary.Remove(TLConstant.AnimationType.SITDOW);
 				}, () => {
 					casinoAnimationDictionary.Remove(TLConstant.AnimationType.SITDOW);
 					tlGameScene.RepaintScene("SitdownResponse");				
 				}); 
 				
-				casinoAnimationDictionary.Add(TLConstant.AnimationType.SITDOW, _animation);
+				casinoAnimationDictionary.Add(TLConstant.AnimationType.SITDOW, animation);
 				
-				_animation.Run();				
+				animation.Run();				
 			}
 			else 
 				Debug.Log("Hieu ung da ton tai");

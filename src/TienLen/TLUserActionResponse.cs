@@ -64,9 +64,9 @@ namespace TienLen
 			{
 				if(cardActed != null)
 				{
-					BaseAnimation _animation ;
+					BaseAnimation animation ;
 					
-					_animation = new TLUserActionAnimation(this,() => {
+					animation = new TLUserActionAnimation(this,() => {
 						casinoAnimationDictionary.Remove(TLConstant.AnimationType.USER_ACTION); 
 					}, () => {
 						casinoAnimationDictionary.Remove(TLConstant.AnimationType.USER_ACTION);
@@ -75,9 +75,9 @@ namespace TienLen
 					
 					// A play still flying is finished first, so the new one can take the key.
 					casinoAnimationDictionary.ForceCompleteAnimation(TLConstant.AnimationType.USER_ACTION);
-					casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, _animation);
+					casinoAnimationDictionary.Add(TLConstant.AnimationType.USER_ACTION, animation);
 					
-					_animation.Run();
+					animation.Run();
 				}
 				else 
 				{
