@@ -391,27 +391,27 @@ public class TLHandEvaluator
         TLCard c1 = sortedCards[0];
 
         int rank = c1.RankCode;
-        List<TLCard> tmp = new List<TLCard>();
-        tmp.Add(c1);
+        List<TLCard> pair = new List<TLCard>();
+        pair.Add(c1);
         for (int i=1; i<size; i++)
         {
             c1 = sortedCards[i];
             if(c1.RankCode == rank)
             {
                 dupCount ++;
-                tmp.Add(c1);
+                pair.Add(c1);
                 if(dupCount == 2)
                 {
                      pairCount ++;
                      dupCount = 0;
-                     cardList.AddRange(new List<TLCard>(tmp));
-                     tmp.Clear();
+                     cardList.AddRange(pair);
+                     pair.Clear();
                 }
             }
             else
             {
-                tmp.Clear();
-                tmp.Add(c1);
+                pair.Clear();
+                pair.Add(c1);
                 dupCount = 1;
                 rank = c1.RankCode;
             }
