@@ -67,7 +67,7 @@ namespace TienLen
             }
 
             MusicManager.instance.PlaySound(CasinoAudioClipName.soundDealCard);
-            List<TLCard> list = new List<TLCard>();
+            List<TLCard> cards = new List<TLCard>();
             for (int i = 0; i < _deckArray.Length; i++) {
                 var card = tlCardController.GetBackCardFromDeck(tlGameScene.CardController.GetCardContainer(_tlUserActionResponse.localPosition)).GetComponent<TLCard>();
                 card.transform.parent = null;
@@ -76,11 +76,11 @@ namespace TienLen
                 // Depths 10, 11, 12… for successive cards, so each later card draws over the
                 // earlier ones.
                 card.SetDepth(10 + i);
-                list.Add(card);
+                cards.Add(card);
             }
-            tlCardController.PlayCards(list);
+            tlCardController.PlayCards(cards);
             // Records the evaluated hand of the cards just played on the controller.
-            tlCardController.EvalueResult = TLHandEvaluator.getEvalueCard(list);
+            tlCardController.EvalueResult = TLHandEvaluator.getEvalueCard(cards);
 
             // DealCard runs synchronously inside Run, so the forced branch applies only if
             // completion was requested before Run.
