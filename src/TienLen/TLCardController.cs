@@ -324,15 +324,15 @@ public class TLCardController : Casino.CasinoCardController
     {
         // Removes duplicate selections while keeping their order before building the play string,
         // such as "7s-7h".
-        TLCard[] tmpCardSelected = new TLCard[CardSelected.Count];
-        CardSelected.CopyTo(tmpCardSelected);
+        TLCard[] selection = new TLCard[CardSelected.Count];
+        CardSelected.CopyTo(selection);
         CardSelected.Clear();
         
-        for(int i=0; i < tmpCardSelected.Length; i++) 
+        for(int i=0; i < selection.Length; i++) 
         {
-            if(!CardSelected.Contains(tmpCardSelected[i]))
+            if(!CardSelected.Contains(selection[i]))
             {
-                CardSelected.Add(tmpCardSelected[i]);
+                CardSelected.Add(selection[i]);
             }
         }
         
