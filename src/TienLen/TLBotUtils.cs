@@ -103,7 +103,7 @@ namespace TienLen
 
                 if (res.Count == 2) {
                     currentRank++;
-                    List<TLCard> tempRes = new List<TLCard> ();
+                    List<TLCard> pair = new List<TLCard> ();
                     // A missing rank leaves currentRank unmatched, so the scan ends without a run.
                     for (int j = i + 1; j < size; j++) {
                         card = sortedCards[j];
@@ -111,11 +111,11 @@ namespace TienLen
                             continue;
                         }
 
-                        tempRes.Add (card);
-                        if (tempRes.Count == 2) {
+                        pair.Add (card);
+                        if (pair.Count == 2) {
                             currentRank++;
-                            res.AddRange (tempRes);
-                            tempRes.Clear ();
+                            res.AddRange (pair);
+                            pair.Clear ();
                         }
                         if (res.Count == total) {
                             // Compares the last card added, the higher suit of the top pair.
